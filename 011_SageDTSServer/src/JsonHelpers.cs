@@ -1,0 +1,51 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.IO;
+using System.IO.Compression;
+using System.Web.Script.Serialization;
+using System.ServiceModel;
+using System.ServiceModel.Activation;
+using System.ServiceModel.Web;
+using System.ServiceModel.Configuration;
+using System.ServiceModel.Description;
+
+namespace Sage.DTSServer
+{
+    internal static class JsonHelpers
+    {
+        public static byte[] Zip(this string str)
+        {
+            using (var msi = new MemoryStream(Encoding.UTF8.GetBytes(str)))
+            using (var mso = new MemoryStream())
+            {
+                using (var gs = new GZipStream(mso, CompressionMode.Compress))
+                    msi.CopyTo(gs);
+
+                return mso.ToArray();
+            }
+        }
+
+        public static string UnzipInFile(this byte[] bytes)
+        {
+            try
+            {
+                string tmpFile = Path.GetTempFileName();
+
+                using (var msi = new MemoryStream(bytes))
+                using (FileStream fs = File.Create(tmpFile))
+                {
+                    using (var gs = new GZipStream(msi, CompressionMode.Decompress))
+                        gs.CopyTo(fs);
+                    return tmpFile;
+                }
+            }
+            catch (Exception e)
+            {
+                e.Source = "[JsonHelpers/UnzipInFile()]";
+                throw e;
+            }
+        }
+    }
+}
