@@ -10,7 +10,7 @@ namespace Util
         public static IAppender GetLog4NetAppenderByName(String name)
         {
             Hierarchy hierarchy = (Hierarchy)LogManager.GetRepository();
-            IAppender[] appenders = hierarchy.Root.Appenders;
+            IAppender[] appenders = hierarchy.Root.Appenders.ToArray();
             foreach (IAppender append in appenders)
             {
                 if (append.Name == name)

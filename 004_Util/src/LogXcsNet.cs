@@ -2,5 +2,10 @@ namespace Util {
 	using log4net;
 	public class LogXcsNet : Log {
 	    public LogXcsNet(string loggerName, string appenderName) : base(loggerName, appenderName) { }
+
+		public override System.Data.DataTable GetDataTable() {
+			log4net.Appender.FileAppender appender = Appender.GetLog4NetAppenderByName(appenderName) as log4net.Appender.FileAppender;
+			return appender == null ? null : GetDataTable(appender.File);
+		}
 	}
 }
