@@ -87,7 +87,7 @@ namespace MibeVio.FMTAPI
             int l_nKonnect;
             l_nKonnect = l_clsFmtRun.FMTConnect("ADMIN");
             Family l_clsFamily = new FamilyClass();
-            if (bleFMTAPI.Contains(BLEItem.GetKey(name)))
+            if (bleFMTAPI.Contains(BLEItem.GetKey(typeof(BLEItemFMTAPIFamily), name)))
             {
                 throw new BLEFMTAPIException(BLEFMTAPIException.FamilyAlreadyExists);
             }

@@ -55,7 +55,7 @@ namespace MibeVio.FMTAPI
             int l_nKonnect;
             l_nKonnect = l_clsFmtRun.FMTConnect("ADMIN");
 
-            foreach (BLEItemFMTAPIProduct product in (IBLEItemCollection)BLEFMTAPI.GetInstance().Products)
+            foreach (BLEItemFMTAPIProduct product in BLEFMTAPI.GetInstance().Products)
             {
                 try
                 {

@@ -201,13 +201,13 @@ namespace MibeVio.FMTAPI
 
             IFmtRun.FMTDisconnect(hFmtConnect);
 
-            if (StateChanged != null)
-                StateChanged(this);
-
             this.description.Text = description;
             this.familyId = familyId;
             this.formatId = formatId;
             this.type.Value = projectType;
+
+            if (StateChanged != null)
+                StateChanged(this);
 
             this.Family.UpdateProject(this);
         }
@@ -251,7 +251,7 @@ namespace MibeVio.FMTAPI
                 ProjectDescr iProject = GetProject(IFmtRun, hFmtConnect);
                 IFmtRun.FMTAddWork(hFmtConnect, iProject, work);
                 item = BLEItemFMTAPIWork.GetInstance(this, work.Name, work.Comment, work.ExeName, work.WorkType, 0, true);
-                BLEItemFMTAPIFormat format = (BLEItemFMTAPIFormat) container.Formats.GetItem(this.Key);
+                BLEItemFMTAPIFormat format = this.Format;
                 if (format != null)
                     format.AddWork(item);
                 this.AddItem(item);
