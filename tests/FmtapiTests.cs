@@ -226,7 +226,7 @@ namespace Tests
 				new[] { @"Software\RALDEVIO\Clint\setting", "SCRIPT_PRODUCT", "SCRIPT_PATH" },
 				new[] { @"Software\RALDEVIO\Common\apifmt", "DisabledExtensions", "Debug", "DebugClint" },
 				new[] { @"Software\RALDEVIO\DTS", "WebServerWorkGroup" },
-				new[] { @"SOFTWARE\Microsoft\Office\14.0\Access Connectivity Engine\Engines\Text", "Format" } };
+				new[] { @"SOFTWARE\Microsoft\Office\16.0\Access Connectivity Engine\Engines\Text", "Format" } };
 			object[][] saved = values.Select(v => v.Skip(1).Select(name => Registry.LocalMachine.OpenSubKey(v[0]).GetValue(name)).ToArray()).ToArray();
 			try
 			{

@@ -15,7 +15,7 @@ namespace MibeVio.FMTAPI
         private const string cszWebServerWorkGroup = "WebServerWorkGroup";
         private const string registryClintPath = @"Software\RALDEVIO\Clint\setting";
         private const string registryFmtApiPath = @"Software\RALDEVIO\Common\apifmt";
-        private const string registryJet = @"SOFTWARE\Microsoft\Office\14.0\Access Connectivity Engine\Engines\Text";
+        private const string registryJet = @"SOFTWARE\Microsoft\Office\16.0\Access Connectivity Engine\Engines\Text";
         private const string cszSCRIPT_PRODUCT = "SCRIPT_PRODUCT";
         private const string cszSCRIPT_PATH = "SCRIPT_PATH";
         private const string cszDisabledExtensions = "DisabledExtensions";
