@@ -23,4 +23,4 @@ fi
 # (stubs/CFFMTMODLib) keeps its products, families, formats, projects and works.
 csharp -e 'var m = Microsoft.Win32.Registry.LocalMachine;
 foreach (var p in new[] { @"Software\RALDEVIO\Clint\setting", @"Software\RALDEVIO\DTS", @"SOFTWARE\Microsoft\Office\16.0\Access Connectivity Engine\Engines\Text" }) m.CreateSubKey(p).Close();
-var k = m.CreateSubKey(@"Software\RALDEVIO\Common\apifmt"); if (k.GetValue("Store") == null) k.SetValue("Store", "/var/lib/fenvatec/apifmt.xml"); k.Close();'
+var k = m.CreateSubKey(@"Software\RALDEVIO\Common\apifmt"); k.SetValue("Store", "/var/lib/fenvatec/apifmt.xml"); k.Close();'
