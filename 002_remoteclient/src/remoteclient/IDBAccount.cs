@@ -4,7 +4,6 @@ using System.Runtime.InteropServices;
 namespace remoteclient
 {
     [Guid("97C9E5DD-7F10-4A4B-A80A-00BE01AC581A")]
-    [TypeIdentifier]
     [ComImport]
     public interface IDBAccount
     {
@@ -21,6 +20,8 @@ namespace remoteclient
             [param: MarshalAs(UnmanagedType.BStr)]
             set;
         }
+
+        string User { get; set; }
 
         [DispId(4)]
         string Password
@@ -47,5 +48,9 @@ namespace remoteclient
             [param: In]
             set;
         }
+
+        IReferences GetReferences();
+
+        void AddNewRef(INTAccount pNTAccount);
     }
 }

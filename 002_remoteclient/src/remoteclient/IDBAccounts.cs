@@ -6,7 +6,6 @@ using System.Runtime.InteropServices;
 namespace remoteclient
 {
     [Guid("E301D7FC-665C-4740-9A41-7192D7359013")]
-    [TypeIdentifier]
     [ComImport]
     public interface IDBAccounts : IEnumerable
     {
@@ -26,5 +25,11 @@ namespace remoteclient
             [MethodImpl(MethodImplOptions.InternalCall)]
             get;
         }
+
+        IDBAccount Find(string bstrName);
+
+        IDBAccount AddNew(string bstrName, string bstrUser, string bstrPassword, enAuthorizationType authorizationType);
+
+        void Remove(string bstrName);
     }
 }

@@ -5,8 +5,6 @@ using System.Runtime.InteropServices;
 
 namespace remoteclient
 {
-    [DefaultMember("Item")]
-    [TypeIdentifier]
     [Guid("8AFB0056-7F67-4F72-8765-E501604BFEEC")]
     [ComImport]
     public interface IDataLinks : IEnumerable
@@ -15,5 +13,13 @@ namespace remoteclient
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
         IDataLink Find([In] [MarshalAs(UnmanagedType.BStr)] string bstrName);
+
+        IDataLink this[int Index] { get; }
+
+        int Count { get; }
+
+        IDataLink AddNew(string bstrName, string bstrProvider, string bstrDataSource, string bstrInitCatalog);
+
+        void Remove(string bstrName);
     }
 }

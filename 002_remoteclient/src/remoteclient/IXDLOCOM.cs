@@ -3,7 +3,6 @@ using System.Runtime.InteropServices;
 
 namespace remoteclient
 {
-    [TypeIdentifier]
     [Guid("808AA8A9-1F10-47E3-B117-E2EBAE6588EF")]
     [ComImport]
     public interface IXDLOCOM
@@ -12,5 +11,11 @@ namespace remoteclient
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
         IDataLinksGroups GetDLGroups();
+
+        IDataLinksGroups GetUserDLGroups(string bstrNTAccount);
+
+        string LocalAdministratorsGroupName { get; }
+
+        enNTAccountStatus ClientNTAccountStatus { get; }
     }
 }
