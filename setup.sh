@@ -18,3 +18,25 @@ if ! mysqladmin -uroot status >/dev/null 2>&1; then
     service mariadb start || (mysqld_safe >/dev/null 2>&1 &)
     for i in $(seq 1 30); do mysqladmin -uroot status >/dev/null 2>&1 && break; sleep 1; done
 fi
+
+# The database server's settings (host, port, the account that stands for a Windows login), read by the
+# UMAPILib stand-in, and the data-link service's settings (its store file, its administration host), read
+# by the remoteclient stand-in; the local account is made here.
+mysql -uroot -e "CREATE USER IF NOT EXISTS 'fenvatec'@'localhost' IDENTIFIED BY 'fenvatec';
+    GRANT ALL PRIVILEGES ON *.* TO 'fenvatec'@'localhost' WITH GRANT OPTION;"
+mkdir -p /etc/mono/registry/LocalMachine/software/raldevio/dbserver /etc/mono/registry/LocalMachine/software/raldevio/xdlo /var/lib/fenvatec
+chmod 1777 /var/lib/fenvatec
+cat > /etc/mono/registry/LocalMachine/software/raldevio/dbserver/values.xml <<'XML'
+<values>
+<value name="Host" type="string">localhost</value>
+<value name="Port" type="string">3306</value>
+<value name="User" type="string">fenvatec</value>
+<value name="Password" type="string">fenvatec</value>
+</values>
+XML
+cat > /etc/mono/registry/LocalMachine/software/raldevio/xdlo/values.xml <<'XML'
+<values>
+<value name="Store" type="string">/var/lib/fenvatec/xdlo.xml</value>
+<value name="AdminHost" type="string">localhost</value>
+</values>
+XML
