@@ -51,9 +51,9 @@ namespace MibeVio.UMAPI
         {
         }
 
-        public void SetLoggedInUser(UMAPIUser user, UmapiEnums.UmapiSecurityLevelEnum CountSecurityLevel)
+        public void SetLoggedInUser(IUMAPIUser user, UmapiEnums.UmapiSecurityLevelEnum CountSecurityLevel)
         {
-            this.user = user;
+            this.user = (UMAPIUser)user;
             countSecurityLevel = CountSecurityLevel;
         }
 

@@ -93,9 +93,9 @@ namespace MibeVio.UMAPI
                         ConnectionString, InitialCatalog, true);
                     DataSet ds = new DataSet("umapi");
                     DbDataAdapter adapter = UMAPIExtensions.CreateDataAdapter(conn,
-                        "select * from " + Schema.TBL_AUDIT_TABLE.Name
-                        + " where upper(" + Schema.TBL_AUDIT_TABLE.COL_CATEGORY + ") " + GetAuditQueryCondition()
-                        + " order by " + Schema.TBL_AUDIT_TABLE.COL_DATETIME);
+                        "select * from " + UMAPILib.Schema.TBL_AUDIT_TABLE.Name
+                        + " where upper(" + UMAPILib.Schema.TBL_AUDIT_TABLE.COL_CATEGORY + ") " + GetAuditQueryCondition()
+                        + " order by " + UMAPILib.Schema.TBL_AUDIT_TABLE.COL_DATETIME);
                     adapter.FillSchema(ds, SchemaType.Source, "UM_AUDIT");
                     adapter.Fill(ds, "UM_AUDIT");
                     conn.Close();
@@ -117,9 +117,9 @@ namespace MibeVio.UMAPI
                     ConnectionString, InitialCatalog, true);
                 DataTable dt = new DataTable("dtAudit");
 
-                string sql = "select " + Schema.FCT_ISNULL("") + "(count(*),0) CNT from " + Schema.TBL_AUDIT_TABLE.Name
-                    + " where upper(" + Schema.TBL_AUDIT_TABLE.COL_CATEGORY + ") " + GetAuditQueryCondition() +
-                    " and " + Schema.TBL_AUDIT_TABLE.COL_DATETIME + "<" + Schema.SQLDate(date, "");
+                string sql = "select " + UMAPILib.Schema.FCT_ISNULL("") + "(count(*),0) CNT from " + UMAPILib.Schema.TBL_AUDIT_TABLE.Name
+                    + " where upper(" + UMAPILib.Schema.TBL_AUDIT_TABLE.COL_CATEGORY + ") " + GetAuditQueryCondition() +
+                    " and " + UMAPILib.Schema.TBL_AUDIT_TABLE.COL_DATETIME + "<" + UMAPILib.Schema.SQLDate(date, "");
                 DbDataAdapter adapter = UMAPIExtensions.CreateDataAdapter(conn, sql);
                 adapter.Fill(dt);
                 conn.Close();
@@ -140,20 +140,20 @@ namespace MibeVio.UMAPI
                 DataSet ds = new DataSet(AuditType + "AuditDataSet");
                 DataTable dt = new DataTable(AuditType + "AuditEntry");
 
-                string sql = "select * from " + Schema.TBL_AUDIT_TABLE.Name
-                    + " where upper(" + Schema.TBL_AUDIT_TABLE.COL_CATEGORY + ") " + GetAuditQueryCondition() +
-                        " and " + Schema.TBL_AUDIT_TABLE.COL_DATETIME + "<" + Schema.SQLDate(olderThan, "");
+                string sql = "select * from " + UMAPILib.Schema.TBL_AUDIT_TABLE.Name
+                    + " where upper(" + UMAPILib.Schema.TBL_AUDIT_TABLE.COL_CATEGORY + ") " + GetAuditQueryCondition() +
+                        " and " + UMAPILib.Schema.TBL_AUDIT_TABLE.COL_DATETIME + "<" + UMAPILib.Schema.SQLDate(olderThan, "");
                 DbDataAdapter adapter = UMAPIExtensions.CreateDataAdapter(conn, sql);
                 adapter.Fill(dt);
 
                 DataTable dte = new DataTable(AuditType + "AuditEventEntry");
 
-                sql = "select * from " + Schema.TBL_AUDIT_EVENT_DATA.Name
-                    + " where " + Schema.TBL_AUDIT_EVENT_DATA.COL_AUDIT_ID
-                    + " in (select " + Schema.TBL_AUDIT_TABLE.COL_ID +
-                    " from " + Schema.TBL_AUDIT_TABLE.Name
-                    + " where upper(" + Schema.TBL_AUDIT_TABLE.COL_CATEGORY + ") " + GetAuditQueryCondition() +
-                     " and " + Schema.TBL_AUDIT_TABLE.COL_DATETIME + "<" + Schema.SQLDate(olderThan, "") + ")";
+                sql = "select * from " + UMAPILib.Schema.TBL_AUDIT_EVENT_DATA.Name
+                    + " where " + UMAPILib.Schema.TBL_AUDIT_EVENT_DATA.COL_AUDIT_ID
+                    + " in (select " + UMAPILib.Schema.TBL_AUDIT_TABLE.COL_ID +
+                    " from " + UMAPILib.Schema.TBL_AUDIT_TABLE.Name
+                    + " where upper(" + UMAPILib.Schema.TBL_AUDIT_TABLE.COL_CATEGORY + ") " + GetAuditQueryCondition() +
+                     " and " + UMAPILib.Schema.TBL_AUDIT_TABLE.COL_DATETIME + "<" + UMAPILib.Schema.SQLDate(olderThan, "") + ")";
                 adapter = UMAPIExtensions.CreateDataAdapter(conn, sql);
                 adapter.Fill(dte);
 
@@ -180,17 +180,17 @@ namespace MibeVio.UMAPI
                 DbConnection conn = UMAPIConnection.CreateAndOpenDbConnection(
                     ConnectionString, InitialCatalog, true);
 
-                string sql = "delete from " + Schema.TBL_AUDIT_EVENT_DATA.Name
-                    + " where " + Schema.TBL_AUDIT_EVENT_DATA.COL_AUDIT_ID
-                    + " in (select " + Schema.TBL_AUDIT_TABLE.COL_ID +
-                    " from " + Schema.TBL_AUDIT_TABLE.Name
-                    + " where upper(" + Schema.TBL_AUDIT_TABLE.COL_CATEGORY + ") " + GetAuditQueryCondition() +
-                     " and " + Schema.TBL_AUDIT_TABLE.COL_DATETIME + "<" + Schema.SQLDate(olderThan, "") + ")";
+                string sql = "delete from " + UMAPILib.Schema.TBL_AUDIT_EVENT_DATA.Name
+                    + " where " + UMAPILib.Schema.TBL_AUDIT_EVENT_DATA.COL_AUDIT_ID
+                    + " in (select " + UMAPILib.Schema.TBL_AUDIT_TABLE.COL_ID +
+                    " from " + UMAPILib.Schema.TBL_AUDIT_TABLE.Name
+                    + " where upper(" + UMAPILib.Schema.TBL_AUDIT_TABLE.COL_CATEGORY + ") " + GetAuditQueryCondition() +
+                     " and " + UMAPILib.Schema.TBL_AUDIT_TABLE.COL_DATETIME + "<" + UMAPILib.Schema.SQLDate(olderThan, "") + ")";
                 DbCommand comm = UMAPIExtensions.CreateCommand(conn, sql);
                 int cd1 = comm.ExecuteNonQuery();
-                sql = "delete from " + Schema.TBL_AUDIT_TABLE.Name
-                    + " where upper(" + Schema.TBL_AUDIT_TABLE.COL_CATEGORY + ") " + GetAuditQueryCondition() +
-                     " and " + Schema.TBL_AUDIT_TABLE.COL_DATETIME + "<" + Schema.SQLDate(olderThan, "");
+                sql = "delete from " + UMAPILib.Schema.TBL_AUDIT_TABLE.Name
+                    + " where upper(" + UMAPILib.Schema.TBL_AUDIT_TABLE.COL_CATEGORY + ") " + GetAuditQueryCondition() +
+                     " and " + UMAPILib.Schema.TBL_AUDIT_TABLE.COL_DATETIME + "<" + UMAPILib.Schema.SQLDate(olderThan, "");
                 comm = UMAPIExtensions.CreateCommand(conn, sql);
                 int cd2 = cd1 + comm.ExecuteNonQuery();
                 conn.Close();
@@ -214,8 +214,8 @@ namespace MibeVio.UMAPI
                 DataTable dtAuditEntryData = new DataTable(AuditType + "AuditEntryData");
 
                 string sql =
-                    "SELECT * FROM " + Schema.TBL_AUDIT_EVENT_DATA.Name
-                    + " WHERE " + Schema.TBL_AUDIT_EVENT_DATA.COL_AUDIT_ID
+                    "SELECT * FROM " + UMAPILib.Schema.TBL_AUDIT_EVENT_DATA.Name
+                    + " WHERE " + UMAPILib.Schema.TBL_AUDIT_EVENT_DATA.COL_AUDIT_ID
                     + " = " + ID;
 
                 DbDataAdapter adapter = UMAPIExtensions.CreateDataAdapter(Connection, sql);
@@ -223,11 +223,11 @@ namespace MibeVio.UMAPI
 
                 if (0 < dtAuditEntryData.Rows.Count)
                 {
-                    auditData.scriptName = dtAuditEntryData.Rows[0][Schema.TBL_AUDIT_EVENT_DATA.COL_SCRIPT_NAME].ToString();
-                    auditData.script = dtAuditEntryData.Rows[0][Schema.TBL_AUDIT_EVENT_DATA.COL_SCRIPT_SOURCE].ToString();
-                    auditData.scriptLog = dtAuditEntryData.Rows[0][Schema.TBL_AUDIT_EVENT_DATA.COL_SCRIPT_LOG].ToString();
-                    auditData.scriptInterpreter = dtAuditEntryData.Rows[0][Schema.TBL_AUDIT_EVENT_DATA.COL_SCRIPT_INTERPRETER].ToString();
-                    auditData.serverInfo = dtAuditEntryData.Rows[0][Schema.TBL_AUDIT_EVENT_DATA.COL_SERVER_INFO].ToString();
+                    auditData.scriptName = dtAuditEntryData.Rows[0][UMAPILib.Schema.TBL_AUDIT_EVENT_DATA.COL_SCRIPT_NAME].ToString();
+                    auditData.script = dtAuditEntryData.Rows[0][UMAPILib.Schema.TBL_AUDIT_EVENT_DATA.COL_SCRIPT_SOURCE].ToString();
+                    auditData.scriptLog = dtAuditEntryData.Rows[0][UMAPILib.Schema.TBL_AUDIT_EVENT_DATA.COL_SCRIPT_LOG].ToString();
+                    auditData.scriptInterpreter = dtAuditEntryData.Rows[0][UMAPILib.Schema.TBL_AUDIT_EVENT_DATA.COL_SCRIPT_INTERPRETER].ToString();
+                    auditData.serverInfo = dtAuditEntryData.Rows[0][UMAPILib.Schema.TBL_AUDIT_EVENT_DATA.COL_SERVER_INFO].ToString();
                 }
                 else
                 {
@@ -574,7 +574,7 @@ namespace MibeVio.UMAPI
                 foreach (BLEItemUMAPIUser buser in BLEItemUMAPIUsers.GetUsersOfProfile(this.profile.Code, this.profile.ProfileKind))
                 {
                     BLEUMAPI pool = BLEUMAPI.GetInstance();
-                    BLEItemKey refreshKey = GetKey(buser.Name.Value + ".usr", this.permission.FunctionCode);
+                    BLEItemKey refreshKey = GetKey((string)buser.Name + ".usr", this.permission.FunctionCode);
                     BLEItemUMAPIPermission bPermission = (BLEItemUMAPIPermission)pool.GetItem(refreshKey);
                     if (bPermission != null)
                     {
@@ -585,7 +585,7 @@ namespace MibeVio.UMAPI
                         parent = this.parent;
                         while (parent != null)
                         {
-                            refreshKey = GetKey(buser.Name.Value + ".usr", parent.permission.FunctionCode);
+                            refreshKey = GetKey((string)buser.Name + ".usr", parent.permission.FunctionCode);
                             bPermission = (BLEItemUMAPIPermission)pool.GetItem(refreshKey);
                             if (bPermission != null)
                             {
