@@ -60,6 +60,8 @@ namespace Tests
 			BLEItemUMAPIProfile role = (BLEItemUMAPIProfile)BLEUMAPI.GetInstance().Profiles[BLEItemUMAPIProfile.GetKey("ALICE_ROLE", UmapiEnums.UmapiProfileKindEnum.upkRole)];
 
 			Assert.Contains(user, role.Users.Cast<IBLEItem>());
+			Assert.Equal((int)UmapiEnums.ExceptionMessagesEnum.UMAPI_EXC_MSG_OBJECT_EXISTS, Refused(() => BLEUMAPI.GetInstance().Users.AddUser("ALICE", DateTime.MinValue,
+				UmapiEnums.UmapiSecurityLevelEnum.eUSER, UmapiEnums.UmapiUserAuthenticationType.eSTANDARD, false, "Other1", false, "", "", "09", false, "0")));
 			Assert.True(user.Profiles.Contains(role.Key));
 			Assert.Equal(1, user.Sites.Count);
 			Assert.Equal(UmapiEnums.UmapiUserProfileLinkStatusEnum.Attached, user.GetProfileLinkStatus("ALICE_ROLE", UmapiEnums.UmapiProfileKindEnum.upkRole));

@@ -226,6 +226,8 @@ namespace UMAPILib
 				Store.Exec("INSERT INTO UM_PROFILES (PROFILE_CODE, PROFILE_KIND, DESCRIPTION, DEFAULT_LANG, ACTIVE, PROFILE_TYPE, DEFAULT_SECURITY_LEVEL, GRANT_STATUS)"
 					+ " VALUES (?, ?, ?, ?, ?, ?, ?, ?)", profile.Code, (int)profile.ProfileKind, profile.Description, profile.DefaultLang, profile.Active,
 					(int)profile.ProfileType, (int)profile.DefaultSecurityLevel, (int)profile.GrantStatusC);
+			else if (member == null)
+				throw new UMAPIException(UmapiEnums.ExceptionMessagesEnum.UMAPI_EXC_MSG_OBJECT_EXISTS);
 			if (member != null)
 				profile.Link(member.Code);
 			profiles = null;

@@ -205,8 +205,6 @@ namespace UMAPILib
 
 		internal void Insert()
 		{
-			if (Row(Code) != null)
-				throw new UMAPIException(UmapiEnums.ExceptionMessagesEnum.UMAPI_EXC_MSG_UNKNOWN_OBJECT);
 			Store.Exec("INSERT INTO UM_USERS (USER_CODE, DESCRIPTION, EMAIL, LANG, ACTIVE, SECURITY_LEVEL, AUTH_TYPE, AUTH_X509, PASSWORD,"
 				+ " IS_DEFAULT_PASSWORD, PASSWORD_DATE, VALID_TILL, LOCKED_TILL, FAILED_LOGINS, TWOFACTORAUTH, TFA_SECRET_VALID, IS_VIRTUAL)"
 				+ " VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, 0, ?, '0', ?)",
@@ -611,6 +609,8 @@ namespace UMAPILib
 		{
 			if (UMAPIUser.Row(user.Code) == null)
 				user.Insert();
+			else if (Profile == null)
+				throw new UMAPIException(UmapiEnums.ExceptionMessagesEnum.UMAPI_EXC_MSG_OBJECT_EXISTS);
 			if (Profile != null)
 				Profile.Link(user.Code);
 			users = null;

@@ -74,7 +74,8 @@ namespace UMAPILib
 			UMAPI_EXC_MSG_INV_SESSION = 5,
 			UMAPI_EXC_MSG_UNKNOWN_OBJECT = 6,
 			UMAPI_EXC_MSG_PSWD_POLICY = 7,
-			UMAPI_EXC_MSG_SIGNIN_SERVICE = 8
+			UMAPI_EXC_MSG_SIGNIN_SERVICE = 8,
+			UMAPI_EXC_MSG_OBJECT_EXISTS = 9
 		}
 
 		// Function codes of the permission tree; the callers cast their codes to it.
