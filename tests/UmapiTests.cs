@@ -94,6 +94,9 @@ namespace Tests
 			Assert.Equal("Secret2", bob.Password);
 			Login("BOB", "Secret2");
 			Assert.Equal((int)UmapiEnums.ExceptionMessagesEnum.InvalidPassword, Refused(() => Login("BOB", "Secret1")));
+			PasswordPolicy.AccountsCheckPasswordsHistoryLength = 2;
+			Assert.Equal((int)UmapiEnums.ExceptionMessagesEnum.UMAPI_EXC_MSG_PSWD_POLICY, Refused(() => BLEItemUMAPIYourAccount.GetInstance().ChangePassword("Secret2", "Secret1")));
+			PasswordPolicy.AccountsCheckPasswordsHistoryLength = 0;
 
 			// An expired password and a locked account are refused with their own codes.
 			PasswordPolicy.AccountsPasswordValidityPeriod = TimeSpan.Zero;

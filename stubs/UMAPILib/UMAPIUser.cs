@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Data;
+using System.Linq;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
@@ -311,10 +312,17 @@ namespace UMAPILib
 				Refuse(UmapiEnums.ExceptionMessagesEnum.InvalidPassword, "Logon");
 			Store.Exec("UPDATE UM_USERS SET X509_CHALLENGE = NULL WHERE USER_CODE = ?", user);
 			X509Certificate2 certificate = new X509Certificate2(Convert.FromBase64String(certificateBase64));
+			// The certificate's chain is checked as the policy says (signatures, revocation), then the challenge's signature.
+			X509Chain chain = new X509Chain();
+			chain.ChainPolicy.RevocationMode = PasswordPolicy.SecureAuthenticationCheckCRLMode;
+			chain.ChainPolicy.RevocationFlag = PasswordPolicy.SecureAuthenticationCheckCRLFlag;
+			if (!PasswordPolicy.SecureAuthenticationCheckCertificateDates)
+				chain.ChainPolicy.VerificationFlags = X509VerificationFlags.IgnoreNotTimeValid;
 			using (RSA rsa = certificate.GetRSAPublicKey())
 			{
 				if (rsa == null || !rsa.VerifyData(Convert.FromBase64String(challengeRawBase64), Convert.FromBase64String(challengeSignedBase64),
 						HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1)
+					|| (PasswordPolicy.SecureAuthenticationCheckCertificateSignature && !chain.Build(certificate))
 					|| (PasswordPolicy.SecureAuthenticationCheckCertificateDates && (certificate.NotAfter < DateTime.Now || certificate.NotBefore > DateTime.Now)))
 					Refuse(UmapiEnums.ExceptionMessagesEnum.InvalidPassword, "Logon");
 			}
@@ -369,6 +377,9 @@ namespace UMAPILib
 		{
 			m_TwoFactorAuth = TwoFactorAuth == "1" ? (TFASecretCodeValid == "1" ? "2" : "1") : "0";
 			m_WebSession = Guid.NewGuid().ToString("N");
+			// Sessions older than the purge period (days; 0: kept) are dropped.
+			if (PasswordPolicy.SecureAuthenticationPurgePeriod > 0)
+				Store.Exec("DELETE FROM UM_WEB_SESSIONS WHERE CREATED < ?", DateTime.Now.AddDays(-PasswordPolicy.SecureAuthenticationPurgePeriod));
 			Store.Exec("INSERT INTO UM_WEB_SESSIONS (SESSION_ID, USER_CODE, WORKGROUP, CONNECTED, CREATED) VALUES (?, ?, ?, ?, ?)",
 				m_WebSession, Code, Workgroup ?? "", m_TwoFactorAuth == "0" ? 1 : 0, DateTime.Now);
 			UMAPIAudit.Write("Logon", UMAPIAudit.eAuditState.Information, this, Product, Component, "Logon " + Code);
@@ -384,8 +395,13 @@ namespace UMAPILib
 			string message = "";
 			if (!PasswordPolicy.ValidatePassword(newPassword, Code, ref message))
 				throw new UMAPIException(UmapiEnums.ExceptionMessagesEnum.UMAPI_EXC_MSG_PSWD_POLICY);
+			// The last passwords (as many as the policy checks, of the 24 kept) may not come back.
+			string[] history = (Store.Text(row, "PASSWORD") + " " + Store.Text(row, "PASSWORD_HISTORY")).Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Take(24).ToArray();
+			if (history.Take(PasswordPolicy.AccountsCheckPasswordsHistoryLength).Any(stored => CPassword.Matches(stored, newPassword)))
+				throw new UMAPIException(UmapiEnums.ExceptionMessagesEnum.UMAPI_EXC_MSG_PSWD_POLICY);
 			m_Password = new CPassword(newPassword, true);
-			Store.Exec("UPDATE UM_USERS SET PASSWORD = ?, PASSWORD_DATE = ?, IS_DEFAULT_PASSWORD = 0 WHERE USER_CODE = ?", m_Password.Hash(), DateTime.Now, Code);
+			Store.Exec("UPDATE UM_USERS SET PASSWORD = ?, PASSWORD_DATE = ?, IS_DEFAULT_PASSWORD = 0, PASSWORD_HISTORY = ? WHERE USER_CODE = ?",
+				m_Password.Hash(), DateTime.Now, string.Join(" ", history), Code);
 			IsDefaultPassword = false;
 		}
 		#endregion
