@@ -2,6 +2,8 @@ using System;
 using System.Data.Common;
 using System.IO;
 using System.Linq;
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
 using MibeVio.Types;
 using MibeVio.UMAPI;
 using Microsoft.Win32;
@@ -142,6 +144,49 @@ namespace Tests
 			Refused(() => new UMAPIUser().VerifyWebSessionConn("DAVE", "WG", Guid.NewGuid().ToString("N"), "CS", "FCS Web"));
 			Assert.Equal((int)UmapiEnums.ExceptionMessagesEnum.UMAPI_EXC_MSG_WORGROUP_NOT_ALLOWED,
 				Refused(() => new UMAPIUser().VerifyWebSessionConn("DAVE", "OTHER", web.m_WebSession, "CS", "FCS Web")));
+		}
+
+		// A self-signed certificate of "FRANK" with its key (openssl, RSA 1024, 100 years).
+		const string FrankPfx = "MIIF+QIBAzCCBb8GCSqGSIb3DQEHAaCCBbAEggWsMIIFqDCCAqcGCSqGSIb3DQEHBqCCApgwggKUAgEAMIICjQYJKoZIhvcNAQcBMBwGCiqGSIb3DQEMAQMw"
+			+ "DgQIVTXZzioZRRMCAggAgIICYAcR5RLMxE0c8mDmHOc2EU/ONiKIee6f3aCt05qaXx/iurHfZhKAShGIWkeZWtAs2JRpkAhh4SeTgLgYy6P7cHmH0FUrplJN"
+			+ "MgZuAxM253VHZv+3jeGQDUqHqM7xQpjsBFv5pLwhvDKqXOvVFeRZv0fe0k191Uyi9WejXUuNOZeul9juaimgPMpSO+mScSSdNQhGKkp8ChWHUOyNgtRwF518"
+			+ "+NWj+aE+yESQMZVd0zXx79g6K5R0JkXD0qL0Pq7M/t3Au5hbz0CRrDR+sOvG8Za1zlGv+C9bwlaeVgBXpD0go2zb5bCjN/ikWOZxLGI4Kzdw0c6/Q6+5KqYN"
+			+ "qmLOtmwRXYOSlqxbsQ56xx3+tN6ebzWsT2rGzCjn4DJMwYTnIHs9EFKFpyr4u42IqW39tHMkcNj36XtFzxAXkgDflpI0OW/tBkpLH3g3Xxtd30P+PPqhi6st"
+			+ "rS/yYmAqdx2NWMElu8JtRk5ygkZFXRtWqdF9tduWHuP7iBIpDozNh7oBv1ZEdecq8BaPWHsNOWrIhhfUKZmU3zfDYIj7Va0EeCHW96SRMtJxAYunTPoCaujD"
+			+ "kM5vegVX0trAKE81Uh7WU0jtkXAbX7NMT9yl6LNQPmL/yTq0b9Gd13o9t+VV4yiSRBn0wg1vJYi3/IjYQ1dPeZlTQTkHd2/1eszYmbph1MB0ib1s0N2hmxiV"
+			+ "JGZArpbQ6WAP2Qcpnm+Y0Zo+mhksctZ9G2O3BVqAiJVGJ7J/NH5iAgplpkztP7vLSKJOCZdb2QDkVKqNWN4HAedpKF4/M6aMSWShLz8Sbr6vb0Zj91o7MIIC"
+			+ "+QYJKoZIhvcNAQcBoIIC6gSCAuYwggLiMIIC3gYLKoZIhvcNAQwKAQKgggKmMIICojAcBgoqhkiG9w0BDAEDMA4ECKxHyp7qTpGgAgIIAASCAoDs3b+2qXC8"
+			+ "9rmncijI4cGm3VsXKPMXqkydPicUa/5CyqiFhuzIBjvLo5pfpHdkGLn9PQWteC0V823CUwwh/Dr77adrdU948VhJsek0gZFcgTVQR5P26kQoQnS204i5zebg"
+			+ "7P/x7E4Pkf2/JA7AvKGPYKw/y9QQiquEry12oh8g7tXTyq3RgQcbLkBo6ogQj87e+eMGswVwCD59NzrVLAynE/vKwyvKgp+otST9Bfwxu6Zg5IhCZGlHkggI"
+			+ "yQLOL6ptbUoLbPcCBEybGWIeLJFybxX9GQ+2wljG91DoyE3U/1A1QQkCW+Jx2cgKLIzckwjr9Z7qA9bhhFxvZXftolL4wZN7Ov19SVPuNg85iNkbvWy1gfs6"
+			+ "lpCn5Bzrz4+szjUrwptEKHG+dTPH9gVPNt6i/Y21MA8a18ddVV7Yr5PWRQESiamMJxnsDxHPDnFtRvBDKs20AL5sITOnze9dRQcH/HK7/EBY484AbgJd2Dbp"
+			+ "9HroPH/j1EXwiLIXswxsN3iztWfJEqYEdD6sFS4oKOnpD/64kmrvE1xHp8aijbGygbeG89zo4/TJiIzVmOgEyAgDaNH42scd2woLimOb102/V51pY3ozsSz6"
+			+ "vcM4U6b/0bP2JpBxAdlOO/Nol+r91eyy98HkAOgQLPdtwAg2yk7jL26wfcmid6vOxrcEwspfj/IpOTppOxfX/K0uwxfDKuEC/GHKOiscg+ko444AObdkqwlw"
+			+ "dGggtYRerUde/eH4fcuzEd9MwQu+gn7WBzmBSWj6ToyZASCXlWSnc5y6KRlh7yr4V1riT0DqxsqjIsiGuQzZpLA+zCqsVuHV8V6Zz/lh/2euM+9TeytBRr2y"
+			+ "yTs/MSUwIwYJKoZIhvcNAQkVMRYEFHPJ7Wjnse2d266d0OYilvCr1T5EMDEwITAJBgUrDgMCGgUABBRE5xAvddpHbPlJIjYaVSsOpH1D4wQIQV0jQXWh4RgC"
+			+ "AggA";
+
+		[Fact]
+		public void CertificateLogin()
+		{
+			BLEUMAPI.GetInstance().Users.AddUser("FRANK", DateTime.MinValue, UmapiEnums.UmapiSecurityLevelEnum.eUSER,
+				UmapiEnums.UmapiUserAuthenticationType.eSTANDARD, true, "Secret1", false, "", "", "09", false, "0");
+			X509Certificate2 pfx = new X509Certificate2(Convert.FromBase64String(FrankPfx), "", X509KeyStorageFlags.Exportable);
+			string certificate = Convert.ToBase64String(pfx.RawData), challenge = null;
+			UMAPIUser session = new UMAPIUser();
+			Func<string> sign = () => Convert.ToBase64String(pfx.GetRSAPrivateKey().SignData(Convert.FromBase64String(challenge), HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1));
+
+			// Without a trusted chain it is refused while signatures are checked; a challenge signs once.
+			session.PreLoginX509("FRANK", certificate, out challenge);
+			PasswordPolicy.SecureAuthenticationCheckCertificateSignature = true;
+			Refused(() => session.LoginX509("FRANK", certificate, challenge, sign(), "CS", "FCS Web"));
+			PasswordPolicy.SecureAuthenticationCheckCertificateSignature = false;
+			Refused(() => session.LoginX509("FRANK", certificate, challenge, sign(), "CS", "FCS Web"));
+			session.PreLoginX509("FRANK", certificate, out challenge);
+			Refused(() => session.LoginX509("FRANK", certificate, challenge, Convert.ToBase64String(new byte[128]), "CS", "FCS Web"));
+			session.PreLoginX509("FRANK", certificate, out challenge);
+			session.LoginX509("FRANK", certificate, challenge, sign(), "CS", "FCS Web");
+			Assert.NotEmpty(session.m_WebSession);
 		}
 
 		[Fact]

@@ -250,11 +250,7 @@ namespace UMAPILib
 			m_Code = code;
 			if (row == null)
 				Refuse(UmapiEnums.ExceptionMessagesEnum.InvalidPassword, "Logon");
-			Load(row);
-			if (Active != "1" || (ValidTillDate != DateTime.MinValue && ValidTillDate < DateTime.Now))
-				Refuse(UmapiEnums.ExceptionMessagesEnum.UMAPI_EXC_MSG_WORGROUP_NOT_ALLOWED, "Logon");
-			if (LockedTillDate > DateTime.Now)
-				Refuse(UmapiEnums.ExceptionMessagesEnum.UMAPI_EXC_MSG_ACCOUNT_LOCKED, "Logon");
+			LoadAccount(row);
 			if (checkPassword && !PasswordIsRight(password))
 			{
 				int count = PasswordPolicy.AccountsLockoutAfterAttemtsCount;
@@ -311,7 +307,11 @@ namespace UMAPILib
 			if (row == null || Convert.ToInt32(row["AUTH_X509"]) == 0 || Store.Text(row, "X509_CHALLENGE") != challengeRawBase64)
 				Refuse(UmapiEnums.ExceptionMessagesEnum.InvalidPassword, "Logon");
 			Store.Exec("UPDATE UM_USERS SET X509_CHALLENGE = NULL WHERE USER_CODE = ?", user);
+			LoadAccount(row);
+			// The certificate names the user.
 			X509Certificate2 certificate = new X509Certificate2(Convert.FromBase64String(certificateBase64));
+			if (string.Compare(certificate.GetNameInfo(X509NameType.SimpleName, false), user, true) != 0)
+				Refuse(UmapiEnums.ExceptionMessagesEnum.InvalidPassword, "Logon");
 			// The certificate's chain is checked as the policy says (signatures, revocation), then the challenge's signature.
 			X509Chain chain = new X509Chain();
 			chain.ChainPolicy.RevocationMode = PasswordPolicy.SecureAuthenticationCheckCRLMode;
@@ -326,7 +326,6 @@ namespace UMAPILib
 					|| (PasswordPolicy.SecureAuthenticationCheckCertificateDates && (certificate.NotAfter < DateTime.Now || certificate.NotBefore > DateTime.Now)))
 					Refuse(UmapiEnums.ExceptionMessagesEnum.InvalidPassword, "Logon");
 			}
-			Load(row);
 			Opened();
 		}
 
@@ -339,6 +338,16 @@ namespace UMAPILib
 			m_Code = "";
 			m_WebSession = "";
 			allowed = null;
+		}
+
+		// The account must be active, valid and not locked.
+		private void LoadAccount(DataRow row)
+		{
+			Load(row);
+			if (Active != "1" || (ValidTillDate != DateTime.MinValue && ValidTillDate < DateTime.Now))
+				Refuse(UmapiEnums.ExceptionMessagesEnum.UMAPI_EXC_MSG_WORGROUP_NOT_ALLOWED, "Logon");
+			if (LockedTillDate > DateTime.Now)
+				Refuse(UmapiEnums.ExceptionMessagesEnum.UMAPI_EXC_MSG_ACCOUNT_LOCKED, "Logon");
 		}
 
 		private bool PasswordIsRight(string password)
