@@ -15,6 +15,8 @@ using Xunit;
 namespace Tests
 {
 	// User management (009 over the UMAPILib stand-in) against a fresh database made by the model script.
+	// The data-link store setting is the machine's: tests that set it share one collection and run in turn.
+	[Collection("XDLO store")]
 	public class UmapiTests
 	{
 		static UmapiTests()
@@ -74,6 +76,10 @@ namespace Tests
 			role.RemoveUser(user);
 			Assert.False(user.Profiles.Contains(role.Key));
 			Assert.False(Login("ALICE", "Secret1").IsAllowedTo((UmapiEnums.UmapiFunctionsEnum)10017));
+			BLEItemUMAPIProfile site = (BLEItemUMAPIProfile)BLEUMAPI.GetInstance().Sites[BLEItemUMAPIProfile.GetKey("ALICE_SITE", UmapiEnums.UmapiProfileKindEnum.upkSite)];
+			site.Remove();
+			Assert.Equal(0, user.Sites.Count);
+			Assert.DoesNotContain(site, BLEUMAPI.GetInstance().Sites.Cast<IBLEItem>());
 			user.Remove();
 			Assert.Null(new UMAPIUsers()["ALICE"]);
 		}
