@@ -95,6 +95,9 @@ namespace Tests
 			Assert.False(bob.IsAllowedTo((UmapiEnums.UmapiFunctionsEnum)10007));
 			Assert.Equal((int)UmapiEnums.ExceptionMessagesEnum.InvalidPassword, Refused(() => Login("BOB", "Wrong1")));
 			Assert.Equal((int)UmapiEnums.ExceptionMessagesEnum.InvalidPassword, Refused(() => Login("NOBODY", "Secret1")));
+			UMAPIUser elsewhere = new UMAPIUser();
+			elsewhere.Workgroup = "OTHER";
+			Assert.Equal((int)UmapiEnums.ExceptionMessagesEnum.UMAPI_EXC_MSG_WORGROUP_NOT_ALLOWED, Refused(() => elsewhere.LoginEx3("BOB", "Secret1", true, "CS", "Tests")));
 
 			BLEUMAPI.GetInstance().SetLoggedInUser(bob, UmapiEnums.UmapiSecurityLevelEnum.Admin1);
 			Assert.Equal((int)UmapiEnums.ExceptionMessagesEnum.PASSWORD_MISMATCH, Refused(() => BLEItemUMAPIYourAccount.GetInstance().ChangePassword("Wrong1", "Secret2")));

@@ -9,6 +9,7 @@ using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using OtpNet;
 using QRCoder;
+using remoteclient;
 
 namespace UMAPILib
 {
@@ -340,10 +341,14 @@ namespace UMAPILib
 			allowed = null;
 		}
 
-		// The account must be active, valid and not locked.
+		// The account must be active, valid and not locked, and the workgroup asked for the one whose database this is.
 		private void LoadAccount(DataRow row)
 		{
+			string workgroup = new CCSCacheClass().GetEx("", "CS", enRetValueType.retvoCODE);
 			Load(row);
+			if (!string.IsNullOrEmpty(Workgroup) && string.Compare(Workgroup, workgroup, true) != 0)
+				Refuse(UmapiEnums.ExceptionMessagesEnum.UMAPI_EXC_MSG_WORGROUP_NOT_ALLOWED, "Logon");
+			Workgroup = workgroup;
 			if (Active != "1" || (ValidTillDate != DateTime.MinValue && ValidTillDate < DateTime.Now))
 				Refuse(UmapiEnums.ExceptionMessagesEnum.UMAPI_EXC_MSG_WORGROUP_NOT_ALLOWED, "Logon");
 			if (LockedTillDate > DateTime.Now)
