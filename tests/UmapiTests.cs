@@ -214,6 +214,9 @@ namespace Tests
 
 			DateTime later = DateTime.Now.AddMinutes(1);
 			Assert.True(system.GetCountOlderThan(later) > 0);
+			string backup = Path.GetTempFileName();
+			Assert.True(system.ExportOlderThan(backup, later));
+			Assert.Contains("ERIN changed the password", File.ReadAllText(backup));
 			Assert.True(system.DeleteOlderThan(later) > 0);
 			Assert.Equal(0, system.GetCountOlderThan(later));
 			Assert.True(users.GetCountOlderThan(later) > 0);
