@@ -94,6 +94,7 @@ namespace Tests
 			Assert.True(bob.IsAllowedTo((UmapiEnums.UmapiFunctionsEnum)10018)); // under the granted node
 			Assert.False(bob.IsAllowedTo((UmapiEnums.UmapiFunctionsEnum)10007));
 			Assert.Equal((int)UmapiEnums.ExceptionMessagesEnum.InvalidPassword, Refused(() => Login("BOB", "Wrong1")));
+			Assert.Equal("The user name or the password is not valid.", Assert.Throws<UMAPIException>(() => Login("BOB", "Wrong1")).Message);
 			Assert.Equal((int)UmapiEnums.ExceptionMessagesEnum.InvalidPassword, Refused(() => Login("NOBODY", "Secret1")));
 			UMAPIUser elsewhere = new UMAPIUser();
 			elsewhere.Workgroup = "OTHER";

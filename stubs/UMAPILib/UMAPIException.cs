@@ -1,5 +1,5 @@
 // Stand-in for the suite's user-management library UMAPILib (UMAPIException): errors of the library,
-// worded from its resources, with the message code in Data["ErrorMessageCode"].
+// worded from its resources (under each name of the code), with the message code in Data["ErrorMessageCode"].
 using System;
 using System.Resources;
 
