@@ -367,7 +367,8 @@ namespace UMAPILib
 				case UmapiEnums.UmapiUserAuthenticationType.UMAPI_AUTHTYPE_SageID:
 					return false;
 				default:
-					return CPassword.Matches(m_Password.Value, password);
+					// With trusted connections, the process's own account needs no password.
+					return (TrustedConnection && Code == CurrentNTAccount()) || CPassword.Matches(m_Password.Value, password);
 			}
 		}
 
