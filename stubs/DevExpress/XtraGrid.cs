@@ -396,7 +396,8 @@ namespace DevExpress.XtraGrid.Views.Grid
 					col.DefaultCellStyle.Alignment = column.AppearanceCell.TextOptions.HAlignment == HorzAlignment.Near ? DataGridViewContentAlignment.MiddleLeft
 						: column.AppearanceCell.TextOptions.HAlignment == HorzAlignment.Center ? DataGridViewContentAlignment.MiddleCenter : DataGridViewContentAlignment.MiddleRight;
 				grid.Columns.Add(col);
-				col.Frozen = column.Fixed == FixedStyle.Left;
+				if (column.Fixed == FixedStyle.Left)
+					col.Frozen = true;
 				if (OptionsView.ShowAutoFilterRow && col.Visible && column.OptionsFilter.AllowAutoFilter)
 				{
 					TextBox box = new TextBox();
