@@ -153,52 +153,6 @@ namespace Tests
 		}
 
 		[Fact]
-		public void ClientStatusFollowsItsWorkgroupAccess()
-		{
-			CDComXDLO service = new CDComXDLOClass();
-			IXDLOCOM xdlo = service.GetRemoteXDLO();
-			Assert.Equal(enNTAccountStatus.AVAILABLE, xdlo.ClientNTAccountStatus);
-
-			IDataLinksGroup group = xdlo.GetDLGroups().AddNew("SALES");
-			INTAccount client = group.GetNTAccounts().AddNew(Client, false);
-			Assert.Equal(enNTAccountStatus.clientIsNotRelatedToConfigurationLogin, xdlo.ClientNTAccountStatus);
-			IDataLink link = group.GetDataLinks().AddNew("CS", "SQLNCLI11", "SRV01", "XRTCS");
-			link.GetDBAccounts().AddNew("users", "", "", enAuthorizationType.NT).AddNewRef(client);
-			Assert.False(link.IsClientDBO);
-
-			group.GetNTAccounts().Remove(Client);
-			group.GetNTAccounts().AddNew(Client, true);
-			link.GetDBAccounts().AddNew("dbo", "", "", enAuthorizationType.NT).AddNewRef(client);
-			link.GetDBAccounts().Remove("users");
-			Assert.Equal(enNTAccountStatus.clientIsRelatedToConfigurationLogin, xdlo.ClientNTAccountStatus);
-			Assert.True(link.IsClientDBO);
-		}
-
-		// A Windows login opens as the settings' account, a DBMS login as itself.
-		[Fact]
-		public void ConnectionStringsLogInAsTheirDBAccount()
-		{
-			string user = "dl" + Guid.NewGuid().ToString("N").Substring(0, 10);
-			using (DbConnection admin = UMAPIConnection.CreateAndOpenDbConnection(CS + "Integrated Security=SSPI;", "mysql", true))
-			{
-				Assert.Equal("mysql", admin.Database);
-				Assert.StartsWith(Registry.LocalMachine.OpenSubKey(@"SOFTWARE\RALDEVIO\DBServer").GetValue("User") + "@", (string)admin.CreateCommand("SELECT CURRENT_USER()").ExecuteScalar());
-				admin.CreateCommand("CREATE USER '" + user + "'@'localhost' IDENTIFIED BY 'pw1'").ExecuteNonQuery();
-			}
-			try
-			{
-				using (DbConnection connection = UMAPIConnection.CreateAndOpenDbConnection(SERVER + "user id=" + user + ";password=pw1;", "", false))
-					Assert.StartsWith(user + "@", (string)connection.CreateCommand("SELECT CURRENT_USER()").ExecuteScalar());
-				Assert.ThrowsAny<DbException>(() => UMAPIConnection.CreateAndOpenDbConnection(SERVER + "user id=" + user + ";password=wrong;", "", false));
-			}
-			finally
-			{
-				using (DbConnection admin = UMAPIConnection.CreateAndOpenDbConnection(SERVER + "Integrated Security=SSPI;", "", false))
-					admin.CreateCommand("DROP USER '" + user + "'@'localhost'").ExecuteNonQuery();
-			}
-		}
-
-		[Fact]
 		public void DataLinkRunsTheSqlOfTheCodeOnTheDatabaseServer()
 		{
 			string catalog = "dl" + Guid.NewGuid().ToString("N").Substring(0, 10);

@@ -1,3 +1,5 @@
+// An older copy of two interfaces of the data-link library, merged into their one definition in
+// 002_remoteclient/src/remoteclient (built by stubs/remoteclient); this file is not compiled.
 using System;
 using System.Collections;
 using System.Runtime.CompilerServices;
