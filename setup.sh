@@ -45,3 +45,13 @@ cat > /etc/mono/registry/LocalMachine/software/raldevio/xdlo/values.xml <<'XML'
 <value name="AdminHost" type="string">localhost</value>
 </values>
 XML
+# Parts 012/017: the SCAS service's https address (017 App.config, port 8444) takes its certificate from Mono's
+# httpcfg store; a self-signed one for localhost is made once.
+if ! httpcfg -list 2>/dev/null | grep -q "Port: 8444 "; then
+    command -v openssl >/dev/null || DEBIAN_FRONTEND=noninteractive apt-get install -y openssl
+    openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj /CN=localhost -keyout /tmp/scas.key -out /tmp/scas.pem 2>/dev/null
+    openssl x509 -in /tmp/scas.pem -outform DER -out /tmp/scas.cer
+    openssl rsa -in /tmp/scas.key -outform PVK -pvk-none -out /tmp/scas.pvk 2>/dev/null
+    httpcfg -add -port 8444 -cert /tmp/scas.cer -pvk /tmp/scas.pvk
+    rm -f /tmp/scas.key /tmp/scas.pem /tmp/scas.cer /tmp/scas.pvk
+fi

@@ -10,7 +10,6 @@ namespace Sage.SCPSServer
 
     public class Home : IHome
     {
-        [WebInvoke(Method = "POST", BodyStyle = WebMessageBodyStyle.Bare, UriTemplate = "homepage")]
         public void HomePage(Stream data)
         {
             StreamReader sr = new StreamReader(data);

@@ -9,6 +9,7 @@ namespace Sage.SCPSServer
     public interface IHome
     {
         [OperationContract]
+        [WebInvoke(Method = "POST", BodyStyle = WebMessageBodyStyle.Bare, UriTemplate = "homepage")]
         void HomePage(Stream data);
     }
 }

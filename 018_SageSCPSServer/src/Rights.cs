@@ -8,6 +8,7 @@ namespace Sage.SCPSServer
     using UMAPILib;
     using UmapiEnums = UMAPILib.UmapiEnums;
 
+    [ServiceBehavior(InstanceContextMode = InstanceContextMode.PerCall)]
     public class Rights : IRights
     {
         private string m_strWebUser = "";
@@ -80,10 +81,6 @@ namespace Sage.SCPSServer
             GetProfileList(um_profiles, ref profiles);
         }
 
-        [WebInvoke(RequestFormat = WebMessageFormat.Json, 
-                   ResponseFormat = WebMessageFormat.Json, 
-                   BodyStyle = WebMessageBodyStyle.Bare,
-                   UriTemplate = "profilelist")]
         public RetourProfileList ProfileList()
         {
             RetourProfileList retour = new RetourProfileList();
@@ -146,10 +143,6 @@ namespace Sage.SCPSServer
             GetSiteList(um_sites, ref sites);
         }
 
-        [WebInvoke(RequestFormat = WebMessageFormat.Json,
-                    ResponseFormat = WebMessageFormat.Json,
-                    BodyStyle = WebMessageBodyStyle.Bare,
-                    UriTemplate = "sitelist")]
         public RetourSiteList SiteList()
         {
             RetourSiteList retour = new RetourSiteList();
@@ -226,10 +219,6 @@ namespace Sage.SCPSServer
 
             GetUserList(um_users, ref users);
         }
-        [WebInvoke(RequestFormat = WebMessageFormat.Json,
-                    ResponseFormat = WebMessageFormat.Json,
-                    BodyStyle = WebMessageBodyStyle.Bare,
-                    UriTemplate = "userlist")]
         public RetourUserList UserList(DataUserList data_in)
         {
             RetourUserList retour = new RetourUserList();
@@ -261,10 +250,6 @@ namespace Sage.SCPSServer
             public List<string> userstodelete;
         }
 
-        [WebInvoke(RequestFormat = WebMessageFormat.Json,
-                   ResponseFormat = WebMessageFormat.Json,
-                   BodyStyle = WebMessageBodyStyle.Bare,
-                   UriTemplate = "userdelete")]
         public RetourUserList UserDelete(DataUserDelete data_in)
         {
             RetourUserList retour = new RetourUserList();
@@ -311,10 +296,6 @@ namespace Sage.SCPSServer
 
             public User user;
         }
-        [WebInvoke(RequestFormat = WebMessageFormat.Json,
-                   ResponseFormat = WebMessageFormat.Json,
-                   BodyStyle = WebMessageBodyStyle.Bare,
-                   UriTemplate = "userinfos")]
         public RetourUserInfos UserInfos(DataUserInfos data_in)
         {
             RetourUserInfos retour = new RetourUserInfos();
@@ -388,10 +369,6 @@ namespace Sage.SCPSServer
             }
             user.m_Password = new CPassword(data_in.user_password, true);
         }
-        [WebInvoke(RequestFormat = WebMessageFormat.Json,
-                  ResponseFormat = WebMessageFormat.Json,
-                  BodyStyle = WebMessageBodyStyle.Bare,
-                  UriTemplate = "userupdate")]
         public RetourUserUpdate UserUpdate(DataUserUpdate data_in)
         {            
             RetourUserUpdate retour = new RetourUserUpdate();

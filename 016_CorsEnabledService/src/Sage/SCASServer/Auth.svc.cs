@@ -11,6 +11,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.ServiceModel;
 using System.ServiceModel.Web;
 using System.Runtime.InteropServices; // Marshal
 using remoteclient;
@@ -24,6 +25,7 @@ using System.Configuration;
 
 namespace Sage.SCASServer
 {
+    [ServiceBehavior(InstanceContextMode = InstanceContextMode.PerCall)]
     public class Auth : IAuth
     {
         /// <summary>
@@ -53,11 +55,6 @@ namespace Sage.SCASServer
             m_websession = WebOperationContext.Current.IncomingRequest.Headers.Get("SageAuth");
         }
 
-        [WebInvoke(RequestFormat = WebMessageFormat.Json,
-                   ResponseFormat = WebMessageFormat.Json,
-                   BodyStyle = WebMessageBodyStyle.Bare,
-                   UriTemplate = "workgroups")]
-        [CorsEnabledService.CorsEnabled]
         public RetourWorkgroups Workgroups()
         {
             RetourWorkgroups ret = new RetourWorkgroups();
@@ -65,7 +62,8 @@ namespace Sage.SCASServer
            
             try
             {
-                CDComXDLO dlo = (CDComXDLO)Activator.CreateInstance(System.Runtime.InteropServices.Marshal.GetTypeFromCLSID(new Guid("68E7EE28-1376-45C0-B21C-F445D71ED685")));
+                // The class of CLSID 68E7EE28-1376-45C0-B21C-F445D71ED685, made directly: Mono has no COM activation.
+                CDComXDLO dlo = new CDComXDLOClass();
                 dlo.GetRemoteXDLO();
                 // GetDLGroups yields the workgroup collection, whose items the loop below reads
                 // with indexes from 1 to Count.
@@ -94,10 +92,6 @@ namespace Sage.SCASServer
             return ret;
         }
 
-        [WebInvoke(Method = "POST",
-                   BodyStyle = WebMessageBodyStyle.Bare,
-                   UriTemplate = "areyouready")]
-        [CorsEnabledService.CorsEnabled]
         public Stream Areyouready()
         {
             // Fixed body with no service calls, so it answers whenever the host is running.
@@ -105,12 +99,6 @@ namespace Sage.SCASServer
             return new MemoryStream(Encoding.UTF8.GetBytes(response));
         }
 
-        [WebInvoke(Method = "POST",
-                   RequestFormat = WebMessageFormat.Json,
-                   ResponseFormat = WebMessageFormat.Json,
-                   BodyStyle = WebMessageBodyStyle.Bare,
-                   UriTemplate = "login")]
-        [CorsEnabledService.CorsEnabled]
         public RetourLogin Login(DataLogin dl)
         {
             RetourLogin ret = new RetourLogin();
@@ -167,12 +155,6 @@ namespace Sage.SCASServer
             }
         }
 
-        [WebInvoke(Method = "POST",
-                   RequestFormat = WebMessageFormat.Json,
-                   ResponseFormat = WebMessageFormat.Json,
-                   BodyStyle = WebMessageBodyStyle.Bare,
-                   UriTemplate = "initsecretcode")]
-        [CorsEnabledService.CorsEnabled]
         public ResponseSecretCode InitSecretCode()
         {
             ResponseSecretCode response = new ResponseSecretCode();
@@ -199,12 +181,6 @@ namespace Sage.SCASServer
             return response; 
         }
 
-        [WebInvoke(Method = "POST",
-                   RequestFormat = WebMessageFormat.Json,
-                   ResponseFormat = WebMessageFormat.Json,
-                   BodyStyle = WebMessageBodyStyle.Bare,
-                   UriTemplate = "reinitsecretcode")]
-        [CorsEnabledService.CorsEnabled]
         public ResponseSecretCode ReInitSecretCode()
         {
             ResponseSecretCode response = new ResponseSecretCode();
@@ -229,12 +205,6 @@ namespace Sage.SCASServer
             return response;
         }
 
-        [WebInvoke(Method = "POST",
-                   RequestFormat = WebMessageFormat.Json,
-                   ResponseFormat = WebMessageFormat.Json,
-                   BodyStyle = WebMessageBodyStyle.Bare,
-                   UriTemplate = "verifycode")]
-        [CorsEnabledService.CorsEnabled]
         public ResponseVerifCode VerifyCode(RequestVerifCode p_oReq)
         {
             ResponseVerifCode ret = new ResponseVerifCode();
@@ -257,10 +227,6 @@ namespace Sage.SCASServer
             return ret;
         }
 
-        [WebInvoke(Method = "POST",
-                   BodyStyle = WebMessageBodyStyle.Bare,
-                   UriTemplate = "loginpage")]
-        [CorsEnabledService.CorsEnabled]
         public void LoginPage(Stream data)
         {
             //Get vars from posted form (not the actual url!)
@@ -292,10 +258,6 @@ namespace Sage.SCASServer
             WebOperationContext.Current.OutgoingResponse.Headers.Add("Location", config["websitehost"].ToString() + "/SCAS/index.html#/?data=" + WebUtility.UrlEncode(Convert.ToBase64String(jsondataBytes)));
         }
 
-        [WebInvoke(Method = "POST",
-           BodyStyle = WebMessageBodyStyle.Bare,
-           UriTemplate = "verifywebsession")]
-        [CorsEnabledService.CorsEnabled]
         public void VerifyWebSession()
         {
             try {
@@ -372,12 +334,6 @@ namespace Sage.SCASServer
             public string challengerawbase64;
         }
 
-        [WebInvoke(Method = "POST",
-                   RequestFormat = WebMessageFormat.Json,
-                   ResponseFormat = WebMessageFormat.Json,
-                   BodyStyle = WebMessageBodyStyle.Bare,
-                   UriTemplate = "preloginx509")]
-        [CorsEnabledService.CorsEnabled]
         public ResponsePreLoginX509 PreloginX509(RequestPreLoginX509 p_oReq)
         {
             ResponsePreLoginX509 ret = new ResponsePreLoginX509();
@@ -420,12 +376,6 @@ namespace Sage.SCASServer
             public string valid;
         }
 
-        [WebInvoke(Method = "POST",
-                   RequestFormat = WebMessageFormat.Json,
-                   ResponseFormat = WebMessageFormat.Json,
-                   BodyStyle = WebMessageBodyStyle.Bare,
-                   UriTemplate = "initsecretcodefromsign")]
-        [CorsEnabledService.CorsEnabled]
         public ResponseSecretCode InitSecretCodeFromSign()
         {
             ResponseSecretCode response = new ResponseSecretCode();
@@ -450,12 +400,6 @@ namespace Sage.SCASServer
             return response; 
         }
 
-        [WebInvoke(Method = "POST",
-                   RequestFormat = WebMessageFormat.Json,
-                   ResponseFormat = WebMessageFormat.Json,
-                   BodyStyle = WebMessageBodyStyle.Bare,
-                   UriTemplate = "verifycodefromsign")]
-        [CorsEnabledService.CorsEnabled]
         public ResponseVerifCode VerifyCodeFromSign(RequestVerifCode p_oReq)
         {
             ResponseVerifCode ret = new ResponseVerifCode();
