@@ -25,7 +25,7 @@ namespace Tests
 	{
 		internal readonly string Scps, Scas;
 		private readonly List<AppDomain> domains = new List<AppDomain>();
-		private readonly string store;
+		private readonly string store, machineStore;
 
 		public ServiceHosts()
 		{
@@ -35,6 +35,7 @@ namespace Tests
 			string script = File.ReadAllText(Path.Combine(dir, "013_MibeVioDatabase/dbms/SQLServer/newdatabase/Models/XRT_new_04_02_00_00_model.sql"));
 			using (DbConnection connection = UMAPIConnection.CreateAndOpenDbConnection("Provider=SQLOLEDB;Data Source=localhost;Integrated Security=SSPI;", "", false))
 				connection.CreateCommand("DROP DATABASE IF EXISTS services_test; CREATE DATABASE services_test; USE services_test; " + script).ExecuteNonQuery();
+			machineStore = (string)Registry.LocalMachine.OpenSubKey(@"SOFTWARE\RALDEVIO\XDLO").GetValue("Store");
 			store = Path.Combine(Path.GetTempPath(), "xdlo-services-" + Guid.NewGuid().ToString("N") + ".xml");
 			Registry.LocalMachine.CreateSubKey(@"SOFTWARE\RALDEVIO\XDLO").SetValue("Store", store);
 			CDComXDLOClass service = new CDComXDLOClass();
@@ -86,6 +87,8 @@ namespace Tests
 		{
 			foreach (AppDomain domain in domains)
 				((Runner)domain.GetData("runner")).Stop();
+			using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\RALDEVIO\XDLO"))
+				key.SetValue("Store", machineStore);
 		}
 
 		// Runs a service program's ServiceBase in its domain, as the service control manager would.
