@@ -18,3 +18,11 @@ if ! mysqladmin -uroot status >/dev/null 2>&1; then
     service mariadb start || (mysqld_safe >/dev/null 2>&1 &)
     for i in $(seq 1 30); do mysqladmin -uroot status >/dev/null 2>&1 && break; sleep 1; done
 fi
+
+# XRTLIBLib stand-in: the configuration store (XlConfiguration) is the file this setting names.
+mkdir -p /etc/mono/registry/LocalMachine/software/xrt/xrtlib /var/lib/fenvatec
+cat > /etc/mono/registry/LocalMachine/software/xrt/xrtlib/values.xml <<'XML'
+<values>
+<value name="ConfigurationFile" type="string">/var/lib/fenvatec/XlConfiguration.xml</value>
+</values>
+XML
