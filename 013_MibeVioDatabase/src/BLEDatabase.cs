@@ -190,7 +190,7 @@ namespace MibeVio.Database
             this.message    = GetString(this.messageId);
 			log.ErrorFormat("Exception:{0}", message);
         }
-        public BLEDatabaseException(string messageId, object[] args) : this(messageId, args, null) { log.ErrorFormat("Exception:{0}", messageId); }
+        public BLEDatabaseException(string messageId, params object[] args) : this(messageId, args, null) { log.ErrorFormat("Exception:{0}", messageId); }
         public BLEDatabaseException(string messageId, object[] args, string _message)
         {
             this.messageId = messageId;

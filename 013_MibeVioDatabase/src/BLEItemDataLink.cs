@@ -592,6 +592,31 @@ namespace MibeVio.Database {
 			}
 		}
 
+		public void UpdateDatalinkProperties(DatabaseProperties dbProps, Provider provider, DatabaseFactory factory) {
+			CDComXDLO xdlo = new CDComXDLOClass();
+			IXDLOCOM remoteXDLO = ((IDComXDLO)xdlo).GetRemoteXDLO();
+			IDataLink dataLink = GetDataLink(remoteXDLO);
+			if (dataLink != null) {
+				dataLink.Provider = provider.Name;
+				dataLink.ODBCDriver = provider.ODBCDriver;
+				dataLink.DataSource = dbProps.Datasource;
+				dataLink.InitCatalog = dbProps.InitialCatalog;
+				dataLink.ServerVersion = dbProps.ServerVersion;
+				IDBAccount dbo = dataLink.GetDBAccounts().Find("dbo");
+				if (dbo != null && dbProps.DBO != null) {
+					xdlo.DBAccountIncreaseSecurity(dbo);
+					dbo.User = dbProps.DBO.Name;
+					dbo.Password = dbProps.DBO.Password;
+				}
+				xdlo.Update(remoteXDLO);
+			}
+			this.provider = provider;
+			this.databaseProperties = dbProps;
+			this.databaseFactory = factory;
+			if (factory != null)
+				factory.DatabaseProperties = dbProps;
+		}
+
 		[BLEAction(ActionCheckDatabase)]
 		[XDLOPermission]
 		public void CheckDatabase() {

@@ -3,7 +3,6 @@ using System.Collections;
 using remoteclient;
 using MibeVio.Types;
 using log4net;
-using XUL = Util.XULConstants;
 
 namespace MibeVio.Database
 {

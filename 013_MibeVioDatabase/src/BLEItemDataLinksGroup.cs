@@ -5,7 +5,7 @@ using remoteclient;
 using MibeVio.Types;
 using System.Data;
 using UMAPILib;
-using UMAPILib.Schema;
+using static UMAPILib.Schema;
 using System.Resources;
 using System.Windows.Forms;
 using System.Data.SqlClient;

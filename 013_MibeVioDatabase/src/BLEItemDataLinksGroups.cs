@@ -2,7 +2,6 @@ using System;
 using remoteclient;
 using MibeVio.Types;
 using log4net;
-using XUL = Util.XULConstants;
 
 namespace MibeVio.Database
 {

@@ -54,7 +54,7 @@ namespace MibeVio.Database
 
 				sqlServer2005 = new Server();
 				if (sqlServer2005 == null)
-					throw new BLEDatabaseException(BLEDatabaseExceptions._SQLSMO);
+					throw new BLEDatabaseException(__BLEDatabaseExceptions._SQLSMO);
 
 				if (dbAccount.LoginSecure)
 					sqlServer2005.ConnectionContext.LoginSecure = true;
@@ -72,7 +72,7 @@ namespace MibeVio.Database
 			}
 			catch 
 			{
-				throw new BLEDatabaseException(BLEDatabaseExceptions._LoginFailed, new object[] {dbAccount.Name});
+				throw new BLEDatabaseException(__BLEDatabaseExceptions._LoginFailed, new object[] {dbAccount.Name});
 			}
 			if(sqlServer2005 != null)
 				log.InfoFormat("Connected to {0}", FriendlyName);			
@@ -179,6 +179,11 @@ namespace MibeVio.Database
 				BLEDatabase.history.InfoFormat("Is {0} sysadmin:{1}", dbgUser, isSysadmin.ToString());
 				return isSysadmin;
 			}
+		}
+
+		public override bool IsDbcreator
+		{
+			get { return sqlServer2005 != null && (0 != ((uint)FixedServerRoles.DBCreator & (uint)sqlServer2005.ConnectionContext.FixedServerRoles)); }
 		}
 
 		public override bool IsDbOwner(string initialCatalog, string user)
@@ -413,7 +418,7 @@ namespace MibeVio.Database
 			DatabasePropertiesMSSQL databasePropertiesMSSQL = (DatabasePropertiesMSSQL) databaseProperties;	// Has potential collation
 
 			if (sqlServer2005.Databases.Contains(databaseProperties.InitialCatalog))
-				throw new BLEDatabaseException(BLEDatabaseExceptions._DatabaseAlreadyExists);
+				throw new BLEDatabaseException(__BLEDatabaseExceptions._DatabaseAlreadyExists);
 
 			try
 			{

@@ -32,6 +32,7 @@ namespace MibeVio.Database {
 		public abstract void				  CreateDatabaseInstallPackage(BLEItemDataLink dataLink, DatabaseProperties databaseProperties);
 		public abstract bool			      UserExists			(DatabaseOperation dbOperation, DatabaseProperties dbProperties, string user);
 		public abstract bool			      IsSysadmin						{ get; }
+		public virtual  bool			      IsDbcreator						{ get { return false; } }
 		public abstract bool			      IsDbOwner				(string initialCatalog, string user);
 		public abstract DatabaseProperties    DatabaseProperties			{ get; set; }
 

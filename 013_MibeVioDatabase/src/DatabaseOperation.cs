@@ -3,6 +3,7 @@ using System.Data.Common;
 using System.Reflection;
 
 using remoteclient;
+using UMAPILib;
 
 using log4net;
 

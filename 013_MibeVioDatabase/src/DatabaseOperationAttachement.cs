@@ -56,7 +56,7 @@ namespace MibeVio.Database
 
       BLEItemDataLink dataLink = dataLinksGroup.DataLinks.Add(product, databaseFactory.Provider, databaseProperties);
 
-			string loginType = databaseProperties.DBA.LoginSecure;
+			bool loginType = databaseProperties.DBA.LoginSecure;
 
 			BLEDatabase.history.DebugFormat("DBA:{0}", databaseProperties.DBA.Name);
 

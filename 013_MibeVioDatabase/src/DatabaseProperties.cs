@@ -160,7 +160,7 @@ namespace MibeVio.Database
 		/// </summary>
 		/// <param name="name"></param>
 		/// <param name="defaultType"></param>
-		public LogicalUnit GetLogicalUnitByName(string name, string defaultType)
+		public LogicalUnit GetLogicalUnitByName(string name, string defaultType = null)
 		{
 			foreach(LogicalUnit logicalUnit in this.logicalUnits)
 			{
@@ -193,7 +193,7 @@ namespace MibeVio.Database
         {
             return this.GetLogicalUnitByType(type, defaultName);
         }
-		public LogicalUnit GetLogicalUnitByType(string type, string defaultName)
+		public LogicalUnit GetLogicalUnitByType(string type, string defaultName = null)
 		{
 			foreach(LogicalUnit logicalUnit in this.logicalUnits)
 			{

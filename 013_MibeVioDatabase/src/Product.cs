@@ -121,9 +121,14 @@ namespace MibeVio.Database
 						new DatabaseFactoryMSSQL2012(this, null),
 						new DatabaseFactoryMSSQL2014(this,null),
                         new DatabaseFactoryMSSQL2016(this,null),
+						new DatabaseFactoryMSSQL2017(this, null),
+						new DatabaseFactoryMSSQL2019(this, null),
+						new DatabaseFactoryMSSQL2022(this, null),
 						new DatabaseFactoryOracle10(this),
 						new DatabaseFactoryOracle11(this),
-						new DatabaseFactoryOracle12(this)                        
+						new DatabaseFactoryOracle12(this),
+						new DatabaseFactoryOracle18(this),
+						new DatabaseFactoryOracle19(this)
 					};
 
 				return databaseFactories;

@@ -2,10 +2,6 @@ using System;
 
 namespace MibeVio.Database
 {
-	#region MessageHandler
-	public delegate   void MessageHandler(string message);
-	#endregion
-
 	public abstract class ProductData
 	{
 		protected Product product;

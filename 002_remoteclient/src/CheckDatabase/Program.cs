@@ -87,7 +87,7 @@ namespace CheckDatabase
         {
             Console.WriteLine("> CheckDatabase '" + product.FriendlyName + "'");
 
-            remoteclient.CDComXDLO intfLocalXDLO = (remoteclient.CDComXDLO)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("68E7EE28-1376-45C0-B21C-F445D71ED685") /* Local XDLO component CLSID */));
+            remoteclient.CDComXDLO intfLocalXDLO = new remoteclient.CDComXDLOClass(); /* Local XDLO component CLSID 68E7EE28-1376-45C0-B21C-F445D71ED685: no COM activation under Mono */
             remoteclient.IXDLOCOM intfXDLO = null;
             try
             {

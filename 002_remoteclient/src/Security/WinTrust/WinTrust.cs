@@ -631,7 +631,8 @@ namespace Security.WinTrust
                 finally
                 {
                     WVTData.dwStateAction = WinTrustDataStateAction.Close;
-                    WinVerifyTrust(INVALID_HANDLE_VALUE, WINTRUST_ACTION_GENERIC_VERIFY_V2_, WVTData);
+                    try { WinVerifyTrust(INVALID_HANDLE_VALUE, WINTRUST_ACTION_GENERIC_VERIFY_V2_, WVTData); }
+                    catch (Exception) { } // no wintrust.dll (Mono): nothing to close, the refusal above stands
                 }
 
                 return lStatus;
