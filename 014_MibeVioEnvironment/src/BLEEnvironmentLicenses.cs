@@ -45,7 +45,8 @@ namespace MibeVio.Environment
 													  new LicenseInfoCONVERTERS()
 												  };	
 
-			mapAvailableLicenses = new Hashtable();
+			// Product names as registry subkeys, which Mono's registry gives in lower case.
+			mapAvailableLicenses = new Hashtable(StringComparer.OrdinalIgnoreCase);
 			foreach (LicenseInfo licenseInfo in availableLicenses)
 			{
 				mapAvailableLicenses[licenseInfo.Product] =  licenseInfo;

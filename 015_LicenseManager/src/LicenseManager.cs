@@ -173,6 +173,8 @@ namespace LicenseManager {
       // returns null for a subkey name with no entry.
       System.ComponentModel.ComponentResourceManager resources = 
         new System.ComponentModel.ComponentResourceManager(typeof(AddLicenseForm));
+      // Mono's registry gives subkey names in lower case.
+      resources.IgnoreCase = true;
       // Clearing first makes every call a full rebuild, so repeated calls never duplicate rows.
       LicenseDataStorage.Items.Clear();
       RegistryKey currentKey = Registry.LocalMachine;
