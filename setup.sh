@@ -45,3 +45,8 @@ cat > /etc/mono/registry/LocalMachine/software/raldevio/xdlo/values.xml <<'XML'
 <value name="AdminHost" type="string">localhost</value>
 </values>
 XML
+# Part 001: keys of the FMT API settings page, and the file where the format run-time stand-in
+# (stubs/CFFMTMODLib) keeps its products, families, formats, projects and works.
+csharp -e 'var m = Microsoft.Win32.Registry.LocalMachine;
+foreach (var p in new[] { @"Software\RALDEVIO\Clint\setting", @"Software\RALDEVIO\DTS", @"SOFTWARE\Microsoft\Office\16.0\Access Connectivity Engine\Engines\Text" }) m.CreateSubKey(p).Close();
+var k = m.CreateSubKey(@"Software\RALDEVIO\Common\apifmt"); k.SetValue("Store", "/var/lib/fenvatec/apifmt.xml"); k.Close();'
