@@ -52,3 +52,11 @@ XML
 csharp -e 'var m = Microsoft.Win32.Registry.LocalMachine;
 foreach (var p in new[] { @"Software\RALDEVIO\Clint\setting", @"Software\RALDEVIO\DTS", @"SOFTWARE\Microsoft\Office\16.0\Access Connectivity Engine\Engines\Text" }) m.CreateSubKey(p).Close();
 var k = m.CreateSubKey(@"Software\RALDEVIO\Common\apifmt"); k.SetValue("Store", "/var/lib/fenvatec/apifmt.xml"); k.Close();'
+# Part 013: the SQL Server factories check the server from its system database "master".
+mysql -uroot -e "CREATE DATABASE IF NOT EXISTS master"
+# Part 013: the scripts root of the database factories (DBMS, ends with a separator) and the SQL Server 2008
+# client tools, whose stand-ins (stubs/sqlcmd, stubs/SqlServer.Smo) run on the local MariaDB: its version 10.x
+# is the one that the SQL Server 2008 factory (major version 10) matches.
+DBMS="$(pwd)/013_MibeVioDatabase/dbms/" csharp -e 'var m = Microsoft.Win32.Registry.LocalMachine;
+var k = m.CreateSubKey(@"SOFTWARE\RALDEVIO\Common"); k.SetValue("DBMS", System.Environment.GetEnvironmentVariable("DBMS")); k.Close();
+k = m.CreateSubKey(@"SOFTWARE\Microsoft\Microsoft SQL Server\100\Tools\ClientSetup\CurrentVersion"); k.SetValue("CurrentVersion", "10.0"); k.Close();'

@@ -246,7 +246,7 @@ namespace MibeVio.Database {
 					for (int i = 1; i <= accounts.Count; i++) {
 						DBAccount dbAccount = DBProperties.GetUser(accounts[i].Name);
 						if (dbAccount != null) {
-							dbAccount.Name = accounts[i].Name;
+							dbAccount.Name = accounts[i].User;
 							dbAccount.Password = accounts[i].Password;
 							dbAccount.AuthorizationType = accounts[i].AuthorizationType;
 						}

@@ -70,7 +70,7 @@ namespace MibeVio.Database
             get { return path; }
             set
             {
-                path = value.ToLower();
+                path = value;
                 string name = System.IO.Path.GetFileNameWithoutExtension(path);
                 char separator = '_';
                 int index = name.IndexOf(separator);
@@ -319,7 +319,14 @@ namespace MibeVio.Database
 
                         // http://msdn.microsoft.com/en-us/library/system.text.utf8encoding(VS.71).aspx
                         string filetext = File.ReadAllText(SourcePath, System.Text.Encoding.Default);
-                        int j = MultiByteToWideChar(65001, 0, filetext, filetext.Length, null, 0);
+                        int j;
+                        try { j = MultiByteToWideChar(65001, 0, filetext, filetext.Length, null, 0); }
+                        catch (TypeLoadException)    // no kernel32 (Mono): a strict UTF-8 decoding tells the same
+                        {
+                            j = -1;
+                            try { new UTF8Encoding(false, true).GetString(File.ReadAllBytes(SourcePath)); }
+                            catch (ArgumentException) { j = filetext.Length; }
+                        }
                         if (filetext.Length != j)
                         {
                             // A UTF8 document without preamble may give a length != j

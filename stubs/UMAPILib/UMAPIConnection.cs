@@ -86,9 +86,10 @@ namespace UMAPILib
 			get { return connection.DataSource; }
 		}
 
+		// MariaDB prefixes its version with "5.5.5-" for old replication clients: the server's own version follows.
 		public override string ServerVersion
 		{
-			get { return connection.ServerVersion; }
+			get { return connection.ServerVersion.StartsWith("5.5.5-") ? connection.ServerVersion.Substring(6) : connection.ServerVersion; }
 		}
 
 		public override ConnectionState State

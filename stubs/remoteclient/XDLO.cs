@@ -214,7 +214,7 @@ namespace remoteclient
         // By position or by name.
         public IDataLinksGroup this[object Index]
         {
-            get { return Index is string ? Find((string)Index) : this[Convert.ToInt32(Index)]; }
+            get { return Index is string ? Find((string)Index) : base[Convert.ToInt32(Index)]; }
         }
 
         public IDataLinksGroup AddNew(string bstrName)

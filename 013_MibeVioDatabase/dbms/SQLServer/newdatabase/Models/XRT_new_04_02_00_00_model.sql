@@ -97,3 +97,10 @@ CREATE TABLE UM_SETTINGS (
 	SETTING_NAME VARCHAR(128) NOT NULL PRIMARY KEY,
 	SETTING_VALUE VARCHAR(2000)
 );
+
+-- ============================================================================
+-- Database (013): the configuration of the models, their version and logical
+-- units (also made by the CreateXL_Configuration tool script).
+-- ============================================================================
+CREATE TABLE IF NOT EXISTS XL_CONFIGURATION (APPLICATION VARCHAR(64) NOT NULL PRIMARY KEY, PROPERTIES VARCHAR(255));
+CREATE INDEX IF NOT EXISTS XL_CONFIGURATION_APPLICATION ON XL_CONFIGURATION (APPLICATION, PROPERTIES);

@@ -1,0 +1,1 @@
+﻿-- The server keeps the files of a database itself: no file group to create for the logical units.

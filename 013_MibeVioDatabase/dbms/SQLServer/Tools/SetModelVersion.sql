@@ -1,0 +1,3 @@
+﻿DELETE FROM XL_CONFIGURATION WHERE APPLICATION = '<%= ModelOperation.ModelTag %>';
+INSERT INTO XL_CONFIGURATION (APPLICATION, PROPERTIES) VALUES ('<%= ModelOperation.ModelTag %>', '<%= ModelOperation.Version %>');
+GO
