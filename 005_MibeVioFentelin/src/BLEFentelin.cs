@@ -219,7 +219,7 @@ namespace MibeVio.Fentelin
             }
             DataRow newRow = table.NewRow();
             newRow[Schema.COL_ID_TABLE] = newID;
-            newRow[Schema.COL_NB_COLS] = 0;
+            newRow[Schema.COL_NB_COLS] = nb_cols;
             newRow[Schema.COL_NOM] = name;
             newRow[Schema.COL_DESCRIPTION] = (description.Length > 0 ? description : " ");
             log.DebugFormat("table:{0} id:{1}", name, newID);

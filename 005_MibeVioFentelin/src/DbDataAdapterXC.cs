@@ -164,6 +164,34 @@ namespace MibeVio.Fentelin {
         public const string XC_DICO = "XC_DICO";
         public const string XC_FENTELIN = "XC_FENTELIN";
 
+        public const string TableXC_TABLES = XC_TABLES;
+        public const string TableXC_DICO = XC_DICO;
+        public const string TableXC_FENTELIN = XC_FENTELIN;
+
+        #endregion
+
+        #region columns of each table
+
+        public static class XC_TABLESColumns {
+            public const string ID_TABLE = COL_ID_TABLE;
+            public const string NOM = COL_NOM;
+            public const string DESCRIPTION = COL_DESCRIPTION;
+            public const string NB_COLS = COL_NB_COLS;
+        }
+
+        public static class XC_DICOColumns {
+            public const string ID_TABLE = COL_ID_TABLE;
+            public const string ID_COL = COL_ID_COL;
+            public const string NAME_COL = COL_NAME_COL;
+            public const string INOUT = COL_INOUT;
+        }
+
+        public static class XC_FENTELINColumns {
+            public const string ID_TABLE = COL_ID_TABLE;
+            public const string INPUT = COL_INPUT;
+            public const string OUTPUT = COL_OUTPUT;
+        }
+
         #endregion
 
         #region fields

@@ -166,7 +166,7 @@ namespace MibeVio.Fentelin
 				throw new BLEFentelinException("ColumnAlreadyExists");
 			}
 				
-			fentelin.NewRowInXC_DICO(id, name, columnType);
+			int columnId = fentelin.NewRowInXC_DICO(id, name, columnType);
 
 			// Nombre de cols
 			DataTable tablesTable = fentelin.DSFentelin.Tables[Schema.TableXC_TABLES];
@@ -286,7 +286,7 @@ namespace MibeVio.Fentelin
 						tablesTable.AcceptChanges();
 						fentelinTable.AcceptChanges();
 
-						column = BLEItemFentelinColumn.GetInstance(id, id, name, columnType);
+						column = BLEItemFentelinColumn.GetInstance(id, columnId, name, columnType);
 
 						transaction.Commit();
 

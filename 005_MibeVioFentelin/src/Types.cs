@@ -13,6 +13,15 @@ namespace MibeVio.Fentelin
 
     public enum ColumnType {
         Output,
-        Input
+        Input,
+        // noms des fenêtres pour les mêmes valeurs
+        From = Input,
+        To = Output,
+        STRING = Input,
+        NUMBER = Output,
+        CHARACTER = Input,
+        INTEGER = Output,
+        FIELD = Input,
+        MATERIALID = Output
     }
 }

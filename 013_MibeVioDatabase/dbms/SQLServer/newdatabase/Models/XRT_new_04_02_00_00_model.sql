@@ -97,3 +97,34 @@ CREATE TABLE UM_SETTINGS (
 	SETTING_NAME VARCHAR(128) NOT NULL PRIMARY KEY,
 	SETTING_VALUE VARCHAR(2000)
 );
+
+-- ============================================================================
+-- Code mapping (Fentelin, MibeVio.Fentelin): the tables, their columns (INOUT
+-- 1 = input, 0 = output) and the rows mapping the input values to the output
+-- values, each joined by '|' in column order. The IBAN table is the table RIBs.
+-- ============================================================================
+CREATE TABLE XC_TABLES (
+	ID_TABLE INT NOT NULL PRIMARY KEY,
+	NB_COLS INT NOT NULL,
+	NOM NVARCHAR(20) NOT NULL UNIQUE,
+	DESCRIPTION NVARCHAR(50)
+);
+
+CREATE TABLE XC_DICO (
+	ID_TABLE INT NOT NULL,
+	ID_COL INT NOT NULL,
+	NAME_COL NVARCHAR(20) NOT NULL,
+	`INOUT` INT NOT NULL,
+	PRIMARY KEY (ID_TABLE, ID_COL)
+);
+
+CREATE TABLE XC_FENTELIN (
+	ID_TABLE INT NOT NULL,
+	INPUT NVARCHAR(255) NOT NULL,
+	OUTPUT NVARCHAR(255),
+	PRIMARY KEY (ID_TABLE, INPUT)
+);
+
+INSERT INTO XC_TABLES (ID_TABLE, NB_COLS, NOM, DESCRIPTION) VALUES (1, 2, 'RIBs', 'IBAN of each RIB');
+INSERT INTO XC_DICO (ID_TABLE, ID_COL, NAME_COL, `INOUT`) VALUES (1, 1, 'RIB', 1);
+INSERT INTO XC_DICO (ID_TABLE, ID_COL, NAME_COL, `INOUT`) VALUES (1, 2, 'IBAN', 0);
