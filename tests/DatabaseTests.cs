@@ -146,5 +146,25 @@ namespace Tests
 			Assert.Null(new CDComXDLOClass().GetRemoteXDLO().GetDLGroups().Find("FVT_ACCOUNTS").GetDataLinks().Find("CS").GetDBAccounts().Find("custom"));
 			Assert.Null(link.Find("custom"));
 		}
+
+		[Fact]
+		public void AFailedBatchStopsTheScriptAndTheInterpreterThrows()
+		{
+			Query("", "DROP DATABASE IF EXISTS fvt_errors");
+			Query("", "CREATE DATABASE fvt_errors");
+			string path = Path.Combine(Path.GetTempPath(), "fvt_errors.sql");
+			File.WriteAllText(path, "CREATE TABLE BEFORE_ERROR (X INT);\nGO\nSELECT NOPE FROM NOWHERE;\nGO\nCREATE TABLE AFTER_ERROR (X INT);\nGO\n");
+			ScriptTool script = new ScriptTool(path, DBAccount.DBA);
+			DatabaseProperties properties = new ProviderSQLServer2008Native().NewDatabaseProperties;
+			properties.Datasource = "(local)";
+			properties.InitialCatalog = "fvt_errors";
+
+			ScriptInterpreterException error = Assert.Throws<ScriptInterpreterException>(() => new ScriptInterpreterSqlCmd().PrepareAndExecute(script, null, properties, properties.DBA, false));
+
+			Assert.StartsWith("Msg ", error.Message);
+			Assert.False(script.WasExecuted);
+			Assert.Equal(1L, Convert.ToInt64(Query("", "SELECT COUNT(*) FROM information_schema.TABLES WHERE TABLE_SCHEMA = 'fvt_errors' AND TABLE_NAME = 'BEFORE_ERROR'")));
+			Assert.Equal(0L, Convert.ToInt64(Query("", "SELECT COUNT(*) FROM information_schema.TABLES WHERE TABLE_SCHEMA = 'fvt_errors' AND TABLE_NAME = 'AFTER_ERROR'")));
+		}
 	}
 }
