@@ -6,8 +6,6 @@ namespace MibeVio.Database
 	{
 		protected ScriptData[] scripts;
 
-		public event MessageHandler Message;
-
 		public ProductDataScript(Product product, string language, ScriptData[] scripts): base(product,language)
 		{
 			this.scripts = scripts;
@@ -34,8 +32,7 @@ namespace MibeVio.Database
 
 		private void scriptInterpreter_Message(string  message)
 		{
-			if (Message != null) 
-				Message.Invoke(message);
+			SendMessage(message);
 		}
 
 	}

@@ -18,7 +18,9 @@ namespace MibeVio.Database
 
 		public static SQLDMOObject CreateObject(string progId)
 		{
-			Type type = Type.GetTypeFromProgID(progId);
+			Type type;
+			try { type = Type.GetTypeFromProgID(progId); }
+			catch (NotImplementedException) { type = null; }	// no COM registry (Mono): as where SQL-DMO is not installed
 			return type == null ? null : new SQLDMOObject(Activator.CreateInstance(type));
 		}
 
