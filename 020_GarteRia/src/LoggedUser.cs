@@ -23,15 +23,6 @@ using remoteclient;
 
 namespace GarteRia
 {
-	/// <summary>
-	/// item carries the workgroup name and User the login, which is empty after a logoff.
-	/// </summary>
-	public delegate void LoginChangedHandler(string item, string User);
-
-	public delegate void WorkgroupChangedHandler(string item, string User);
-
-	public delegate void CultureInfoChangedHandler();
-
 	public class LoggedUser
 	{
 		/// <summary>
@@ -125,7 +116,9 @@ namespace GarteRia
 			cultures["06"] = "ca"; // Catalon
 
 			long dwReserved = 0, pdwReserved = 0;
-			int isAdmin = IsNTAdmin(ref dwReserved, ref pdwReserved);
+			int isAdmin = 0;
+			// Sans advpack.dll (Mono), l'utilisateur n'est pas administrateur NT.
+			try { isAdmin = IsNTAdmin(ref dwReserved, ref pdwReserved); } catch (DllNotFoundException) {}
 			log.DebugFormat("IsNTAdmin ={0}", isAdmin);
 			isNTAdministrator = (isAdmin > 0);
 			log.InfoFormat("The logged user is {0}an administrator", isNTAdministrator ? "" : "not ");

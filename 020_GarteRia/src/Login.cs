@@ -3,6 +3,7 @@ using log4net;
 using System.Runtime.InteropServices;
 using System.Resources;
 using MibeVio.Database;
+using ResourceManager = System.Resources.ResourceManager;
 using System.Windows.Forms;
 using System.Xml.XPath;
 
@@ -14,7 +15,9 @@ namespace GarteRia
 	public enum enumLoginType
 	{
 		WorkgroupAdministration,
-		DatabasesAdministration
+		DatabasesAdministration,
+		XcSuiteOnline = WorkgroupAdministration,
+		DatabaseAdministrator = DatabasesAdministration
 	}
 	
 	// interface pour l'application
@@ -117,6 +120,8 @@ namespace GarteRia
 	// Produit : XCS, XBE ou XBESign
     public enum ProductID
     {
+        // nom du programme principal ; déclaré avant XCS pour que ToString() donne "XCS"
+        fenvatec = 0,
         XCS = 0,
         XBE,
         XBESign,

@@ -28,6 +28,7 @@ using UMAPILib;
 
 using XRTPROTLib;
 using System.Data.Common;
+using ResourceManager = System.Resources.ResourceManager;
 
 using UmapiUserAuthenticationType = UMAPILib.UmapiEnums.UmapiUserAuthenticationType;
 using ExceptionMessagesEnum = UMAPILib.UmapiEnums.ExceptionMessagesEnum;
@@ -1061,7 +1062,7 @@ namespace GarteRia
                         {
                             // The signed-in user and security level are handed to the shared
                             // BLEUMAPI instance before the change-password dialog opens.
-                            BLEUMAPI.GetInstance().SetLoggedInUser(user.User, user.CountSecurityLevel);
+                            BLEUMAPI.GetInstance().SetLoggedInUser((UMAPIUser)user.User, user.CountSecurityLevel);
 
                             DialogResult dlgRes = dlg.ShowDialog();
                             if(DialogResult.OK == dlgRes)
