@@ -80,7 +80,7 @@ namespace GarteRia
 								string strFileName = (string)hashAppender[cszKey];
 								strFileName = @"\XRT\XCS\" + strFileName;
 								// For example, this gives "<APPDATA>\XRT\XCS\GarteRia.log".
-								string strFinal = Environment.GetEnvironmentVariable("APPDATA") + strFileName;
+								string strFinal = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + strFileName;
 								fileAppender.File = strFinal;
 								// MinimalLock opens the file only while writing, so several
 								// processes can append to one file.

@@ -1000,12 +1000,13 @@ namespace GarteRia
                 log.InfoFormat("TwoFactorAuth:{0}", user.TwoFactorAuth);
 
                 // Only TwoFactorAuth values "1" or "2" trigger the extra check; null or any other
-                // value skips it. A rejected check calls Application.Exit.
+                // value skips it. A rejected check calls Application.Exit and ends the login.
                 if (string.Compare(user.TwoFactorAuth, "1") == 0 || string.Compare(user.TwoFactorAuth, "2") == 0)
                 {
                     if (!ShowTwoFactorAuthBox(txtUser.Text, (string)(BLEItemProperty)item.Name, user.WebSession, user.TwoFactorAuth))
                     {
                         Application.Exit();
+                        return;
                     };
                 }
 
