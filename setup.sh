@@ -24,6 +24,9 @@ mkdir -p /etc/mono/registry/LocalMachine/software/xrt/xrtlib /var/lib/fenvatec
 cat > /etc/mono/registry/LocalMachine/software/xrt/xrtlib/values.xml <<'XML'
 <values>
 <value name="ConfigurationFile" type="string">/var/lib/fenvatec/XlConfiguration.xml</value>
+</values>
+XML
+
 # The database server's settings (host, port, the account that stands for a Windows login), read by the
 # UMAPILib stand-in, and the data-link service's settings (its store file, its administration host), read
 # by the remoteclient stand-in; the local account is made here.
