@@ -1071,17 +1071,19 @@ namespace GarteRia
                                 // After a successful change the session is logged off. The new
                                 // password is taken from user.User.Password and the login is
                                 // repeated, with an empty user name in Windows mode. The security
-                                // level is refreshed, the licence check runs, and the form closes
-                                // as logged in.
+                                // level is refreshed, and the form closes as logged in once the
+                                // licence check passes, as after a plain login.
                                 user.Logoff();
                                 txtPassword.Text = user.User.Password;
                                 user.Login((int)UmapiUserAuthenticationType.UMAPI_AUTHTYPE_NT_CURRENT == (int)SelectedAuthenticationType ? "" : txtUser.Text, txtPassword.Text, false);
                                 user.DataLinksGroup = item;
                                 UMAPIOperatingMode securityLevel = new UMAPIOperatingMode();
                                 user.CountSecurityLevel = securityLevel.GetSecurityLevel();
-                                isLogged = true;
-                                CheckLicensesExpirations();
-                                Close();
+                                if (CheckLicensesExpirations())
+                                {
+                                    isLogged = true;
+                                    Close();
+                                }
                                 return;
                             }
                             else
