@@ -16,10 +16,11 @@ namespace Tests
 	[Collection("XDLO store")]
 	public class DatabaseTests : IClassFixture<DatabaseTests.Store>
 	{
-		// One store for the tests of the class, as the BLE items that 013 keeps for the process see one service.
+		// One store for the tests of the class, as the BLE items that 013 keeps for the process see one service;
+		// the scripts root of this checkout, as setup.sh writes it.
 		public class Store : IDisposable
 		{
-			readonly object saved;
+			readonly object saved, savedDBMS;
 
 			public Store()
 			{
@@ -28,12 +29,19 @@ namespace Tests
 					saved = key.GetValue("Store");
 					key.SetValue("Store", Path.Combine(Path.GetTempPath(), "xdlo-" + Guid.NewGuid().ToString("N") + ".xml"));
 				}
+				using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\RALDEVIO\Common"))
+				{
+					savedDBMS = key.GetValue("DBMS");
+					key.SetValue("DBMS", Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../013_MibeVioDatabase/dbms")) + "/");
+				}
 			}
 
 			public void Dispose()
 			{
 				using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\RALDEVIO\XDLO"))
 					key.SetValue("Store", saved ?? "");
+				using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\RALDEVIO\Common"))
+					key.SetValue("DBMS", savedDBMS ?? "");
 			}
 		}
 
