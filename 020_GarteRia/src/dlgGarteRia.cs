@@ -28,6 +28,7 @@ using UMAPILib;
 
 using XRTPROTLib;
 using System.Data.Common;
+using ResourceManager = System.Resources.ResourceManager;
 
 using UmapiUserAuthenticationType = UMAPILib.UmapiEnums.UmapiUserAuthenticationType;
 using ExceptionMessagesEnum = UMAPILib.UmapiEnums.ExceptionMessagesEnum;
@@ -999,12 +1000,13 @@ namespace GarteRia
                 log.InfoFormat("TwoFactorAuth:{0}", user.TwoFactorAuth);
 
                 // Only TwoFactorAuth values "1" or "2" trigger the extra check; null or any other
-                // value skips it. A rejected check calls Application.Exit.
+                // value skips it. A rejected check calls Application.Exit and ends the login.
                 if (string.Compare(user.TwoFactorAuth, "1") == 0 || string.Compare(user.TwoFactorAuth, "2") == 0)
                 {
                     if (!ShowTwoFactorAuthBox(txtUser.Text, (string)(BLEItemProperty)item.Name, user.WebSession, user.TwoFactorAuth))
                     {
                         Application.Exit();
+                        return;
                     };
                 }
 
@@ -1061,7 +1063,7 @@ namespace GarteRia
                         {
                             // The signed-in user and security level are handed to the shared
                             // BLEUMAPI instance before the change-password dialog opens.
-                            BLEUMAPI.GetInstance().SetLoggedInUser(user.User, user.CountSecurityLevel);
+                            BLEUMAPI.GetInstance().SetLoggedInUser((UMAPIUser)user.User, user.CountSecurityLevel);
 
                             DialogResult dlgRes = dlg.ShowDialog();
                             if(DialogResult.OK == dlgRes)
@@ -1069,17 +1071,19 @@ namespace GarteRia
                                 // After a successful change the session is logged off. The new
                                 // password is taken from user.User.Password and the login is
                                 // repeated, with an empty user name in Windows mode. The security
-                                // level is refreshed, the licence check runs, and the form closes
-                                // as logged in.
+                                // level is refreshed, and the form closes as logged in once the
+                                // licence check passes, as after a plain login.
                                 user.Logoff();
                                 txtPassword.Text = user.User.Password;
                                 user.Login((int)UmapiUserAuthenticationType.UMAPI_AUTHTYPE_NT_CURRENT == (int)SelectedAuthenticationType ? "" : txtUser.Text, txtPassword.Text, false);
                                 user.DataLinksGroup = item;
                                 UMAPIOperatingMode securityLevel = new UMAPIOperatingMode();
                                 user.CountSecurityLevel = securityLevel.GetSecurityLevel();
-                                isLogged = true;
-                                CheckLicensesExpirations();
-                                Close();
+                                if (CheckLicensesExpirations())
+                                {
+                                    isLogged = true;
+                                    Close();
+                                }
                                 return;
                             }
                             else
