@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Runtime.InteropServices;
 using Microsoft.Win32;
 using MibeVio.Environment;
@@ -35,15 +36,15 @@ namespace Tests
 			WriteLicenceKeys("FORMATS", "U2");
 			try
 			{
-				BLEEnvironmentLicenses licenses = BLEEnvironment.GetInstance().Licenses;
-				licenses.RefreshCollection();
-				Assert.Empty(licenses);
+					BLEEnvironmentLicenses licenses = BLEEnvironment.GetInstance().Licenses;
+					licenses.RefreshCollection();
+					Assert.Empty(licenses);
 
-				LicenseInfo formats = licenses.AvailableLicenses[1];
-				COMException refused = Assert.Throws<COMException>(() => licenses.AddLicense(formats, "Test customer", "AAAA-BBBB-CCCC"));
-				Assert.Equal(unchecked((int)0x8004120B), refused.ErrorCode);
-				Assert.Empty(licenses);
-				Assert.Null(Registry.LocalMachine.OpenSubKey(formats.RegPath));
+					LicenseInfo formats = licenses.AvailableLicenses[1];
+					COMException refused = Assert.Throws<COMException>(() => licenses.AddLicense(formats, "Test customer", "AAAA-BBBB-CCCC"));
+					Assert.Equal(unchecked((int)0x8004120B), refused.ErrorCode);
+					Assert.Empty(licenses);
+					Assert.Null(Registry.LocalMachine.OpenSubKey(formats.RegPath));
 			}
 			finally
 			{
@@ -55,6 +56,11 @@ namespace Tests
 		public void ConfigurationStoreAndLocalAccounts()
 		{
 			// As GarteRia's UMAPIOperatingMode: the security level is written, then read back by another object.
+			// The machine's store is put back as it was afterwards.
+			string store = (string)Registry.LocalMachine.OpenSubKey(@"SOFTWARE\XRT\XRTLIB").GetValue("ConfigurationFile");
+			byte[] saved = File.Exists(store) ? File.ReadAllBytes(store) : null;
+			try
+			{
 			XlConfiguration config = new XlConfiguration();
 			config.Open("UMAPI");
 			config.set_Property("CountSecurityLevel", 3.ToString());
@@ -65,6 +71,14 @@ namespace Tests
 			Assert.Equal(3, System.Convert.ToInt32(config.get_Property("CountSecurityLevel")));
 			Assert.Throws<COMException>(() => config.get_Property("NoSuchProperty"));
 			config.Close();
+			}
+			finally
+			{
+				if (saved == null)
+					File.Delete(store);
+				else
+					File.WriteAllBytes(store, saved);
+			}
 
 			// As the NT users window: the accounts of the first domain, "ro*" turned into the filter "ro.*".
 			string domain = null;
