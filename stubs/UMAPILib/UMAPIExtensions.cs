@@ -34,6 +34,8 @@ namespace UMAPILib
 		public static void SetCommandText(this DbCommand command, string sql)
 		{
 			command.CommandText = Regex.Replace(sql, @"^(\s*DELETE)\s+(?!FROM\s)", "$1 FROM ", RegexOptions.IgnoreCase);
+			// INOUT (a column of XC_DICO) is a reserved word on the server.
+			command.CommandText = Regex.Replace(command.CommandText, @"(?<!`)\bINOUT\b(?!`)", "`INOUT`");
 		}
 
 		// The parameter takes its value from its source column when a data adapter updates a table.
