@@ -45,3 +45,10 @@ cat > /etc/mono/registry/LocalMachine/software/raldevio/xdlo/values.xml <<'XML'
 <value name="AdminHost" type="string">localhost</value>
 </values>
 XML
+# Parts 011 and 007: the address of the conversion web service that the client calls (011 hosted on loopback by
+# the README's command), the converter that the service runs (the stand-in stubs/clint4, built into its bin/; it
+# reads no script, its folder stands for the scripts' one) and the workgroup whose database meters the service.
+csharp -e 'var m = Microsoft.Win32.Registry.LocalMachine;
+var k = m.CreateSubKey(@"Software\RALDEVIO\DTS"); k.SetValue("WebServerURL", "http://127.0.0.1:6969/DTS.svc"); k.Close();
+k = m.CreateSubKey(@"Software\XRT\CLINT\Setting"); k.SetValue("CLINT4_PATH", "'"$PWD"'/stubs/clint4/bin/"); k.SetValue("SCRIPT_PRODUCT", "'"$PWD"'/stubs/clint4/bin/"); k.Close();
+k = m.CreateSubKey(@"Software\XRT\DTS"); k.SetValue("WebServerWorkGroup", "DTS"); k.Close();'

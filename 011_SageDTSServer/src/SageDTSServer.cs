@@ -22,18 +22,23 @@ namespace Sage.DTSServer
     [ServiceContract]
     public interface IDTS
     {
+        [WebInvoke(Method = "GET", ResponseFormat = WebMessageFormat.Json, UriTemplate = "sourceformat")]
         [OperationContract]
         RetourSourceFormat GetSourceFormat();
 
+        [WebInvoke(Method = "GET", ResponseFormat = WebMessageFormat.Json, UriTemplate = "entryfields/bs")]
         [OperationContract]
         RetourEntryFields GetEntryFieldsBS();
 
+        [WebInvoke(Method = "GET", ResponseFormat = WebMessageFormat.Json, UriTemplate = "entryfields/gl")]
         [OperationContract]
         RetourEntryFields GetEntryFieldsGL();
 
+        [WebInvoke(RequestFormat = WebMessageFormat.Json, ResponseFormat = WebMessageFormat.Json, BodyStyle = WebMessageBodyStyle.Bare, UriTemplate = "import")]
         [OperationContract]
         RetourImport PostImport(DTS.DataImport di);
 
+        [WebInvoke(RequestFormat = WebMessageFormat.Json, ResponseFormat = WebMessageFormat.Json, BodyStyle = WebMessageBodyStyle.Bare, UriTemplate = "payfile")]
         [OperationContract]
         RetourPayFile IntFileToPayFile(DataPayIntFile p_oDPIF);
     }
@@ -87,7 +92,6 @@ namespace Sage.DTSServer
             m_oPay = null;
         }
 
-        [WebInvoke(Method = "GET", ResponseFormat = WebMessageFormat.Json, UriTemplate = "sourceformat")]
         public RetourSourceFormat GetSourceFormat()
         {
             RetourSourceFormat rsf = new RetourSourceFormat();
@@ -165,13 +169,11 @@ namespace Sage.DTSServer
             return ref_;
         }
 
-        [WebInvoke(Method = "GET", ResponseFormat = WebMessageFormat.Json, UriTemplate = "entryfields/bs")]
         public RetourEntryFields GetEntryFieldsBS()
         {
             return GetEntryFields("bs");
         }
 
-        [WebInvoke(Method = "GET", ResponseFormat = WebMessageFormat.Json, UriTemplate = "entryfields/gl")]
         public RetourEntryFields GetEntryFieldsGL()
         {
             return GetEntryFields("gl");
@@ -322,7 +324,6 @@ namespace Sage.DTSServer
             return err;
         }
 
-        [WebInvoke(RequestFormat = WebMessageFormat.Json, ResponseFormat = WebMessageFormat.Json, BodyStyle = WebMessageBodyStyle.Bare, UriTemplate = "import")]
         public RetourImport PostImport(DataImport di)
         {
             RetourImport ri = new RetourImport();
@@ -375,7 +376,6 @@ namespace Sage.DTSServer
 
         private PAY m_oPay;
 
-        [WebInvoke(RequestFormat = WebMessageFormat.Json, ResponseFormat = WebMessageFormat.Json, BodyStyle = WebMessageBodyStyle.Bare, UriTemplate = "payfile")]
         public RetourPayFile IntFileToPayFile(DataPayIntFile p_oDPIF)
         {
             RetourPayFile oRPF = new RetourPayFile();

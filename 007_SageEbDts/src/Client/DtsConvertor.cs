@@ -80,10 +80,10 @@ namespace Sage.Eb.Dts.Client
             {
                 if (pair.Key == "number" && Convert.ToInt32(pair.Value) != 0)
                 { errCode = 1; }
-                if (pair.Key == "description" && errCode == 1)
-                {
-                    throw new Exception("Technical error from server : \r\n" + pair.Value.ToString()); 
-                }
+            }
+            if (errCode == 1)
+            {
+                throw new Exception("Technical error from server : \r\n" + potentialError["description"].ToString()); 
             }
         }
 
