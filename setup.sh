@@ -19,11 +19,14 @@ if ! mysqladmin -uroot status >/dev/null 2>&1; then
     for i in $(seq 1 30); do mysqladmin -uroot status >/dev/null 2>&1 && break; sleep 1; done
 fi
 
-# Part 001: keys of the FMT API settings page, and the file where the format run-time stand-in
-# (stubs/CFFMTMODLib) keeps its products, families, formats, projects and works.
-csharp -e 'var m = Microsoft.Win32.Registry.LocalMachine;
-foreach (var p in new[] { @"Software\RALDEVIO\Clint\setting", @"Software\RALDEVIO\DTS", @"SOFTWARE\Microsoft\Office\16.0\Access Connectivity Engine\Engines\Text" }) m.CreateSubKey(p).Close();
-var k = m.CreateSubKey(@"Software\RALDEVIO\Common\apifmt"); k.SetValue("Store", "/var/lib/fenvatec/apifmt.xml"); k.Close();'
+# XRTLIBLib stand-in: the configuration store (XlConfiguration) is the file this setting names.
+mkdir -p /etc/mono/registry/LocalMachine/software/xrt/xrtlib /var/lib/fenvatec
+cat > /etc/mono/registry/LocalMachine/software/xrt/xrtlib/values.xml <<'XML'
+<values>
+<value name="ConfigurationFile" type="string">/var/lib/fenvatec/XlConfiguration.xml</value>
+</values>
+XML
+
 # The database server's settings (host, port, the account that stands for a Windows login), read by the
 # UMAPILib stand-in, and the data-link service's settings (its store file, its administration host), read
 # by the remoteclient stand-in; the local account is made here.
@@ -52,3 +55,16 @@ csharp -e 'var m = Microsoft.Win32.Registry.LocalMachine;
 var k = m.CreateSubKey(@"Software\RALDEVIO\DTS"); k.SetValue("WebServerURL", "http://127.0.0.1:6969/DTS.svc"); k.Close();
 k = m.CreateSubKey(@"Software\XRT\CLINT\Setting"); k.SetValue("CLINT4_PATH", "'"$PWD"'/stubs/clint4/bin/"); k.SetValue("SCRIPT_PRODUCT", "'"$PWD"'/stubs/clint4/bin/"); k.Close();
 k = m.CreateSubKey(@"Software\XRT\DTS"); k.SetValue("WebServerWorkGroup", "DTS"); k.Close();'
+# Part 001: keys of the FMT API settings page, and the file where the format run-time stand-in
+# (stubs/CFFMTMODLib) keeps its products, families, formats, projects and works.
+csharp -e 'var m = Microsoft.Win32.Registry.LocalMachine;
+foreach (var p in new[] { @"Software\RALDEVIO\Clint\setting", @"Software\RALDEVIO\DTS", @"SOFTWARE\Microsoft\Office\16.0\Access Connectivity Engine\Engines\Text" }) m.CreateSubKey(p).Close();
+var k = m.CreateSubKey(@"Software\RALDEVIO\Common\apifmt"); k.SetValue("Store", "/var/lib/fenvatec/apifmt.xml"); k.Close();'
+# Part 013: the SQL Server factories check the server from its system database "master".
+mysql -uroot -e "CREATE DATABASE IF NOT EXISTS master"
+# Part 013: the scripts root of the database factories (DBMS, ends with a separator) and the SQL Server 2008
+# client tools, whose stand-ins (stubs/sqlcmd, stubs/SqlServer.Smo) run on the local MariaDB: its version 10.x
+# is the one that the SQL Server 2008 factory (major version 10) matches.
+DBMS="$(pwd)/013_MibeVioDatabase/dbms/" csharp -e 'var m = Microsoft.Win32.Registry.LocalMachine;
+var k = m.CreateSubKey(@"SOFTWARE\RALDEVIO\Common"); k.SetValue("DBMS", System.Environment.GetEnvironmentVariable("DBMS")); k.Close();
+k = m.CreateSubKey(@"SOFTWARE\Microsoft\Microsoft SQL Server\100\Tools\ClientSetup\CurrentVersion"); k.SetValue("CurrentVersion", "10.0"); k.Close();'
