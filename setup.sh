@@ -58,6 +58,13 @@ if ! httpcfg -list 2>/dev/null | grep -q "Port: 8444 "; then
     httpcfg -add -port 8444 -cert /tmp/scas.cer -pvk /tmp/scas.pvk
     rm -f /tmp/scas.key /tmp/scas.pem /tmp/scas.cer /tmp/scas.pvk
 fi
+# Parts 011 and 007: the address of the conversion web service that the client calls (011 hosted on loopback by
+# the README's command), the converter that the service runs (the stand-in stubs/clint4, built into its bin/; it
+# reads no script, its folder stands for the scripts' one) and the workgroup whose database meters the service.
+csharp -e 'var m = Microsoft.Win32.Registry.LocalMachine;
+var k = m.CreateSubKey(@"Software\RALDEVIO\DTS"); k.SetValue("WebServerURL", "http://127.0.0.1:6969/DTS.svc"); k.Close();
+k = m.CreateSubKey(@"Software\XRT\CLINT\Setting"); k.SetValue("CLINT4_PATH", "'"$PWD"'/stubs/clint4/bin/"); k.SetValue("SCRIPT_PRODUCT", "'"$PWD"'/stubs/clint4/bin/"); k.Close();
+k = m.CreateSubKey(@"Software\XRT\DTS"); k.SetValue("WebServerWorkGroup", "DTS"); k.Close();'
 # Part 001: keys of the FMT API settings page, and the file where the format run-time stand-in
 # (stubs/CFFMTMODLib) keeps its products, families, formats, projects and works.
 csharp -e 'var m = Microsoft.Win32.Registry.LocalMachine;
