@@ -1063,7 +1063,7 @@ namespace GarteRia
                         {
                             // The signed-in user and security level are handed to the shared
                             // BLEUMAPI instance before the change-password dialog opens.
-                            BLEUMAPI.GetInstance().SetLoggedInUser((UMAPIUser)user.User, user.CountSecurityLevel);
+                            BLEUMAPI.GetInstance().SetLoggedInUser(user.User, user.CountSecurityLevel);
 
                             DialogResult dlgRes = dlg.ShowDialog();
                             if(DialogResult.OK == dlgRes)
