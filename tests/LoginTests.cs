@@ -21,17 +21,44 @@ namespace Tests
 {
 	// Sign-in (020): the login dialog driven by code under Xvfb, over a workgroup of the data-link service whose
 	// "CS" data link leads to a fresh database made by the model script; users made through UMAPILib and 009.
-	public class LoginTests
+	[Collection("XDLO store")]
+	public class LoginTests : IDisposable
 	{
-		static LoginTests()
+		static readonly string store = Path.Combine(Path.GetTempPath(), "xdlo-login-" + Guid.NewGuid().ToString("N") + ".xml");
+		readonly object savedStore;
+
+		// Each test uses this class's store of the data-link service, and puts the machine's back after.
+		public LoginTests()
 		{
+			using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\RALDEVIO\XDLO"))
+			{
+				savedStore = key.GetValue("Store");
+				key.SetValue("Store", store);
+			}
+			Setup();
+			// Workgroups read from another store by tests before are read again from this one.
+			BLEDatabase.GetInstance().DataLinksGroups.ClearCollection();
+		}
+
+		public void Dispose()
+		{
+			using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\RALDEVIO\XDLO"))
+				key.SetValue("Store", savedStore ?? "");
+		}
+
+		static bool ready;
+
+		static void Setup()
+		{
+			if (ready)
+				return;
+			ready = true;
 			string root = AppDomain.CurrentDomain.BaseDirectory;
 			while (!File.Exists(Path.Combine(root, "fenvatec.sln"))) root = Path.GetDirectoryName(root);
 			string script = File.ReadAllText(Path.Combine(root, "013_MibeVioDatabase/dbms/SQLServer/newdatabase/Models/XRT_new_04_02_00_00_model.sql"));
 			using (DbConnection connection = UMAPIConnection.CreateAndOpenDbConnection("Provider=SQLOLEDB;Data Source=localhost;Integrated Security=SSPI;", "", false))
 				connection.CreateCommand("DROP DATABASE IF EXISTS login_test; CREATE DATABASE login_test; USE login_test; " + script).ExecuteNonQuery();
 
-			Registry.LocalMachine.CreateSubKey(@"SOFTWARE\RALDEVIO\XDLO").SetValue("Store", Path.Combine(Path.GetTempPath(), "xdlo-login-" + Guid.NewGuid().ToString("N") + ".xml"));
 			CDComXDLOClass service = new CDComXDLOClass();
 			IXDLOCOM xdlo = service.GetRemoteXDLO();
 			IDataLinksGroup group = xdlo.GetDLGroups().AddNew("LOGINWG");
