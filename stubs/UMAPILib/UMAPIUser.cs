@@ -9,6 +9,7 @@ using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using OtpNet;
 using QRCoder;
+using remoteclient;
 
 namespace UMAPILib
 {
@@ -250,11 +251,7 @@ namespace UMAPILib
 			m_Code = code;
 			if (row == null)
 				Refuse(UmapiEnums.ExceptionMessagesEnum.InvalidPassword, "Logon");
-			Load(row);
-			if (Active != "1" || (ValidTillDate != DateTime.MinValue && ValidTillDate < DateTime.Now))
-				Refuse(UmapiEnums.ExceptionMessagesEnum.UMAPI_EXC_MSG_WORGROUP_NOT_ALLOWED, "Logon");
-			if (LockedTillDate > DateTime.Now)
-				Refuse(UmapiEnums.ExceptionMessagesEnum.UMAPI_EXC_MSG_ACCOUNT_LOCKED, "Logon");
+			LoadAccount(row);
 			if (checkPassword && !PasswordIsRight(password))
 			{
 				int count = PasswordPolicy.AccountsLockoutAfterAttemtsCount;
@@ -311,7 +308,11 @@ namespace UMAPILib
 			if (row == null || Convert.ToInt32(row["AUTH_X509"]) == 0 || Store.Text(row, "X509_CHALLENGE") != challengeRawBase64)
 				Refuse(UmapiEnums.ExceptionMessagesEnum.InvalidPassword, "Logon");
 			Store.Exec("UPDATE UM_USERS SET X509_CHALLENGE = NULL WHERE USER_CODE = ?", user);
+			LoadAccount(row);
+			// The certificate names the user.
 			X509Certificate2 certificate = new X509Certificate2(Convert.FromBase64String(certificateBase64));
+			if (string.Compare(certificate.GetNameInfo(X509NameType.SimpleName, false), user, true) != 0)
+				Refuse(UmapiEnums.ExceptionMessagesEnum.InvalidPassword, "Logon");
 			// The certificate's chain is checked as the policy says (signatures, revocation), then the challenge's signature.
 			X509Chain chain = new X509Chain();
 			chain.ChainPolicy.RevocationMode = PasswordPolicy.SecureAuthenticationCheckCRLMode;
@@ -326,7 +327,6 @@ namespace UMAPILib
 					|| (PasswordPolicy.SecureAuthenticationCheckCertificateDates && (certificate.NotAfter < DateTime.Now || certificate.NotBefore > DateTime.Now)))
 					Refuse(UmapiEnums.ExceptionMessagesEnum.InvalidPassword, "Logon");
 			}
-			Load(row);
 			Opened();
 		}
 
@@ -341,6 +341,20 @@ namespace UMAPILib
 			allowed = null;
 		}
 
+		// The account must be active, valid and not locked, and the workgroup asked for the one whose database this is.
+		private void LoadAccount(DataRow row)
+		{
+			string workgroup = new CCSCacheClass().GetEx("", "CS", enRetValueType.retvoCODE);
+			Load(row);
+			if (!string.IsNullOrEmpty(Workgroup) && string.Compare(Workgroup, workgroup, true) != 0)
+				Refuse(UmapiEnums.ExceptionMessagesEnum.UMAPI_EXC_MSG_WORGROUP_NOT_ALLOWED, "Logon");
+			Workgroup = workgroup;
+			if (Active != "1" || (ValidTillDate != DateTime.MinValue && ValidTillDate < DateTime.Now))
+				Refuse(UmapiEnums.ExceptionMessagesEnum.UMAPI_EXC_MSG_WORGROUP_NOT_ALLOWED, "Logon");
+			if (LockedTillDate > DateTime.Now)
+				Refuse(UmapiEnums.ExceptionMessagesEnum.UMAPI_EXC_MSG_ACCOUNT_LOCKED, "Logon");
+		}
+
 		private bool PasswordIsRight(string password)
 		{
 			switch (AuthenticationType)
@@ -353,7 +367,8 @@ namespace UMAPILib
 				case UmapiEnums.UmapiUserAuthenticationType.UMAPI_AUTHTYPE_SageID:
 					return false;
 				default:
-					return CPassword.Matches(m_Password.Value, password);
+					// With trusted connections, the process's own account needs no password.
+					return (TrustedConnection && Code == CurrentNTAccount()) || CPassword.Matches(m_Password.Value, password);
 			}
 		}
 
