@@ -541,7 +541,8 @@ namespace fenvatec
       ResourceManager rm = new ResourceManager();
 
       string Caption = rm.GetString("fenvatec");
-      string message = rm.GetString(idMessage);
+      // A message already formatted by the caller is not a key and is shown as it is.
+      string message = rm.GetString(idMessage) ?? idMessage;
 
       MessageBox.Show(this, message, Caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
       return message;
@@ -560,16 +561,17 @@ namespace fenvatec
     
     
     /// <summary>
-    /// XcSuiteOnline logins also register the FMTAPI and environment MibeVio with their linked tasks.
+    /// Workgroup logins also register the FMTAPI and environment MibeVio with their linked tasks, and
+    /// the UMAPI, Fentelin and log MibeVio with Home.
     /// Every login type gets the database BLE, switched to administrator mode for
-    /// DatabaseAdministrator. This runs after login and again after a workgroup change has cleared
+    /// DatabasesAdministration. This runs after login and again after a workgroup change has cleared
     /// mibevio.
     /// </summary>
     private void LoadMibeVio()
     {
       BLEDatabase bleDatabase;
 
-      if (loginType == enumLoginType.XcSuiteOnline)
+      if (loginType == enumLoginType.WorkgroupAdministration)
       {
         BLEFMTAPI bleFMTAPI = BLEFMTAPI.GetInstance();
         bleFMTAPI.AddLinkedTask(new BLEShortcut("MibeVio.HOME.BLEViewHome"));
@@ -582,10 +584,16 @@ namespace fenvatec
         bleEnvironment.AddLinkedTask(new BLEShortcut("MibeVio.FMTAPI.BLEViewFMTAPIFamilies"));
         bleEnvironment.AddLinkedTask(new BLEShortcut("MibeVio.FMTAPI.BLEViewFMTAPIFormats"));
         RegisterBLE(bleEnvironment);
+
+        foreach (BLE ble in new BLE[] { global::MibeVio.UMAPI.BLEUMAPI.GetInstance(), global::MibeVio.Fentelin.BLEFentelin.GetInstance(), global::MibeVio.Log.BLELog.GetInstance() })
+        {
+          ble.AddLinkedTask(new BLEShortcut("MibeVio.HOME.BLEViewHome"));
+          RegisterBLE(ble);
+        }
       }
 
       bleDatabase = BLEDatabase.GetInstance();
-      if(loginType == enumLoginType.DatabaseAdministrator)
+      if(loginType == enumLoginType.DatabasesAdministration)
       {
         bleDatabase.isDBAdminMode=true;
       }
@@ -607,10 +615,19 @@ namespace fenvatec
 
         // MoveNext succeeding on the GC: root's children is taken as domain membership, and the
         // first child's name is kept as the current location.
-        DirectoryEntry ad = new DirectoryEntry("GC:");
-
-        IEnumerator adEnum = ad.Children.GetEnumerator();
-        isActiveDirectoryDomain = adEnum.MoveNext();
+        // Where no directory can be reached (no ADSI provider, as under Mono), the machine is
+        // taken as outside any domain.
+        IEnumerator adEnum = null;
+        try
+        {
+          DirectoryEntry ad = new DirectoryEntry("GC:");
+          adEnum = ad.Children.GetEnumerator();
+          isActiveDirectoryDomain = adEnum.MoveNext();
+        }
+        catch (System.Exception)
+        {
+          isActiveDirectoryDomain = false;
+        }
         if (isActiveDirectoryDomain)
         {
           activeDirectoryCurrentLocation=((DirectoryEntry)adEnum.Current).Name;
@@ -732,12 +749,13 @@ namespace fenvatec
 
         helpButton.Visible = false;
         ToggleUserAssistanceWindow(false);
-        // XcSuiteOnline checks the product key and shows the home view. Other login types hide the
+        // A workgroup login checks the product key and shows the home view. Other login types hide the
         // linked tasks, show the account without a workgroup and open the data-links-groups view
         // directly.
-        if (loginType == enumLoginType.XcSuiteOnline)
+        if (loginType == enumLoginType.WorkgroupAdministration)
         {
-          CheckFCSUmapiFeatures();
+          if (!CheckFCSUmapiFeatures())
+            return;
           workingWindowHome.LoadWorkingWindow();
           currentWorkingWindow = workingWindowHome;
         }
@@ -855,9 +873,10 @@ namespace fenvatec
     
     /// <summary>
     /// Compares the installed product key for "XCS" with the required key in the UmapiFeatures
-    /// resources; a missing key and a mismatch each end the program with their own message.
+    /// resources; a missing key and a mismatch each end the program with their own message, and
+    /// false is returned so that startup stops there.
     /// </summary>
-    private void CheckFCSUmapiFeatures()
+    private bool CheckFCSUmapiFeatures()
     {
       UMAPICheckKeys uMAPICheckKeys = new UMAPICheckKeys("");
       System.Resources.ResourceManager umapiFeaturesRessources = new System.Resources.ResourceManager("FENVATEC.UmapiFeatures",GetType().Assembly);
@@ -872,8 +891,9 @@ namespace fenvatec
           Exit(string.Format(umapiFeaturesRessources.GetString("MSG_DESC_UMAPI_KEY_ERROR_2"), softwareProductKey, productKeyMandatory));
 
         umapiFeaturesRessources.ReleaseAllResources();
-        return;
+        return false;
       }
+      return true;
     }
     
     /// <summary>
@@ -888,7 +908,7 @@ namespace fenvatec
       string Caption = rm.GetString("fenvatec");
       
       bool loginSuccess = login.DoLogin(
-        GarteRia.ProductID.fenvatec, 
+        GarteRia.ProductID.XCS, 
         Application.ProductVersion,
         Caption,
         login.getLanguageID(loggedUser.GetLang()),
@@ -1302,7 +1322,10 @@ namespace fenvatec
           string root2  = currentUserProfileDirectory.Substring(0, i);
 
           int cmp = new System.Collections.CaseInsensitiveComparer().Compare(root1,root2);
-          if (cmp==0)
+          // The common part must end at a folder on both sides: "...\All Users" and "...\Alice"
+          // share "...", not "...\Al".
+          if (cmp==0 && (i == allUsersProfileDirectory.Length || allUsersProfileDirectory[i] == System.IO.Path.DirectorySeparatorChar)
+            && (i == currentUserProfileDirectory.Length || currentUserProfileDirectory[i] == System.IO.Path.DirectorySeparatorChar))
           {
             if (root1.EndsWith("\\"))
               root1 = root1.Substring(0, root1.Length-"\\".Length);

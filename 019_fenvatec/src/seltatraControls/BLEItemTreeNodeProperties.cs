@@ -13,6 +13,7 @@ using MibeVio.Types;
 using MibeVio.UMAPI;
 using UMAPILib;
 using GarteRia;
+using fenvatec.xcsmcControls;
 
 namespace fenvatec.seltatraControls
 {

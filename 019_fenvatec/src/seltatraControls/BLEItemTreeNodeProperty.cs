@@ -7,6 +7,7 @@
 using System;
 using System.Windows.Forms;
 using MibeVio.Types;
+using fenvatec.xcsmcControls;
 
 namespace fenvatec.seltatraControls
 {

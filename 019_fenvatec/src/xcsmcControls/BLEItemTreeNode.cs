@@ -14,6 +14,7 @@ using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
 using MibeVio.Types;
+using fenvatec.seltatraControls;
 
 namespace fenvatec.xcsmcControls
 {

@@ -3,6 +3,7 @@
  * the operands for descending order.
  */
 using System.Collections;
+using fenvatec.seltatraControls;
 
 namespace fenvatec.xcsmcControls
 {

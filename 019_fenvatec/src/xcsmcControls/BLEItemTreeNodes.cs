@@ -20,6 +20,7 @@ using System.Resources;
 using MibeVio.Types;
 using MibeVio.Environment;
 using GarteRia;
+using fenvatec.seltatraControls;
 
 namespace fenvatec.xcsmcControls
 {

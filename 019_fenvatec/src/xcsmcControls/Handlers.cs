@@ -4,6 +4,7 @@
  */
 using System.Drawing;
 using MibeVio.Types;
+using fenvatec.seltatraControls;
 
 namespace fenvatec.xcsmcControls
 {

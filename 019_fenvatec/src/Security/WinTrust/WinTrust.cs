@@ -6,7 +6,6 @@
  * Erreur unchanged.
  */
 using System;
-using WinTrustVerify;
 
 namespace Security.WinTrust
 {
@@ -135,8 +134,8 @@ namespace Security.WinTrust
 
 		private static bool VerifyEmbeddedSignature(string sFileName, ref string Erreur)
 		{
-			// Calls the same-named class in the imported WinTrustVerify namespace, not this class,
-			// and gets back a WinVerifyTrustResult.
+			// Calls the same-named class nested in WinTrustVerify (part 002's WinTrust.cs, compiled
+			// in), not this class, and gets back a WinVerifyTrustResult.
 			WinVerifyTrustResult lStatus = WinTrustVerify.WinTrust.VerifyEmbeddedSignature(sFileName); 
 			
 			// Each known failure status sets a message naming the file, and then the switch falls
