@@ -101,11 +101,11 @@ CREATE TABLE UM_SETTINGS (
 -- ============================================================================
 -- Database (013): the configuration of the models, their version and logical
 -- units (also made by the CreateXL_Configuration tool script).
--- =====================================================================
 -- ============================================================================
 CREATE TABLE IF NOT EXISTS XL_CONFIGURATION (APPLICATION VARCHAR(64) NOT NULL PRIMARY KEY, PROPERTIES VARCHAR(255));
 CREATE INDEX IF NOT EXISTS XL_CONFIGURATION_APPLICATION ON XL_CONFIGURATION (APPLICATION, PROPERTIES);
-=======
+
+-- ============================================================================
 -- Code mapping (Fentelin, MibeVio.Fentelin): the tables, their columns (INOUT
 -- 1 = input, 0 = output) and the rows mapping the input values to the output
 -- values, each joined by '|' in column order. The IBAN table is the table RIBs.
