@@ -16,6 +16,8 @@ using System.Reflection;
 using System.Resources;
 using MibeVio.Types;
 using MibeVio.Database;
+using MibeVio.FMTAPI;
+using MibeVio.Environment;
 using GarteRia;
 using UMAPILib;
 using System.Collections;

@@ -14,6 +14,7 @@ using System.Drawing;
 using MibeVio.Types;
 using MibeVio.Environment;
 using fenvatec.xcsmcControls;
+using fenvatec.seltatraControls;
 
 namespace fenvatec.WorkingWindow
 {
