@@ -20,6 +20,7 @@ using MibeVio.Types;
 using MibeVio.Database;
 using MibeVio.Log;
 using fenvatec.xcsmcControls;
+using fenvatec.seltatraControls;
 
 
 namespace fenvatec.WorkingWindow

@@ -26,6 +26,7 @@ using MibeVio.Fentelin;
 using fenvatec.Controls;
 
 using fenvatec.seltatraControls;
+using fenvatec.xcsmcControls;
 using fenvatec.UserAssistanceWindows;
 
 using TabControl = fenvatec.Controls.TabControl;
@@ -303,11 +304,11 @@ namespace fenvatec.WorkingWindow
             this.labelFMTAPIDebug = new System.Windows.Forms.Label();
             this.labelDisabledExtensions = new System.Windows.Forms.Label();
             this.tabPageProducts = new fenvatec.Controls.TabControlPage();
-            this.productsTreeView = new fenvatec.seltatraControls.BLEItemTreeView();
+            this.productsTreeView = new fenvatec.xcsmcControls.BLEItemTreeView();
             this.tabPageFamilies = new fenvatec.Controls.TabControlPage();
-            this.familiesTreeView = new fenvatec.seltatraControls.BLEItemTreeView();
+            this.familiesTreeView = new fenvatec.xcsmcControls.BLEItemTreeView();
             this.tabPageFormats = new fenvatec.Controls.TabControlPage();
-            this.formatsTreeView = new fenvatec.seltatraControls.BLEItemTreeView();
+            this.formatsTreeView = new fenvatec.xcsmcControls.BLEItemTreeView();
             this.labelDTSServer = new System.Windows.Forms.Label();
             this.labelDTSServerValueH = new System.Windows.Forms.Label();
             this.labelDTSServerValueM = new System.Windows.Forms.Label();

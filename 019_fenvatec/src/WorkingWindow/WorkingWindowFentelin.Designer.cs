@@ -8,6 +8,7 @@ using System.Resources;
 using System.Collections.Generic;
 using fenvatec.Controls;
 using fenvatec.xcsmcControls;
+using fenvatec.seltatraControls;
 
 namespace fenvatec.WorkingWindow
 {
@@ -129,7 +130,7 @@ namespace fenvatec.WorkingWindow
 		/// </summary>
 		protected override MibeVio.Types.BLE OnLoad()
 		{
-			MibeVio.Types.BLE ble = MibeVio.Fentelin.BLEFentelin.GetInstance();
+			MibeVio.Types.BLE ble = BLEFentelin.GetInstance();
 			workingWindowTitle.BLE = ble;
 
 			tabPageIBANTable.Link.Visible = GarteRia.LoggedUser.GetInstance().IsAllowedTo(GarteRia.Permission.FENTELIN_READ_IBAN_TABLE);
@@ -631,7 +632,7 @@ namespace fenvatec.WorkingWindow
 		{
 			BLEItemFentelinMapping mapping = (BLEItemFentelinMapping)item;
 
-			if(mapping.State == BLEItemState.Edited) 
+			if(mapping.State == (int)MappingState.ValueChanged) 
 			{
 				// Puede ser que en el registro se haya cambiado más de un campo!, (FieldValue devuelve siempre el último campo que se cambia).
 				foreach(BLEItemFentelinField field in mapping.Fields)
@@ -639,14 +640,14 @@ namespace fenvatec.WorkingWindow
 					nodeMapping.Properties[field.ColumnName].Text = field.Value;
 				}
 			}
-			else if(mapping.State == BLEItemState.Added) 
+			else if(mapping.State == (int)MappingState.FieldAdded) 
 			{
 				int i = mapping.Fields.GetLength(0) - 1;
 				BLEItemFentelinField field = mapping.Fields[i];
 
 				  nodeMapping.Properties.Add(new BLEItemTreeNodeProperty(field.Value));
 			}
-			else if(mapping.State == BLEItemState.Removed) 
+			else if(mapping.State == (int)MappingState.FieldRemoved) 
 			{
 				BLEItemFentelinField field = mapping.FieldRemoved;
 

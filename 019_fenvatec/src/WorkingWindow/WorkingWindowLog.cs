@@ -125,7 +125,7 @@ namespace fenvatec.WorkingWindow
 			tabControl.TabPages.Add(new WorkingWindowLogTabControlPage(this, 
 				cszTabPageXDLOClientLog, ble.XDLOClientLog));
 			tabControl.TabPages.Add(new WorkingWindowLogTabControlPage(this, 
-				cszTabPageXRTProtLog, ble.XRTProtLog));
+				cszTabPageXRTProtLog, ble.RALDEVIOProtLog));
 			tabControl.TabPages.Add(new WorkingWindowLogTabControlPage(this, 
 				cszTabPageFMTAPILog, ble.FMTAPILog));
 			tabControl.TabPages.Add(new WorkingWindowLogTabControlPage(this, 

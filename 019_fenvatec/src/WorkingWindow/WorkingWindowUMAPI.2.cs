@@ -7,10 +7,7 @@ namespace fenvatec.WorkingWindow
 	using System.ComponentModel;
 
 	using Util;
-	using xcsmcClass;
-	using LOGINLib;
 	using XRTLIBLib;
-	using BDOC;
 	using MibeVio.Database;
 	using MibeVio.Environment;
 	using MibeVio.Log;
@@ -37,10 +34,10 @@ namespace fenvatec.WorkingWindow
 			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(WorkingWindowUMAPI));
 			System.ComponentModel.ComponentResourceManager componentResources = new System.ComponentModel.ComponentResourceManager(typeof(WorkingWindowUMAPI));
       // Message for Validate utility should be localizable by customer
-      this.MsgValidateProfile = resources.GetString("$UMAPIValidateProfileMsg.Text");
-      this.MsgValidateSite = resources.GetString("$UMAPIValidateSiteMsg.Text");
-      this.MsgValidateProfAudit = resources.GetString("$UMAPIValidateProfMsgAudit.Text");
-      this.MsgValidateSiteAudit = resources.GetString("$UMAPIValidateSiteMsgAudit.Text");
+      MsgValidateProfile = resources.GetString("$UMAPIValidateProfileMsg.Text");
+      MsgValidateSite = resources.GetString("$UMAPIValidateSiteMsg.Text");
+      MsgValidateProfAudit = resources.GetString("$UMAPIValidateProfMsgAudit.Text");
+      MsgValidateSiteAudit = resources.GetString("$UMAPIValidateSiteMsgAudit.Text");
 			this.workingWindowTitle = new WorkingWindowTitle();
 			this.tabControl = new Controls.TabControl();
 			this.tabYourAccount = new Controls.TabControlPage();

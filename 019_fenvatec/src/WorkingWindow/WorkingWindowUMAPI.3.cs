@@ -213,7 +213,7 @@ namespace fenvatec.WorkingWindow
                                 if (dtLog.Columns.Contains("Message"))
 								{
 									string message = r["Message"].ToString();
-									Schema.HidePasswords(ref message);
+									UMAPILib.Schema.HidePasswords(ref message);
 									logitem.Text = message;
 								}
                                 if (dtLog.Columns.Contains("Level"))
@@ -240,7 +240,7 @@ namespace fenvatec.WorkingWindow
 							string[] loglines = audit.scriptLog.Split(new char[] { '\r', '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
 							for (int i = 0; i < loglines.Length; i++)
 							{
-								Schema.HidePasswords(ref loglines[i]);
+								UMAPILib.Schema.HidePasswords(ref loglines[i]);
 								this.listViewLog.Items.Add(loglines[i].Trim());
 							}
 						}
@@ -279,7 +279,7 @@ namespace fenvatec.WorkingWindow
 						StringBuilder sb = new StringBuilder();
 						for (int i = 0; i < arrayOfStrings.Length; i++)
 						{
-							Schema.HidePasswords(ref arrayOfStrings[i]);
+							UMAPILib.Schema.HidePasswords(ref arrayOfStrings[i]);
 							sb.AppendLine(arrayOfStrings[i]);
 						}
 						this.shtb.Text = sb.ToString();
@@ -448,7 +448,7 @@ namespace fenvatec.WorkingWindow
 			profile.ItemAdded += new ItemAddedHandler(profile_ItemAddRemove);
 			profile.ItemRemoved += new ItemRemovedHandler(profile_ItemAddRemove);
 
-			fenvatec.xcsmcControls.BLEItemTreeNodeProperty pname = new fenvatec.xcsmcControls.BLEItemTreeNodeProperty(profile.Name);
+			fenvatec.seltatraControls.BLEItemTreeNodeProperty pname = new fenvatec.seltatraControls.BLEItemTreeNodeProperty(profile.Name);
 			nodeProfile.Properties.Add(pname);
 
 			ResourceManager rm = new ResourceManager();
@@ -462,8 +462,8 @@ namespace fenvatec.WorkingWindow
 				pname.MenuItems = new MenuItem[]{ };
 			}
 
-			nodeProfile.Properties.Add(new fenvatec.xcsmcControls.BLEItemTreeNodeProperty(profile.Description));
-			nodeProfile.Properties.Add(new fenvatec.xcsmcControls.BLEItemTreeNodeProperty(rm.GetString(profile.ProfileType.ToString())));
+			nodeProfile.Properties.Add(new fenvatec.seltatraControls.BLEItemTreeNodeProperty(profile.Description));
+			nodeProfile.Properties.Add(new fenvatec.seltatraControls.BLEItemTreeNodeProperty(rm.GetString(profile.ProfileType.ToString())));
 			
 			// if connection established, update item
 			if (!string.IsNullOrEmpty(LoggedUser.GetInstance().User.Code))
@@ -538,10 +538,10 @@ namespace fenvatec.WorkingWindow
 			nodeUser.HidePlusMinus();
 
 			ResourceManager rm = new ResourceManager();
-			fenvatec.xcsmcControls.BLEItemTreeNodeProperty pname = new fenvatec.xcsmcControls.BLEItemTreeNodeProperty(user.Name);
+			fenvatec.seltatraControls.BLEItemTreeNodeProperty pname = new fenvatec.seltatraControls.BLEItemTreeNodeProperty(user.Name);
 			nodeUser.Properties.Add(pname);
-			nodeUser.Properties.Add(new fenvatec.xcsmcControls.BLEItemTreeNodeProperty(user.Description));
-			nodeUser.Properties.Add(new fenvatec.xcsmcControls.BLEItemTreeNodeProperty(GetText(user.SecurityLevel) + (user.IsSecurityLevelDefined ? "" : this.GetString("SecurityLevel.Inherited")) + ((user.Virtual) ? ", " + rm.GetString(cszUserIsVirtual) : "")));
+			nodeUser.Properties.Add(new fenvatec.seltatraControls.BLEItemTreeNodeProperty(user.Description));
+			nodeUser.Properties.Add(new fenvatec.seltatraControls.BLEItemTreeNodeProperty(GetText(user.SecurityLevel) + (user.IsSecurityLevelDefined ? "" : this.GetString("SecurityLevel.Inherited")) + ((user.Virtual) ? ", " + rm.GetString(cszUserIsVirtual) : "")));
 			nodeUser.Tag = nodeProfile;
 			nodeProfile.Nodes.Add(nodeUser);
 
@@ -602,14 +602,14 @@ namespace fenvatec.WorkingWindow
 
 			nodeUser.HidePlusMinus();
 
-			fenvatec.xcsmcControls.BLEItemTreeNodeProperty pname = new fenvatec.xcsmcControls.BLEItemTreeNodeProperty(user.Name);
+			fenvatec.seltatraControls.BLEItemTreeNodeProperty pname = new fenvatec.seltatraControls.BLEItemTreeNodeProperty(user.Name);
 			ResourceManager rm = new ResourceManager();
 			string cmdPermissions = rm.GetString("usersLinkPermissions");
 			pname.MenuItems = new System.Windows.Forms.MenuItem[]{ new fenvatec.xcsmcControls.MenuItemBLEItem(cmdPermissions, new System.EventHandler(OnUAWUserPermissions_Clicked), user)};
 
 			nodeUser.Properties.Add(pname);
-			nodeUser.Properties.Add(new fenvatec.xcsmcControls.BLEItemTreeNodeProperty(user.Description));
-			nodeUser.Properties.Add(new fenvatec.xcsmcControls.BLEItemTreeNodeProperty(GetText(user.SecurityLevel) + (user.IsSecurityLevelDefined ? "" : this.GetString("SecurityLevel.Inherited")) + ((user.Virtual) ? ", " + rm.GetString(cszUserIsVirtual) : "")));
+			nodeUser.Properties.Add(new fenvatec.seltatraControls.BLEItemTreeNodeProperty(user.Description));
+			nodeUser.Properties.Add(new fenvatec.seltatraControls.BLEItemTreeNodeProperty(GetText(user.SecurityLevel) + (user.IsSecurityLevelDefined ? "" : this.GetString("SecurityLevel.Inherited")) + ((user.Virtual) ? ", " + rm.GetString(cszUserIsVirtual) : "")));
 			if (BLEUMAPI.GetInstance().CountSecurityLevel == UMAPILib.UmapiEnums.UmapiSecurityLevelEnum.Model)
 			{
 				if (!string.IsNullOrEmpty(LoggedUser.GetInstance().User.Code))

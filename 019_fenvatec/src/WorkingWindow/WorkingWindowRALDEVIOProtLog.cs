@@ -1,7 +1,7 @@
 namespace fenvatec.WorkingWindow
 {
     // Log窓を生成するクラス
-    public class WorkingWindowXRTProtLog
+    public class WorkingWindowRALDEVIOProtLog
     {
         // Log窓を取得し、対象のタブを選択する
         public static WorkingWindow GetInstance()
