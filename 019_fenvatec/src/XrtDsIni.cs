@@ -24,6 +24,45 @@ namespace fenvatec
 
 		public string Profile { get { return profile; } }
 
+		/// <summary>
+		/// The connection strings of the file, one a section.
+		/// </summary>
+		public XrtDsIniConnectionString[] ConnectionStrings
+		{
+			get
+			{
+				ArrayList connectionStrings = new ArrayList();
+				string section = null;
+				Hashtable values = null;
+				foreach (string line in File.ReadAllLines(path))
+				{
+					string text = line.Trim();
+					if (text.StartsWith("[") && text.EndsWith("]"))
+					{
+						if (section != null)
+							connectionStrings.Add(new XrtDsIniConnectionString(section, values));
+						section = text.Substring(1, text.Length - 2).Trim();
+						values = new Hashtable();
+					}
+					else if (section != null && text.IndexOf('=') > 0)
+					{
+						values[text.Substring(0, text.IndexOf('=')).Trim().ToUpper()] = text.Substring(text.IndexOf('=') + 1).Trim();
+					}
+				}
+				if (section != null)
+					connectionStrings.Add(new XrtDsIniConnectionString(section, values));
+				return (XrtDsIniConnectionString[])connectionStrings.ToArray(typeof(XrtDsIniConnectionString));
+			}
+		}
+
+		/// <summary>
+		/// Deletes the file once it has been migrated, so it is not found again.
+		/// </summary>
+		public void Drop()
+		{
+			File.Delete(path);
+		}
+
 		public override string ToString()
 		{
 			return path;

@@ -71,6 +71,7 @@ namespace fenvatec.Wizards
 		private Panel panelMSSQLDBAMarginLeft;
 		private Panel panelMSSQLServerName;
 		private LinkLabel linkLabelRefreshListSQLServers;
+		private LinkLabel linkLabelDatabaseProperties;
 		private ComboBoxMandatory comboBoxMandatorySQLServerName;
 		private Panel panelMSSQLServerNameMarginLeft;
 		private Panel panelMSSQLDBACredentialsMarginLeft;
@@ -185,6 +186,7 @@ namespace fenvatec.Wizards
             this.stepActionTestConnectionDBA = new StepActionTestConnectionDBA(this);
             this.stepActionTestConnectionDBO = new StepActionTestConnectionDBO(this);
             this.stepActionTestConnectionUser = new StepActionTestConnectionUser(this);
+            this.stepActionSetModelVersion = new StepActionSetModelVersion(this);
 
 			// Initialize controls
 			this.textBoxMandatoryOracleDBOPassword.CharacterCasing = CharacterCasing.Normal;
@@ -271,6 +273,7 @@ namespace fenvatec.Wizards
 			this.labelMSSQLDBACredentials = new System.Windows.Forms.Label();
 			this.panelMSSQLServerName = new System.Windows.Forms.Panel();
 			this.linkLabelRefreshListSQLServers = new System.Windows.Forms.LinkLabel();
+			this.linkLabelDatabaseProperties = new System.Windows.Forms.LinkLabel();
 			this.comboBoxMandatorySQLServerName = new fenvatec.Controls.ComboBoxMandatory();
 			this.panelMSSQLServerNameMarginLeft = new System.Windows.Forms.Panel();
 			this.labelSQLServerName = new System.Windows.Forms.Label();
@@ -429,12 +432,21 @@ namespace fenvatec.Wizards
 			// 
 			// panelMSSQLDatabaseProperties
 			// 
+			this.panelMSSQLDatabaseProperties.Controls.Add(this.linkLabelDatabaseProperties);
 			this.panelMSSQLDatabaseProperties.Controls.Add(this.checkBoxMSSQLDBContained);
 			this.panelMSSQLDatabaseProperties.Controls.Add(this.comboBoxMSSQLCollationStrings);
 			this.panelMSSQLDatabaseProperties.Controls.Add(this.label1);
 			this.panelMSSQLDatabaseProperties.Controls.Add(this.panelMSSQLDatabasePropertiesMarginLeft2);
 			resources.ApplyResources(this.panelMSSQLDatabaseProperties, "panelMSSQLDatabaseProperties");
 			this.panelMSSQLDatabaseProperties.Name = "panelMSSQLDatabaseProperties";
+			// 
+			// linkLabelDatabaseProperties
+			// 
+			resources.ApplyResources(this.linkLabelDatabaseProperties, "linkLabelDatabaseProperties");
+			this.linkLabelDatabaseProperties.LinkColor = System.Drawing.Color.Black;
+			this.linkLabelDatabaseProperties.Name = "linkLabelDatabaseProperties";
+			this.linkLabelDatabaseProperties.TabStop = true;
+			this.linkLabelDatabaseProperties.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabelDatabaseProperties_LinkClicked);
 			// 
 			// checkBoxMSSQLDBContained
 			// 
@@ -1087,6 +1099,7 @@ namespace fenvatec.Wizards
 			wizard.AddStepAction(stepActionTestConnectionDBA);
             wizard.AddStepAction(stepActionTestConnectionDBO);
             wizard.AddStepAction(stepActionTestConnectionUser);
+            wizard.AddStepAction(stepActionSetModelVersion);
 
 			this.textBoxMandatoryMSSQLDatabaseName.Visible = this.radioButtonMSSQLCreateDatabase.Checked;
 			this.comboBoxMandatorySQLDatabase.Visible = this.radioButtonMSSQLSelectDatabase.Checked;
@@ -1205,6 +1218,7 @@ namespace fenvatec.Wizards
 			wizard.AddStepAction(stepActionTestConnectionDBA);
             wizard.AddStepAction(stepActionTestConnectionDBO);
             wizard.AddStepAction(stepActionTestConnectionUser);
+            wizard.AddStepAction(stepActionSetModelVersion);
 
 			this.comboBoxMandatoryOracleSchemaName.Visible = this.radioButtonOracleSelectSchema.Checked;
 			this.textBoxMandatoryOracleSchemaName.Visible = !this.radioButtonOracleSelectSchema.Checked;

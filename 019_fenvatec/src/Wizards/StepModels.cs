@@ -17,7 +17,6 @@ using System.ComponentModel;
 using System.Collections.Generic;
 
 using fenvatec.Controls;
-using MibeVio.Wizards;
 using MibeVio.Database;
 using MibeVio.Log;
 

@@ -7,7 +7,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using MibeVio.Wizards;
 using MibeVio.Database;
 
 namespace fenvatec.Wizards

@@ -8,7 +8,6 @@ using System;
 using System.Text;
 using System.Windows.Forms;
 using System.Drawing;
-using fenvatec.Pipes;
 using fenvatec.UserAssistanceWindows;
 using MibeVio.Log;
 

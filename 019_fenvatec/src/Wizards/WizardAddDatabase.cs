@@ -12,7 +12,6 @@ using GarteRia;
 using fenvatec;
 using MibeVio.Database;
 using MibeVio.Types; // exceptions
-using MibeVio.Log.SpecialisedLogFiles; // LogFile
 using MibeVio.UMAPI;
 using MibeVio.Fentelin;
 

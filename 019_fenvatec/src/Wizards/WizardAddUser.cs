@@ -14,7 +14,6 @@ using GarteRia;
 using fenvatec;
 using MibeVio.Database;
 using MibeVio.Types; // exceptions
-using MibeVio.Log.SpecialisedLogFiles; // LogFile
 using MibeVio.Environment;
 using MibeVio.FMTAPI;
 using UMAPILib;

@@ -267,14 +267,14 @@ namespace fenvatec.Wizards
 							if (cnn != null)
 								if (cnn.State == (int)ADODB.ObjectStateEnum.adStateOpen)
 									cnn.Close() ;
-							throw new Exception(e.Message);
+							throw new Exception(e.Source, e.Message);
 						}
-						catch(Exception e)
+						catch(System.Exception e)
 						{
 							if (cnn != null)
 								if (cnn.State == (int)ADODB.ObjectStateEnum.adStateOpen)
 									cnn.Close() ;
-							throw new Exception(e.Message);
+							throw new Exception(e.Source, e.Message);
 						}
 
 						if (rowcount == 0)
@@ -361,7 +361,7 @@ namespace fenvatec.Wizards
 					}
 				}
 			}
-			catch(Exception e)
+			catch(System.Exception e)
 			{
 				// The step is refreshed before the error is rethrown so it shows the database's
 				// current state; the base wizard handles the rethrown error.

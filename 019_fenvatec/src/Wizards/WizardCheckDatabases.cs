@@ -219,7 +219,7 @@ namespace fenvatec.Wizards
 					dataLink.ImportProductData(stepModels.ProductData, stepModels.Transaction);
 				}
 			}
-			catch(Exception e)
+			catch(System.Exception e)
 			{
 				// Refreshing lets the step reflect the database state after the failure before the
 				// error propagates to the base wizard.
