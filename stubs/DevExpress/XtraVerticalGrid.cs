@@ -22,7 +22,7 @@ namespace DevExpress.XtraVerticalGrid
 
 	public enum ScrollVisibility { Never, Always, Auto }
 
-	public enum ShowButtonModeEnum { ShowAlways, ShowForFocusedRecord, ShowForFocusedRow, ShowForFocusedCell, ShowOnlyInEditor }
+	public enum ShowButtonModeEnum { Default, ShowAlways, ShowForFocusedRecord, ShowForFocusedRow, ShowForFocusedCell, ShowOnlyInEditor }
 
 	public enum TreeButtonStyle { Default, ExplorerBar, TreeView }
 

@@ -135,6 +135,7 @@ namespace fenvatec.Wizards
             // 
             // panelTask2
             // 
+            this.panelTask2.Controls.Add(this.optAdmin1);
             this.panelTask2.Controls.Add(this.optAdmin0);
             this.panelTask2.Controls.Add(this.panelTask2Margin);
             resources.ApplyResources(this.panelTask2, "panelTask2");
