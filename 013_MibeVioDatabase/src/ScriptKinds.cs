@@ -98,6 +98,9 @@ namespace MibeVio.Database
 	/// </summary>
 	public class ScriptModelCustomTool : ScriptModel
 	{
+		// Path of fenvatec's library, set by the wizards for the custom tools.
+		public static string fenvateclibPath;
+
 		public new static string ScriptFileExtention
 		{
 			get { return "exe"; }
