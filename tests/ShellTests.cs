@@ -41,9 +41,15 @@ namespace Tests
 
 			public Forms(Action<Form> step)
 			{
-				// Drains what an earlier Application.Exit left in the queue (Mono).
-				Application.DoEvents();
-				timer.Interval = 100;
+				// A loop that ends in a moment, or at once on the quit an earlier Application.Exit
+				// left in the queue (Mono), so that it does not end the loops of this test.
+				Form drain = new Form();
+				Timer close = new Timer();
+				close.Interval = 10;
+				close.Tick += delegate { close.Stop(); drain.Close(); };
+				close.Start();
+				Application.Run(drain);
+				timer.Interval = 10;
 				timer.Tick += delegate
 				{
 					foreach (Form form in new ArrayList(Application.OpenForms))
@@ -67,11 +73,19 @@ namespace Tests
 			}
 		}
 
+		// A new main window, with the logged user and the data-link service read afresh, as in a new process.
+		static frmMain Fresh()
+		{
+			typeof(frmMain).GetField("instance", Any).SetValue(null, null);
+			typeof(GarteRia.LoggedUser).GetField("instance", Any).SetValue(null, null);
+			typeof(MibeVio.Database.BLEDatabase).GetField("ble", Any).SetValue(null, null);
+			return frmMain.GetInstance();
+		}
+
 		// A new main window, run as Main runs it once the signature check has passed.
 		static frmMain Run(Forms forms)
 		{
-			typeof(frmMain).GetField("instance", Any).SetValue(null, null);
-			frmMain main = frmMain.GetInstance();
+			frmMain main = Fresh();
 			try
 			{
 				Application.Run(main);
@@ -185,14 +199,14 @@ namespace Tests
 					f.Close();
 				}
 			});
-			typeof(frmMain).GetField("instance", Any).SetValue(null, null);
-			frmMain main = frmMain.GetInstance();
+			frmMain main = Fresh();
 			GarteRia.LoggedUser.GetInstance().AuthenticationType = UmapiEnums.UmapiUserAuthenticationType.eSTANDARD;
 			GarteRia.LoggedUser.GetInstance().Login("SHELLHOME", "Secret1", false);
 			typeof(frmMain).GetField("loginType", Any).SetValue(main, GarteRia.enumLoginType.WorkgroupAdministration);
 			Call(main, "LoadMibeVio");
 			fenvatec.WorkingWindow.WorkingWindow home = (fenvatec.WorkingWindow.WorkingWindow)Field(main, "workingWindowHome");
 			home.LoadWorkingWindow();
+			typeof(frmMain).GetField("currentWorkingWindow", Any).SetValue(main, home);
 			List<Control> links = new List<Control>();
 			foreach (string bar in new[] { "navBarControl1", "navBarControl2" })
 			{

@@ -42,7 +42,7 @@ namespace fenvatec
 				StackFrame sf = stackTrace.GetFrames()[i];
 				string line = String.Format("{0}{1} ({2} [row {3}, col {4}])"
 					, stackTraceHeader
-					, sf.GetMethod().ToString()
+					, sf.GetMethod()
 					, Path.GetFileName(sf.GetFileName())
 					, sf.GetFileLineNumber()
 					, sf.GetFileColumnNumber());
