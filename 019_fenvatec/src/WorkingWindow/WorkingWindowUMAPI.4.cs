@@ -33,7 +33,8 @@ namespace fenvatec.WorkingWindow
 		{
 			foreach (TabControlPage page in tabControl.TabPages)
 				page.Link.Visible = false;
-			foreach (BLEView view in loggedUser.GetAllowedViews(ble))
+			BLEView[] views = loggedUser.GetAllowedViews(ble);
+			foreach (BLEView view in views == null ? new BLEView[0] : views)
 			{
 				foreach (TabControlPage page in tabControl.TabPages)
 					if (page.Name == (string)htViews[view.Name])
