@@ -62,6 +62,13 @@ namespace Tests
 				logged.Login("VIEWS", "Views1");
 				ble.User = logged.User;
 
+				// A new main window and new views, whatever an earlier test left behind.
+				foreach (Type type in typeof(frmMain).Assembly.GetTypes())
+				{
+					FieldInfo instance = type.GetField("instance", BindingFlags.NonPublic | BindingFlags.Static);
+					if (instance != null && typeof(Control).IsAssignableFrom(instance.FieldType))
+						instance.SetValue(null, null);
+				}
 				Main = frmMain.GetInstance();
 				typeof(frmMain).GetField("loginType", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Main, enumLoginType.WorkgroupAdministration);
 				typeof(frmMain).GetMethod("LoadMibeVio", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Main, null);
