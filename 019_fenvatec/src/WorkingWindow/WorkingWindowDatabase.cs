@@ -1046,7 +1046,10 @@ namespace fenvatec.WorkingWindow
 			        // for that cell.
 			        string sMessage = this.gridView1.GetRowCellDisplayText(info.RowHandle, info.Column);
                     fenvatec.Utils.Notepad notepad = new fenvatec.Utils.Notepad();
-                    notepad.Open(sMessage);
+                    // The editor opens a file: the text is written to a temporary one.
+                    string file = System.IO.Path.GetTempFileName();
+                    System.IO.File.WriteAllText(file, sMessage);
+                    notepad.Open(file);
                 }
             }
         }

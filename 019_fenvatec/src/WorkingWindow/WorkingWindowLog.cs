@@ -589,7 +589,10 @@ namespace fenvatec.WorkingWindow
 					// shows. A new Notepad object is created for every double-click.
 					String cellValue = gridView.GetRowCellDisplayText(info.RowHandle, info.Column);
 					fenvatec.Utils.Notepad notepad = new fenvatec.Utils.Notepad();
-					notepad.Open(cellValue);
+					// The editor opens a file: the text is written to a temporary one.
+					string file = System.IO.Path.GetTempFileName();
+					System.IO.File.WriteAllText(file, cellValue);
+					notepad.Open(file);
 				}
 			}
 		}
