@@ -166,6 +166,23 @@ namespace Tests
 		}
 
 		[Fact]
+		public void DatabaseNTAccountsListsTheAccountOfTheWorkgroup()
+		{
+			WorkingWindow view = Open("MibeVio.Database.BLEViewDatabaseNTAccounts");
+
+			Assert.Single(Field<BLEItemTreeView>(view, "treeViewNTAccounts").Nodes.Cast<BLEItemTreeNode>(), node => ((string)node.Item.Name).EndsWith(Environment.UserName, StringComparison.OrdinalIgnoreCase));
+		}
+
+		[Fact]
+		public void UmapiSetupShowsThePasswordPolicy()
+		{
+			WorkingWindow view = Open("MibeVio.UMAPI.BLEViewUMAPISetting");
+
+			Assert.EndsWith(" " + PasswordPolicy.AccountsMinPasswordLength, Field<Label>(view, "labelPassMinLength").Text);
+			Assert.Contains("UMAPIUpdateSetting", Actions());
+		}
+
+		[Fact]
 		public void FmtapiProductsListsTheProductsAndCheckingOneOffersItsActions()
 		{
 			WorkingWindow view = Open("MibeVio.FMTAPI.BLEViewFMTAPIProducts");
