@@ -183,6 +183,16 @@ namespace Tests
 		}
 
 		[Fact]
+		public void EnvironmentLicencesListsWhatTheRefusingEngineReports()
+		{
+			WorkingWindow view = Open("MibeVio.Environment.BLEViewEnvironmentLicenses");
+
+			Assert.IsType<WorkingWindowEnvironment>(view);
+			Assert.Equal(MibeVio.Environment.BLEEnvironment.GetInstance().Licenses.Count, Field<BLEItemTreeView>(view, "treeViewLicenses").Nodes.Count);
+			Assert.Contains("EnvironmentAddLicense", Actions());
+		}
+
+		[Fact]
 		public void FmtapiProductsListsTheProductsAndCheckingOneOffersItsActions()
 		{
 			WorkingWindow view = Open("MibeVio.FMTAPI.BLEViewFMTAPIProducts");
