@@ -174,6 +174,15 @@ namespace Tests
 		}
 
 		[Fact]
+		public void DatabaseInstallLogIsRefreshedByItsAction()
+		{
+			WorkingWindow view = Open("MibeVio.Database.BLEViewDatabaseLog");
+
+			Assert.Contains("LogRefresh", Actions());
+			view.ExecuteAction(new BLEShortcut("LogRefresh"));
+		}
+
+		[Fact]
 		public void UmapiSetupShowsThePasswordPolicy()
 		{
 			WorkingWindow view = Open("MibeVio.UMAPI.BLEViewUMAPISetting");
