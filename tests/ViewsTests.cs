@@ -141,6 +141,23 @@ namespace Tests
 			Assert.Contains("second views event", Descriptions(grid));
 		}
 
+		[Fact]
+		public void UmapiDatabaseAuditShowsTheScriptOfTheEventWithoutItsPasswords()
+		{
+			using (System.Data.Common.DbConnection connection = UMAPIConnection.CreateAndOpenDbConnection("Provider=SQLOLEDB;Data Source=localhost;Integrated Security=SSPI;", "umapi_test", true))
+			{
+				connection.CreateCommand("INSERT INTO UM_AUDIT (DATETIME, CATEGORY, EVENTSTATUS, WORKGROUP, DESCRIPTION) VALUES (NOW(), 'Database', 0, 'WG', 'views script')").ExecuteNonQuery();
+				connection.CreateCommand("INSERT INTO UM_AUDIT_EVENT_DATA (AUDIT_ID, SCRIPT_NAME, SCRIPT_SOURCE, SCRIPT_LOG, SCRIPT_INTERPRETER, SERVER_INFO) SELECT MAX(ID), 'views.sql',"
+					+ " 'CREATE LOGIN views WITH PASSWORD=Secret9', 'done', 'MibeVio.Database.ScriptInterpreterSqlCmd', '' FROM UM_AUDIT").ExecuteNonQuery();
+			}
+			WorkingWindow view = Open("MibeVio.UMAPI.BLEViewUMAPIDatabaseAudit");
+			string script = Field<RichTextBox>(view, "shtb").Text;
+
+			Assert.Contains("CREATE LOGIN views", script);
+			Assert.DoesNotContain("Secret9", script);
+			Assert.Contains("DatabaseAuditRefresh", Actions());
+		}
+
 		static string[] Descriptions(DevExpress.XtraGrid.GridControl grid)
 		{
 			return ((System.Data.DataTable)grid.DataSource).Rows.Cast<System.Data.DataRow>().Select(row => row["DESCRIPTION"].ToString()).ToArray();
