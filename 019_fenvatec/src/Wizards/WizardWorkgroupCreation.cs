@@ -250,12 +250,22 @@ namespace fenvatec.Wizards
 
 		/// <summary>
 		/// As for a migrated database: the model operation that the database needs goes to the
-		/// models step, and the database properties to the check step.
+		/// models step, and the database properties to the check step. A database that can't be
+		/// used as asked (one to create that exists) keeps the step displayed.
 		/// </summary>
 		protected bool stepDatabase_OnValidate(Step step)
 		{
 			DatabaseProperties databaseProperties = stepDatabase.DatabaseProperties;
-			ModelOperation modelOperation = stepDatabase.DatabaseOperation.GetModelOperationToBeExecuted(databaseProperties);
+			ModelOperation modelOperation;
+			try
+			{
+				modelOperation = stepDatabase.DatabaseOperation.GetModelOperationToBeExecuted(databaseProperties);
+			}
+			catch (BLEDatabaseException e)
+			{
+				ShowError(e, this.GetType());
+				return false;
+			}
 			if (!modelOperation.IsOperationAvailable)
 			{
 				Wizard.ShowError(modelOperation.GetType().FullName + ".NotAvailable", this.GetType());
