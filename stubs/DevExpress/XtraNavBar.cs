@@ -232,7 +232,7 @@ namespace DevExpress.XtraNavBar
 		private Control Show(object key, int index, Func<Control> create)
 		{
 			Control control;
-			if (!shown.TryGetValue(key, out control))
+			if (!shown.TryGetValue(key, out control) || control.Parent != this)
 			{
 				shown[key] = control = create();
 				control.Width = ClientSize.Width - control.Margin.Horizontal;
