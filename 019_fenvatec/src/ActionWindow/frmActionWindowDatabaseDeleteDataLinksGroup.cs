@@ -175,7 +175,7 @@ namespace fenvatec.ActionWindow
 			
 			// for all other datalink group objects, reset (delete) all datalink references
 			// that point to the nt accounts of this datalink group.
-			IEnumerator e1 = BLEItemDataLinksGroups.GetInstance().GetEnumerator();
+			IEnumerator e1 = ((IEnumerable)BLEItemDataLinksGroups.GetInstance()).GetEnumerator();
 			// This walks every group held by the shared BLEItemDataLinksGroups instance. The
 			// nested loops go from group to data link, then to each database account enumerated
 			// from that data link, then to each Windows account of the group being deleted.
@@ -184,7 +184,7 @@ namespace fenvatec.ActionWindow
 				BLEItemDataLinksGroup _dlg = (BLEItemDataLinksGroup) e1.Current;
 				if ((object) _dlg.Name != (object) dlg.Name)
 				{
-					IEnumerator e2 = _dlg.DataLinks.GetEnumerator();
+					IEnumerator e2 = ((IEnumerable)_dlg.DataLinks).GetEnumerator();
 					while (e2.MoveNext())
 					{
 						BLEItemDataLink _dl = (BLEItemDataLink) e2.Current;

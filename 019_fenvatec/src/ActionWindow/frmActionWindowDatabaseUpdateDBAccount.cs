@@ -245,7 +245,7 @@ namespace fenvatec.ActionWindow
 			}
 			dbaccount.Update(user, password, authorizationType);
 
-			string strSecurityType = dbaccount.DataLink.DBProperties;
+			string strSecurityType = dbaccount.DataLink.DBProperties.ToString();
 
 			foreach(ListViewItem listItem in this.listViewNTAccounts.Items)
 			{

@@ -14,7 +14,7 @@ namespace fenvatec.ActionWindow {
         public const string cszFMTExecuteWorkCompleted = "FMTExecuteWorkCompleted";
         public const string cszFMTExecuteWorkFailed = "FMTExecuteWorkFailed";
         private IContainer components;
-        protected OpenFileDialog openFileDialogFileIn;
+        protected System.Windows.Forms.OpenFileDialog openFileDialogFileIn;
         protected string confirmationFormat;
         protected TextBox textBoxTrace;
         protected Panel panelRightMargin;

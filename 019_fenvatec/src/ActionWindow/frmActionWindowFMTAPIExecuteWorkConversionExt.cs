@@ -158,10 +158,10 @@ namespace fenvatec.ActionWindow
 				this.InitialCatalog = oCache.GetEx("", sProduct, enRetValueType.DatabaseName);
 				oCache.Close();
 			}
-			catch (Exception e)
+			catch (System.Exception e)
 			{
-				log.ErrorFormat("Exception in frmActionWindowFMTAPIExecuteWorkConversion.OnSelectItem: {0}" + UMAPILib.Exception.GetExceptionLocation(e), e.Message);
-				throw new UMAPILib.Exception(e.Source, work.Project.Product.Description.ToString() + ": " + e.Message);
+				log.ErrorFormat("Exception in frmActionWindowFMTAPIExecuteWorkConversion.OnSelectItem: {0}" + fenvatec.Exception.GetExceptionLocation(e), e.Message);
+				throw new fenvatec.Exception(e.Source, work.Project.Product.Description.ToString() + ": " + e.Message);
 			}
 		}
 		

@@ -262,7 +262,7 @@ namespace fenvatec.ActionWindow
 				}
 				catch (System.Exception e)
 				{
-					log.ErrorFormat("Exception in frmActionWindowFMTAPIExecuteWorkConversion.SBEServices: {0}" + UMAPILib.Exception.GetExceptionLocation(e), e.Message);
+					log.ErrorFormat("Exception in frmActionWindowFMTAPIExecuteWorkConversion.SBEServices: {0}" + fenvatec.Exception.GetExceptionLocation(e), e.Message);
 				}
 				finally
 				{

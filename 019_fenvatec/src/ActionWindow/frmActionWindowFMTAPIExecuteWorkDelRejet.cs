@@ -15,7 +15,6 @@ using System.IO;
 using Microsoft.VisualBasic;
 using MibeVio.Types;
 using MibeVio.Database;
-using MibeVio.Database.Types;
 using MibeVio.FMTAPI;
 using MibeVio.FMTAPI.Stds;
 using fenvatec.utils;

@@ -11,7 +11,6 @@ using System.Windows.Forms;
 using Microsoft.VisualBasic;
 using MibeVio.Types;
 using MibeVio.Database;
-using MibeVio.Database.Types;
 using MibeVio.FMTAPI;
 using MibeVio.FMTAPI.Stds;
 using fenvatec.utils;

@@ -384,8 +384,8 @@ namespace fenvatec.ActionWindow
 			{ 
                 // A cache failure is logged and rethrown with the product description prefixed, so
                 // OnSelectItem fails too.
-                frmActionWindow.log.ErrorFormat("Exception in frmActionWindowFMTAPIExecuteWorkVisualizationEbics.GetPartners: {0}" + Exception.GetExceptionLocation(error), error.Message);
-                throw new Exception(error.Source, work.Project.Product.Description.ToString() + ": " + error.Message);
+                frmActionWindow.log.ErrorFormat("Exception in frmActionWindowFMTAPIExecuteWorkVisualizationEbics.GetPartners: {0}" + fenvatec.Exception.GetExceptionLocation(error), error.Message);
+                throw new fenvatec.Exception(error.Source, work.Project.Product.Description.ToString() + ": " + error.Message);
 			}
 
 			System.Collections.ArrayList ar = new System.Collections.ArrayList();
@@ -420,7 +420,7 @@ namespace fenvatec.ActionWindow
 			{
                 // Query failures are only logged, so the combo gets whatever partners were added
                 // before the error.
-                frmActionWindow.log.ErrorFormat("Exception in frmActionWindowFMTAPIExecuteWorkVisualizationEbics.GetPartners: {0}" + Exception.GetExceptionLocation(error), error.Message);
+                frmActionWindow.log.ErrorFormat("Exception in frmActionWindowFMTAPIExecuteWorkVisualizationEbics.GetPartners: {0}" + fenvatec.Exception.GetExceptionLocation(error), error.Message);
 			}
 			finally
 			{

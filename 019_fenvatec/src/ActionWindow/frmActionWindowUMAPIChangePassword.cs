@@ -12,7 +12,6 @@ using MibeVio.Environment;
 using MibeVio.Types;
 using MibeVio.UMAPI;
 
-using fenvatec.ActionWindowInterface;
 using fenvatec.Controls;
 
 namespace fenvatec.ActionWindow

@@ -5,9 +5,7 @@
 using System.Windows.Forms;
 using System.Resources;
 using log4net;
-using MibeVio.Logic;
 using MibeVio.Fentelin;
-using MibeVio.Base;
 using MibeVio.Log;
 using MibeVio.Types;
 using MibeVio.Database;

@@ -3,9 +3,6 @@
  * the item's audit type selects the messages.
  */
 using System.Windows.Forms;
-using fenvatec.Log;
-using MibeVio.Base;
-using MibeVio.Logic;
 using MibeVio.Types;
 using MibeVio.UMAPI;
 using GarteRia;

@@ -3,9 +3,6 @@
  * the item's audit type, comes from the shared base.
  */
 using System.Windows.Forms;
-using fenvatec.Log;
-using MibeVio.Base;
-using MibeVio.Logic;
 using MibeVio.Types;
 using MibeVio.UMAPI;
 using GarteRia;

@@ -3,9 +3,6 @@
  * all the work, driven by the selected item's audit type.
  */
 using System.Windows.Forms;
-using fenvatec.Log;
-using MibeVio.Base;
-using MibeVio.Logic;
 using MibeVio.Types;
 using MibeVio.UMAPI;
 using GarteRia;

@@ -16,7 +16,7 @@ using MibeVio.Types;
 using MibeVio.UMAPI;
 
 using UMAPILib;
-using UMAPILib.UmapiEnums;
+using static UMAPILib.UmapiEnums;
 
 namespace fenvatec.ActionWindow
 {

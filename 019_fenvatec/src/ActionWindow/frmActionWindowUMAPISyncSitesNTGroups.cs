@@ -7,8 +7,8 @@ using System.Windows.Forms;
 using MibeVio.Types;
 using MibeVio.UMAPI;
 using UMAPILib;
-using UMAPILib.UmapiEnums;
-using UMAPILib.Schema;
+using static UMAPILib.UmapiEnums;
+using static UMAPILib.Schema;
 using System.ComponentModel;
 
 namespace fenvatec.ActionWindow

@@ -6,8 +6,7 @@ using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using UMAPILib.UmapiEnums;
-using seltatra.Controls;
+using static UMAPILib.UmapiEnums;
 using GarteRia;
 
 namespace fenvatec.ActionWindow

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using MibeVio.Log.FentelinLogging;
 using MibeVio.UMAPI;
 using GarteRia;
 
