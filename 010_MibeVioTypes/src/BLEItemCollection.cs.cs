@@ -109,7 +109,8 @@ namespace MibeVio.Types
 				IBLEItem item = InnerGetItem(key);
 				if (item != null)
 				{
-					item = value;
+					items[items.IndexOf(item)] = value;
+					dictionary[(string)key] = value;
 				}
 			}
 		}

@@ -726,12 +726,12 @@ namespace fenvatec.ActionWindow
 
 					MessageBox.Show(this, exception.Message, exception.Source, MessageBoxButtons.OK, MessageBoxIcon.Error);
 				}
-				catch (Exception exception)
+				catch (System.Runtime.InteropServices.COMException exception)
 				{
 					log.ErrorFormat("Exception {0}: " + Exception.GetExceptionLocation(exception), exception.Message);
 					MessageBox.Show(this, exception.Message, exception.Source, MessageBoxButtons.OK, MessageBoxIcon.Error);
 				}
-				catch (System.Runtime.InteropServices.COMException exception)
+				catch (System.Exception exception)
 				{
 					log.ErrorFormat("Exception {0}: " + Exception.GetExceptionLocation(exception), exception.Message);
 					MessageBox.Show(this, exception.Message, exception.Source, MessageBoxButtons.OK, MessageBoxIcon.Error);

@@ -87,7 +87,6 @@ namespace fenvatec.ActionWindow
 			this.linkLabelApply.Location = ((System.Drawing.Point)(resources.GetObject("linkLabelApply.Location")));
 			this.linkLabelApply.Name = "linkLabelApply";
 			this.linkLabelApply.Size = ((System.Drawing.Size)(resources.GetObject("linkLabelApply.Size")));
-			this.linkLabelApply.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabelApply_LinkClicked);
 			// 
 			// linkLabelOK
 			// 
@@ -95,7 +94,6 @@ namespace fenvatec.ActionWindow
 			this.linkLabelOK.Location = ((System.Drawing.Point)(resources.GetObject("linkLabelOK.Location")));
 			this.linkLabelOK.Name = "linkLabelOK";
 			this.linkLabelOK.Size = ((System.Drawing.Size)(resources.GetObject("linkLabelOK.Size")));
-			this.linkLabelOK.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabelOK_LinkClicked);
 			// 
 			// clientSpace
 			// 
@@ -320,7 +318,7 @@ namespace fenvatec.ActionWindow
 		#endregion
 
 		#region private void UpdateSetting( bool closeAfter )
-		private void UpdateSetting( bool closeAfter )
+		private bool UpdateSetting( bool closeAfter )
 		{			
 			try{
 				if ( this.Check() ) {
@@ -333,6 +331,7 @@ namespace fenvatec.ActionWindow
 					
 					if ( closeAfter )
 						this.Close();
+					return true;
 				}
 			
 			}
@@ -346,8 +345,14 @@ namespace fenvatec.ActionWindow
 					MessageBoxButtons.OK, 
 					MessageBoxIcon.Hand );
 			}
+			return false;
 		}
 		#endregion
+
+		protected override bool OnAction( IBLEItem item )
+		{
+			return this.UpdateSetting( false );
+		}
 
 		private void linkLabelApply_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
 		{

@@ -168,9 +168,8 @@ namespace fenvatec.ActionWindow
                     for (int i = profile.Users.Count - 1; i >= 0; --i)
                     {
                         BLEItemUMAPIUser user = (BLEItemUMAPIUser)profile.Users[i];
-                        // List.Contains uses case-sensitive string equality, so a user is retained
-                        // only when its name matches a group entry exactly.
-                        if ((cbtuser == null) || (!cbtuser.Contains(user.Name.ToString())))
+                        // Names are compared upper-cased, as the users made from the group below are.
+                        if ((cbtuser == null) || (!cbtuser.Exists(member => member.ToUpper() == user.Name.ToString().ToUpper())))
                         {
                             //     Remove if NOT a member of the NT group and retain if IS a member
                             profile.RemoveUser(user);
@@ -212,7 +211,7 @@ namespace fenvatec.ActionWindow
                                     true, "0");
                                 GarteRia.LoggedUser.GetInstance().User.SystemAudit.AddSystemInfoLog(message);
                             }
-                            catch (Exception ue)
+                            catch (System.Exception ue)
                             {
                                 GarteRia.LoggedUser.GetInstance().User.SystemAudit.AddSystemErrorLog(String.Format("{0}: {1}", message, ue.Message));
                             }

@@ -964,6 +964,7 @@ namespace fenvatec.ActionWindow
                 if (UseCustomLDAPServer != radioButtonUseLDAP.Checked)
                 {
                     UMAPILib.CNTSecurity.UseCustomLDAPServer = radioButtonUseLDAP.Checked;
+                    UseCustomLDAPServer = radioButtonUseLDAP.Checked;
 
                     LoggedUser.GetInstance().User.SystemAudit.AddSystemInfoLog(auditMessage);
                 }
@@ -981,6 +982,7 @@ namespace fenvatec.ActionWindow
                 if (UseSecondaryLDAPServer != checkBoxUseSecondaryLDAPServer.Checked)
                 {
                     UMAPILib.CNTSecurity.UseSecondaryLDAPServer = checkBoxUseSecondaryLDAPServer.Checked;
+                    UseSecondaryLDAPServer = checkBoxUseSecondaryLDAPServer.Checked;
 
                     LoggedUser.GetInstance().User.SystemAudit.AddSystemInfoLog(auditMessage);
                 }

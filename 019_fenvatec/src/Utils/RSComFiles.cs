@@ -254,17 +254,16 @@ namespace fenvatec.utils
         }
 
         /// <summary>
-        /// Base path with no extension: the temp folder with one trailing backslash removed, then
-        /// \csv. Stripping the backslash keeps the joined path from having a doubled separator, and
-        /// save then appends .H00 or .B01.
+        /// Base path with no extension: the temp folder with one trailing separator removed, then
+        /// csv joined by the system's separator; save then appends .H00 or .B01.
         /// </summary>
         public string TableLocation
         {
             get
             {
                 string dir = Path.GetTempPath();
-                if (dir.EndsWith("\\")) dir = dir.Substring(0, dir.Length - 1);
-                return dir + @"\" + @"csv";
+                if (dir.EndsWith(Path.DirectorySeparatorChar.ToString())) dir = dir.Substring(0, dir.Length - 1);
+                return dir + Path.DirectorySeparatorChar + @"csv";
             }
         }
     }

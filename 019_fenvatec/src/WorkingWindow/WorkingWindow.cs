@@ -73,6 +73,7 @@ namespace fenvatec.WorkingWindow
 		{
 			ArrayList arrayList = new ArrayList();
 			IBLEItem umapiProfile = null;
+			string keyExt = "";
 			foreach (IBLEItem i in selectedItems)
 			{
 				foreach (BLEAction action in i.Actions)
@@ -85,6 +86,7 @@ namespace fenvatec.WorkingWindow
 							umapiProfile = i;
 						}
 						arrayList.Add(i);
+						keyExt = action.KeyExt;
 					}
 				}
 			}
@@ -136,7 +138,7 @@ namespace fenvatec.WorkingWindow
 				arrayList.CopyTo(items, 0);
 
 				fenvatec.ActionWindow.frmActionWindow frmActionWindow = 
-					fenvatec.ActionWindow.frmActionWindow.CreateActionForm(shortcut.Key);
+					fenvatec.ActionWindow.frmActionWindow.CreateActionForm(shortcut.Key + keyExt);
 
 				if (frmActionWindow != null)
 				{
