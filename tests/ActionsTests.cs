@@ -1,0 +1,161 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data.Common;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using fenvatec.ActionWindow;
+using GarteRia;
+using MibeVio.Database;
+using MibeVio.Types;
+using MibeVio.UMAPI;
+using Microsoft.Win32;
+using remoteclient;
+using UMAPILib;
+using Xunit;
+
+namespace Tests
+{
+	// The action windows of the main program (019), each opened as the views open it (CreateActionForm, Items,
+	// shown), filled by code and confirmed with OK, behind the sign-in of a workgroup user.
+	[Collection("XDLO store")]
+	public class ActionsTests
+	{
+		const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static;
+
+		// The workgroup ACTWG, its "CS" data link to a fresh model database, and an administrator signed in.
+		static ActionsTests()
+		{
+			string root = AppDomain.CurrentDomain.BaseDirectory;
+			while (!File.Exists(Path.Combine(root, "fenvatec.sln"))) root = Path.GetDirectoryName(root);
+			string script = File.ReadAllText(Path.Combine(root, "013_MibeVioDatabase/dbms/SQLServer/newdatabase/Models/XRT_new_04_02_00_00_model.sql"));
+			using (DbConnection connection = UMAPIConnection.CreateAndOpenDbConnection("Provider=SQLOLEDB;Data Source=localhost;Integrated Security=SSPI;", "", false))
+				connection.CreateCommand("DROP DATABASE IF EXISTS actions_test; CREATE DATABASE actions_test; USE actions_test; " + script).ExecuteNonQuery();
+
+			Registry.LocalMachine.CreateSubKey(@"SOFTWARE\RALDEVIO\XDLO").SetValue("Store", Path.Combine(Path.GetTempPath(), "xdlo-actions-" + Guid.NewGuid().ToString("N") + ".xml"));
+			CDComXDLOClass service = new CDComXDLOClass();
+			IXDLOCOM xdlo = service.GetRemoteXDLO();
+			IDataLinksGroup group = xdlo.GetDLGroups().AddNew("ACTWG");
+			INTAccount account = group.GetNTAccounts().AddNew(LoggedUser.GetInstance().NTAccount, true);
+			group.GetDataLinks().AddNew("CS", "SQLOLEDB", "localhost", "actions_test").GetDBAccounts().AddNew("users", "", "", enAuthorizationType.atSystem).AddNewRef(account);
+			service.Update(xdlo);
+
+			BLEUMAPI ble = BLEUMAPI.GetInstance();
+			BLEItemUMAPIProfile role = ble.Profiles.AddProfile("ACTADMIN_ROLE", "role", UmapiEnums.UmapiUserProfileTypeEnum.uptUser, "09", UmapiEnums.UmapiSecurityLevelEnum.eUSER);
+			role.AddUser(ble.Users.AddUser("ACTADMIN", DateTime.MinValue, UmapiEnums.UmapiSecurityLevelEnum.eADMINISTRATOR, UmapiEnums.UmapiUserAuthenticationType.eSTANDARD,
+				false, "Secret1", false, "", "", "09", false, "0"));
+			LoggedUser.GetInstance().Login("ACTADMIN", "Secret1");
+		}
+
+		static object Field(object o, string name)
+		{
+			return o.GetType().GetField(name, Any).GetValue(o);
+		}
+
+		// Opens the window of the action key on the item, lets fill set its boxes, clicks OK and gives the
+		// texts of the message boxes it showed (each answered with its first button); the window is closed after.
+		static List<string> Ok(string key, IBLEItem item, Action<frmActionWindow> fill)
+		{
+			frmActionWindow form = frmActionWindow.CreateActionForm(key);
+			Assert.NotNull(form);
+			List<string> shown = new List<string>();
+			Timer timer = new Timer();
+			timer.Interval = 100;
+			timer.Tick += delegate
+			{
+				foreach (Form open in new ArrayList(Application.OpenForms))
+				{
+					if (open.GetType().Name == "MessageBoxForm" && open.Visible)
+					{
+						shown.Add((string)Field(open, "msgbox_text"));
+						Array.Find((Button[])Field(open, "buttons"), b => b != null).PerformClick();
+					}
+				}
+			};
+			timer.Start();
+			try
+			{
+				form.Items = item == null ? null : new IBLEItem[] { item };
+				form.Show();
+				Application.DoEvents();
+				fill(form);
+				typeof(frmActionWindow).GetMethod("linkLabelOK_LinkClicked", Any).Invoke(form, new object[] { null, null });
+				Application.DoEvents();
+			}
+			finally
+			{
+				timer.Stop();
+				form.Dispose();
+			}
+			return shown;
+		}
+
+		static void Set(frmActionWindow form, string control, string text)
+		{
+			((Control)Field(form, control)).Text = text;
+		}
+
+		// One value of the workgroup database.
+		static object Scalar(string sql, params object[] values)
+		{
+			using (DbConnection connection = UMAPIConnection.CreateAndOpenDbConnection())
+			{
+				DbCommand command = connection.CreateCommand(sql);
+				foreach (object value in values)
+				{
+					DbParameter parameter = command.CreateParameter();
+					parameter.Value = value;
+					command.Parameters.Add(parameter);
+				}
+				return command.ExecuteScalar();
+			}
+		}
+
+		static T Find<T>(IEnumerable items, string name)
+		{
+			return items.OfType<T>().Single(i => (string)((IBLEItem)i).Name == name);
+		}
+
+		// Licences: the window hands the key to the engine, whose refusal is shown; an empty key is not sent.
+		[Fact]
+		public void AddLicenceIsRefusedByTheEngine()
+		{
+			MibeVio.Environment.BLEEnvironmentLicenses licences = MibeVio.Environment.BLEEnvironment.GetInstance().Licenses;
+			Action<frmActionWindow> fill = f =>
+			{
+				((fenvatec.Controls.ComboBoxMandatory)Field(f, "comboBoxMandatoryProduct")).SelectedIndex = 1;
+				Set(f, "textBoxMandatoryCustomer", "Test customer");
+			};
+			Assert.Empty(Ok("EnvironmentAddLicense", licences, fill));
+			List<string> shown = Ok("EnvironmentAddLicense", licences, f => { fill(f); Set(f, "textBoxMandatoryKey", "AAAA-BBBB-CCCC"); });
+			Assert.Contains("refused", Assert.Single(shown));
+			Assert.Empty(licences);
+		}
+
+		// Fentelin design: a table added, exported, deleted and imported back. (Its columns and mappings can't be
+		// stored yet: the MariaDB stand-in refuses the column name INOUT of XC_DICO.)
+		[Fact]
+		public void FentelinTableExportDeleteImport()
+		{
+			MibeVio.Fentelin.BLEFentelin fentelin = MibeVio.Fentelin.BLEFentelin.GetInstance();
+			Action<frmActionWindow> table = f => Set(f, "textBoxDescription", "accounts");
+			Assert.Empty(Ok("FentelinAddTable", fentelin.Design, table));
+			Assert.Null(Scalar("SELECT ID_TABLE FROM XC_TABLES WHERE NOM = ?", "ACTTAB"));
+			Ok("FentelinAddTable", fentelin.Design, f => { table(f); Set(f, "textBoxMandatoryName", "ACTTAB"); });
+			Assert.Equal("accounts", Scalar("SELECT DESCRIPTION FROM XC_TABLES WHERE NOM = ?", "ACTTAB"));
+
+			string file = Path.GetTempFileName();
+			Assert.Empty(Ok("FentelinExport", fentelin.Open, f => { }));
+			Ok("FentelinExport", fentelin.Open, f => Set(f, "textBoxMandatoryFile", file));
+			Assert.Contains("name=\"ACTTAB\"", File.ReadAllText(file));
+
+			Ok("FentelinDeleteTable", Find<MibeVio.Fentelin.BLEItemFentelinTableInfo>(fentelin.Design, "ACTTAB"), f => { });
+			Assert.Null(Scalar("SELECT ID_TABLE FROM XC_TABLES WHERE NOM = ?", "ACTTAB"));
+
+			Ok("FentelinImport", fentelin.Open, f => Set(f, "textBoxMandatoryFile", file));
+			Assert.Equal("accounts", Scalar("SELECT DESCRIPTION FROM XC_TABLES WHERE NOM = ?", "ACTTAB"));
+		}
+	}
+}
