@@ -157,5 +157,25 @@ namespace Tests
 			Ok("FentelinImport", fentelin.Open, f => Set(f, "textBoxMandatoryFile", file));
 			Assert.Equal("accounts", Scalar("SELECT DESCRIPTION FROM XC_TABLES WHERE NOM = ?", "ACTTAB"));
 		}
+
+		// Logs: setup switches the product's debug setting; open reads a log4net file into the view's events.
+		[Fact]
+		public void LogSetupAndOpen()
+		{
+			MibeVio.Log.BLEItemLog log = MibeVio.Log.BLELog.GetInstance().UMAPILog;
+			Ok("LogSetup", log, f => ((CheckBox)Field(f, "checkBoxEnableLog")).Checked = true);
+			Assert.Equal("Y", Registry.LocalMachine.OpenSubKey(@"Software\RALDEVIO\Common\UMAPI").GetValue("Debug"));
+			Assert.True(log.IsLoggingEnabled);
+			Ok("LogSetup", log, f => ((CheckBox)Field(f, "checkBoxEnableLog")).Checked = false);
+			Assert.False(log.IsLoggingEnabled);
+
+			string file = Path.GetTempFileName();
+			File.WriteAllText(file, "<log4net:event logger=\"UMAPILib.Tracer\" timestamp=\"2026-01-02T03:04:05\" level=\"INFO\" thread=\"1\" domain=\"t\" username=\"u\">"
+				+ "<log4net:message>user signed in</log4net:message></log4net:event>\r\n");
+			System.Data.DataTable shown = log.Events;
+			Assert.Empty(Ok("LogOpen", log, f => { }));
+			Ok("LogOpen", log, f => Set(f, "textBoxMandatoryFile", file));
+			Assert.Equal("user signed in", Assert.Single(log.Events.Rows.Cast<System.Data.DataRow>())["message"]);
+		}
 	}
 }
