@@ -177,5 +177,43 @@ namespace Tests
 			Ok("LogOpen", log, f => Set(f, "textBoxMandatoryFile", file));
 			Assert.Equal("user signed in", Assert.Single(log.Events.Rows.Cast<System.Data.DataRow>())["message"]);
 		}
+
+		static IDataLinksGroup Stored(string group)
+		{
+			return new CDComXDLOClass().GetRemoteXDLO().GetDLGroups().Find(group);
+		}
+
+		// Databases: a DB account added with a reference to an NT account, the reference, the account, the NT
+		// account, the data link and the workgroup deleted, each seen in the data-link service.
+		[Fact]
+		public void DatabaseAccountsLinksAndWorkgroup()
+		{
+			BLEItemDataLinksGroup group = BLEItemDataLinksGroups.GetInstance().Add("ACTDB");
+			BLEItemNTAccount nt = group.AddNTAccount("act_nt", false);
+			Provider provider = new ProviderSQLServer2008Native();
+			DatabaseProperties properties = provider.NewDatabaseProperties;
+			properties.Datasource = "(local)";
+			properties.InitialCatalog = "act_db";
+			BLEItemDataLink link = group.DataLinks.Add(new ProductCS(), provider, properties);
+
+			Action<frmActionWindow> account = f => ((ListView)Field(f, "listViewNTAccounts")).Items[0].Checked = true;
+			Assert.Empty(Ok("DatabaseAddDBAccount", link, account));
+			Assert.Null(link.Find("custom"));
+			Ok("DatabaseAddDBAccount", link, f => { account(f); ((fenvatec.Controls.ComboBoxMandatory)Field(f, "comboBoxMandatoryName")).Text = "custom"; });
+			IDBAccount stored = Stored("ACTDB").GetDataLinks().Find("CS").GetDBAccounts().Find("custom");
+			Assert.Equal("act_nt", stored.GetReferences()[1].Name);
+
+			BLEItemDBAccount dbAccount = (BLEItemDBAccount)link.Find("custom");
+			Ok("DatabaseDeleteReference", dbAccount.Find("act_nt"), f => { });
+			Assert.Equal(0, Stored("ACTDB").GetDataLinks().Find("CS").GetDBAccounts().Find("custom").GetReferences().Count);
+			Ok("DatabaseDeleteDBAccount", dbAccount, f => { });
+			Assert.Null(Stored("ACTDB").GetDataLinks().Find("CS").GetDBAccounts().Find("custom"));
+			Ok("DatabaseDeleteNTAccount", nt, f => { });
+			Assert.Equal(0, Stored("ACTDB").GetNTAccounts().Count);
+			Ok("DatabaseDeleteDataLink", link, f => { });
+			Assert.Null(Stored("ACTDB").GetDataLinks().Find("CS"));
+			Ok("DatabaseDeleteDataLinksGroup", group, f => { });
+			Assert.Null(Stored("ACTDB"));
+		}
 	}
 }
