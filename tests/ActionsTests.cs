@@ -215,5 +215,76 @@ namespace Tests
 			Ok("DatabaseDeleteDataLinksGroup", group, f => { });
 			Assert.Null(Stored("ACTDB"));
 		}
+
+		static T Named<T>(IEnumerable items, string name) where T : class
+		{
+			return items.Cast<IBLEItem>().FirstOrDefault(item => (string)item.Name == name) as T;
+		}
+
+		// FMTAPI: a project and a work with its task added through their windows, the work run by the conversion
+		// window on an input file, then the configuration exported and imported into an empty store.
+		[Fact]
+		public void FmtapiProjectWorkConversionExportImport()
+		{
+			const string ApiFmtKey = @"Software\RALDEVIO\Common\apifmt";
+			string dir = Path.Combine(Path.GetTempPath(), "actions-fmtapi-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dir);
+			object saved = Registry.LocalMachine.CreateSubKey(ApiFmtKey).GetValue("Store");
+			Registry.LocalMachine.CreateSubKey(ApiFmtKey).SetValue("Store", Path.Combine(dir, "store.xml"));
+			File.WriteAllText(Path.Combine(dir, "store.xml"), "<apifmt><format id='1' licence='1' name='SEPA' description='SEPA'/></apifmt>");
+			try
+			{
+				MibeVio.FMTAPI.BLEFMTAPI.DeleteInstance();
+				MibeVio.FMTAPI.BLEFMTAPI ble = MibeVio.FMTAPI.BLEFMTAPI.GetInstance();
+				ble.Products.AddProduct("PRD", "");
+				ble.Families.AddFamily("FAM1", "first");
+				MibeVio.FMTAPI.BLEItemFMTAPIProduct product = Named<MibeVio.FMTAPI.BLEItemFMTAPIProduct>(ble.Products, "PRD");
+
+				Action<frmActionWindow> project = f =>
+				{
+					((ComboBox)Field(f, "comboBoxFamily")).SelectedIndex = 0;
+					((ComboBox)Field(f, "comboBoxFormats")).SelectedIndex = 0;
+					Set(f, "textBoxType", "3");
+				};
+				Assert.Empty(Ok("FMTAPIAddProject", product, project));
+				Assert.Null(Named<MibeVio.FMTAPI.BLEItemFMTAPIProject>(product, "PAY"));
+				Ok("FMTAPIAddProject", product, f => { project(f); Set(f, "textBoxMandatoryName", "PAY"); });
+				MibeVio.FMTAPI.BLEItemFMTAPIProject pay = Named<MibeVio.FMTAPI.BLEItemFMTAPIProject>(product, "PAY");
+				Assert.Equal("FAM1", (string)pay.Family.Name);
+
+				Ok("FMTAPIAddWork", pay, f =>
+				{
+					((fenvatec.Controls.ComboBoxMandatory)Field(f, "comboBoxMandatoryName")).Text = "CONV";
+					Set(f, "textBoxMandatoryType", "128");
+					ListView tasks = (ListView)Field(f, "listViewTasks");
+					tasks.Items.Clear();
+					tasks.Items.Add("conv1.cli");
+				});
+				MibeVio.FMTAPI.BLEItemFMTAPIWork work = Named<MibeVio.FMTAPI.BLEItemFMTAPIWork>(pay, "CONV");
+				Assert.Equal(new[] { "conv1.cli" }, work.Cast<MibeVio.FMTAPI.BLEItemFMTAPITask>().Select(t => t.Parameters));
+
+				string input = Path.Combine(dir, "in.txt"), output = Path.Combine(dir, "out.txt");
+				File.WriteAllLines(input, new[] { "HDR;20260101", "DTL;100.00;EUR" });
+				Assert.Empty(Ok("FMTAPIExecuteWorkConversion", work, f => Set(f, "textBoxFile", input)));
+				Assert.False(File.Exists(output));
+				Ok("FMTAPIExecuteWorkConversion", work, f => { Set(f, "textBoxFile", input); Set(f, "textBoxFileOut", output); });
+				Assert.Equal(File.ReadAllLines(input), File.ReadAllLines(output));
+
+				string exported = Path.Combine(dir, "export.xml");
+				Ok("FMTAPIExport", ble.Products, f => Set(f, "textBoxMandatoryFile", exported));
+				Registry.LocalMachine.CreateSubKey(ApiFmtKey).SetValue("Store", Path.Combine(dir, "empty.xml"));
+				MibeVio.FMTAPI.BLEFMTAPI.DeleteInstance();
+				ble = MibeVio.FMTAPI.BLEFMTAPI.GetInstance();
+				Ok("FMTAPIImport", ble.Products, f => Set(f, "textBoxMandatoryFile", exported));
+				pay = Named<MibeVio.FMTAPI.BLEItemFMTAPIProject>(Named<MibeVio.FMTAPI.BLEItemFMTAPIProduct>(ble.Products, "PRD"), "PAY");
+				Assert.NotNull(Named<MibeVio.FMTAPI.BLEItemFMTAPIWork>(pay, "CONV"));
+			}
+			finally
+			{
+				MibeVio.FMTAPI.BLEFMTAPI.DeleteInstance();
+				Registry.LocalMachine.CreateSubKey(ApiFmtKey).SetValue("Store", saved ?? "");
+				Directory.Delete(dir, true);
+			}
+		}
 	}
 }
