@@ -286,5 +286,34 @@ namespace Tests
 				Directory.Delete(dir, true);
 			}
 		}
+
+		// UMAPI: a role and a standard user in it added through their windows, then the user and the role deleted.
+		[Fact]
+		public void UmapiProfileAndUser()
+		{
+			BLEUMAPI ble = BLEUMAPI.GetInstance();
+			Action<frmActionWindow> role = f => Set(f, "textBoxDescription", "clerks");
+			Assert.Empty(Ok("UMAPIAddProfile", ble.Profiles, role));
+			Ok("UMAPIAddProfile", ble.Profiles, f => { role(f); Set(f, "textBoxCode", "actrole"); });
+			BLEItemUMAPIProfile profile = Named<BLEItemUMAPIProfile>(ble.Profiles, "ACTROLE");
+			Assert.Equal("clerks", profile.Description.ToString());
+
+			Action<frmActionWindow> user = f =>
+			{
+				((RadioButton)Field(f, "radioButtonAuthenticationStandard")).Checked = true;
+				((fenvatec.Controls.ComboBoxMandatory)Field(f, "comboBoxCode")).Text = "ACTUSER";
+				Set(f, "textBoxPassword", "Secret12");
+				Set(f, "textBoxPasswordConfirmation", "Secret13");
+			};
+			Assert.Single(Ok("UMAPIAddUser", profile, user));
+			Ok("UMAPIAddUser", profile, f => { user(f); Set(f, "textBoxPasswordConfirmation", "Secret12"); });
+			BLEItemUMAPIUser added = Named<BLEItemUMAPIUser>(ble.Users, "ACTUSER");
+			Assert.NotNull(Named<BLEItemUMAPIUser>(profile, "ACTUSER"));
+
+			Ok("UMAPIDeleteUser", added, f => { });
+			Assert.Null(Named<BLEItemUMAPIUser>(BLEUMAPI.GetInstance().Users, "ACTUSER"));
+			Ok("UMAPIDeleteProfile", profile, f => { });
+			Assert.Null(Named<BLEItemUMAPIProfile>(BLEUMAPI.GetInstance().Profiles, "ACTROLE"));
+		}
 	}
 }
