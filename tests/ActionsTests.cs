@@ -21,8 +21,25 @@ namespace Tests
 	// The action windows of the main program (019), each opened as the views open it (CreateActionForm, Items,
 	// shown), filled by code and confirmed with OK, behind the sign-in of a workgroup user.
 	[Collection("XDLO store")]
-	public class ActionsTests
+	public class ActionsTests : IDisposable
 	{
+		static string store = Path.Combine(Path.GetTempPath(), "xdlo-actions-" + Guid.NewGuid().ToString("N") + ".xml");
+		readonly object savedStore = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\RALDEVIO\XDLO").GetValue("Store");
+
+		// Each test on this class's store and signed in; the store setting of the other classes put back after.
+		public ActionsTests()
+		{
+			Registry.LocalMachine.CreateSubKey(@"SOFTWARE\RALDEVIO\XDLO").SetValue("Store", store);
+			LoggedUser.GetInstance().Login("ACTADMIN", "Secret1");
+		}
+
+		public void Dispose()
+		{
+			Registry.LocalMachine.CreateSubKey(@"SOFTWARE\RALDEVIO\XDLO").SetValue("Store", savedStore ?? "");
+			LoggedUser.GetInstance().Logoff();
+			typeof(LoggedUser).GetField("instance", Any).SetValue(null, null);
+		}
+
 		const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static;
 
 		// The workgroup ACTWG, its "CS" data link to a fresh model database, and an administrator signed in.
@@ -34,7 +51,8 @@ namespace Tests
 			using (DbConnection connection = UMAPIConnection.CreateAndOpenDbConnection("Provider=SQLOLEDB;Data Source=localhost;Integrated Security=SSPI;", "", false))
 				connection.CreateCommand("DROP DATABASE IF EXISTS actions_test; CREATE DATABASE actions_test; USE actions_test; " + script).ExecuteNonQuery();
 
-			Registry.LocalMachine.CreateSubKey(@"SOFTWARE\RALDEVIO\XDLO").SetValue("Store", Path.Combine(Path.GetTempPath(), "xdlo-actions-" + Guid.NewGuid().ToString("N") + ".xml"));
+			object saved = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\RALDEVIO\XDLO").GetValue("Store");
+			Registry.LocalMachine.CreateSubKey(@"SOFTWARE\RALDEVIO\XDLO").SetValue("Store", store);
 			CDComXDLOClass service = new CDComXDLOClass();
 			IXDLOCOM xdlo = service.GetRemoteXDLO();
 			IDataLinksGroup group = xdlo.GetDLGroups().AddNew("ACTWG");
@@ -46,7 +64,7 @@ namespace Tests
 			BLEItemUMAPIProfile role = ble.Profiles.AddProfile("ACTADMIN_ROLE", "role", UmapiEnums.UmapiUserProfileTypeEnum.uptUser, "09", UmapiEnums.UmapiSecurityLevelEnum.eUSER);
 			role.AddUser(ble.Users.AddUser("ACTADMIN", DateTime.MinValue, UmapiEnums.UmapiSecurityLevelEnum.eADMINISTRATOR, UmapiEnums.UmapiUserAuthenticationType.eSTANDARD,
 				false, "Secret1", false, "", "", "09", false, "0"));
-			LoggedUser.GetInstance().Login("ACTADMIN", "Secret1");
+			Registry.LocalMachine.CreateSubKey(@"SOFTWARE\RALDEVIO\XDLO").SetValue("Store", saved ?? "");
 		}
 
 		static object Field(object o, string name)

@@ -47,10 +47,10 @@ namespace fenvatec.ActionWindow
 			this.confirmationFormat = this.labelConfirmation.Text;
 
 			this.mapPermissionStateImage = new Hashtable();
-			this.mapPermissionStateImage[XRTLIBLib.PermissionStateConstants.psUndefined] = 2;
-			this.mapPermissionStateImage[XRTLIBLib.PermissionStateConstants.psDeny] = 0;
-			this.mapPermissionStateImage[XRTLIBLib.PermissionStateConstants.psGrant] = 1;
-			this.mapPermissionStateImage[XRTLIBLib.PermissionStateConstants.psFunction] = 3;
+			this.mapPermissionStateImage[(int)XRTLIBLib.PermissionStateConstants.psUndefined] = 2;
+			this.mapPermissionStateImage[(int)XRTLIBLib.PermissionStateConstants.psDeny] = 0;
+			this.mapPermissionStateImage[(int)XRTLIBLib.PermissionStateConstants.psGrant] = 1;
+			this.mapPermissionStateImage[(int)XRTLIBLib.PermissionStateConstants.psFunction] = 3;
 		}
 
 		#endregion

@@ -1,102 +1,108 @@
 /*
- * Tree of a BLE item and the items it holds (the permissions of a profile or a user): each node
- * shows the image that MapStateImage gives for its item's State, raises SelectItem when chosen and
- * offers the item's allowed actions in its context menu.
+ * Tree of BLE items (the permission trees of the UMAPI windows): one node per item, its children
+ * being the items it enumerates. A node's image is MapStateImage[item state] and follows the
+ * item's state; selecting a node raises SelectItem, and its context menu (when enabled) lists the
+ * actions the logged user may run on the item, raised as OnBLEItemAction.
  */
 using System;
 using System.Collections;
 using System.Windows.Forms;
 using MibeVio.Types;
-using GarteRia;
 
 namespace fenvatec.xcsmcControls
 {
 	public delegate void SelectItemHandler(IBLEItem item);
-	public delegate void OnBLEItemActionHandler(TreeView treeview, IBLEItem item, BLEAction action);
+	public delegate void OnBLEItemActionHandler(TreeView treeView, IBLEItem item, BLEAction action);
 
 	public class TreeView : System.Windows.Forms.TreeView
 	{
+		private Hashtable mapStateImage = new Hashtable();
+		private bool contextMenuEnabled = true;
+
 		public event SelectItemHandler SelectItem;
 		public event OnBLEItemActionHandler OnBLEItemAction;
 
-		public Hashtable MapStateImage = new Hashtable();
-		public bool ContextMenuEnabled = true;
+		public Hashtable MapStateImage
+		{
+			get { return mapStateImage; }
+			set { mapStateImage = value; }
+		}
 
+		public bool ContextMenuEnabled
+		{
+			get { return contextMenuEnabled; }
+			set { contextMenuEnabled = value; }
+		}
+
+		/// <summary>
+		/// The items the given item enumerates become root nodes, each with its own sub-items.
+		/// </summary>
 		public void AddRootItems(IBLEItem item)
 		{
-			this.Nodes.Add(this.CreateNode(item));
+			BeginUpdate();
+			AddItems(Nodes, item);
+			EndUpdate();
 		}
 
 		public void Clear()
 		{
-			this.Nodes.Clear();
+			Nodes.Clear();
 		}
 
-		private TreeNode CreateNode(IBLEItem item)
+		private void AddItems(TreeNodeCollection nodes, IBLEItem parent)
 		{
-			TreeNode node = new TreeNode(item.Name.ToString());
-			node.Tag = item;
-			this.SetImage(node);
-			item.StateChanged += delegate(IBLEItem changed) { this.SetImage(node); };
-			if (item is IEnumerable)
+			if (!(parent is IEnumerable))
+				return;
+			foreach (object o in (IEnumerable)parent)
 			{
-				foreach (object child in (IEnumerable)item)
-				{
-					if (child is IBLEItem)
-					{
-						node.Nodes.Add(this.CreateNode((IBLEItem)child));
-					}
-				}
+				IBLEItem item = (o is DictionaryEntry) ? ((DictionaryEntry)o).Value as IBLEItem : o as IBLEItem;
+				if (item == null)
+					continue;
+				TreeNode node = new TreeNode(item.Name.ToString());
+				node.Tag = item;
+				SetImage(node);
+				item.StateChanged += new StateChangedHandler(delegate(IBLEItem changed) { SetImage(node); });
+				nodes.Add(node);
+				AddItems(node.Nodes, item);
 			}
-			return node;
 		}
 
 		private void SetImage(TreeNode node)
 		{
-			int state = ((IBLEItem)node.Tag).State;
-			foreach (DictionaryEntry entry in this.MapStateImage)
-			{
-				if (Convert.ToInt32(entry.Key) == state)
-				{
-					node.ImageIndex = node.SelectedImageIndex = (int)entry.Value;
-				}
-			}
+			object image = mapStateImage[((IBLEItem)node.Tag).State];
+			node.ImageIndex = node.SelectedImageIndex = (image == null) ? -1 : (int)image;
 		}
 
 		protected override void OnAfterSelect(TreeViewEventArgs e)
 		{
 			base.OnAfterSelect(e);
-			if (this.SelectItem != null && e.Node != null)
-			{
-				this.SelectItem((IBLEItem)e.Node.Tag);
-			}
+			if (SelectItem != null && e.Node != null)
+				SelectItem((IBLEItem)e.Node.Tag);
 		}
 
 		protected override void OnMouseUp(MouseEventArgs e)
 		{
 			base.OnMouseUp(e);
-			TreeNode node = this.GetNodeAt(e.X, e.Y);
-			if (e.Button != MouseButtons.Right || node == null || !this.ContextMenuEnabled)
-			{
+			TreeNode node = GetNodeAt(e.X, e.Y);
+			if (e.Button != MouseButtons.Right || !contextMenuEnabled || node == null)
 				return;
-			}
 			IBLEItem item = (IBLEItem)node.Tag;
-			ContextMenu menu = new ContextMenu();
+			ArrayList menuItems = new ArrayList();
+			ResourceManager rm = new ResourceManager();
 			foreach (BLEAction action in item.Actions)
 			{
-				if (LoggedUser.GetInstance().IsAllowedTo(action))
+				if (GarteRia.LoggedUser.GetInstance().IsAllowedTo(action, item))
 				{
-					BLEAction chosen = action;
-					menu.MenuItems.Add(action.Key, delegate(object sender, EventArgs args)
+					BLEAction clicked = action;
+					menuItems.Add(new MenuItem(rm.GetString(action.Key), delegate
 					{
-						if (this.OnBLEItemAction != null)
-						{
-							this.OnBLEItemAction(this, item, chosen);
-						}
-					});
+						if (OnBLEItemAction != null)
+							OnBLEItemAction(this, item, clicked);
+					}));
 				}
 			}
-			menu.Show(this, e.Location);
+			if (menuItems.Count > 0)
+				new ContextMenu((MenuItem[])menuItems.ToArray(typeof(MenuItem))).Show(this, e.Location);
 		}
 	}
 }
