@@ -38,6 +38,7 @@ namespace Tests
 			Registry.LocalMachine.CreateSubKey(@"SOFTWARE\RALDEVIO\XDLO").SetValue("Store", savedStore ?? "");
 			LoggedUser.GetInstance().Logoff();
 			typeof(LoggedUser).GetField("instance", Any).SetValue(null, null);
+			typeof(BLEDatabase).GetField("ble", Any).SetValue(null, null);
 		}
 
 		const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static;
@@ -78,6 +79,7 @@ namespace Tests
 		{
 			frmActionWindow form = frmActionWindow.CreateActionForm(key);
 			Assert.NotNull(form);
+			ShellTests.Forms.Drain();
 			List<string> shown = new List<string>();
 			Timer timer = new Timer();
 			timer.Interval = 100;
@@ -194,6 +196,7 @@ namespace Tests
 			Assert.Empty(Ok("LogOpen", log, f => { }));
 			Ok("LogOpen", log, f => Set(f, "textBoxMandatoryFile", file));
 			Assert.Equal("user signed in", Assert.Single(log.Events.Rows.Cast<System.Data.DataRow>())["message"]);
+			MibeVio.Log.BLELog.DeleteInstance();
 		}
 
 		static IDataLinksGroup Stored(string group)

@@ -32,6 +32,11 @@ namespace Tests
 				};
 				timer.Start();
 			}
+
+			public void Stop()
+			{
+				timer.Stop();
+			}
 		}
 
 		static object Field(object o, string name)
@@ -48,9 +53,9 @@ namespace Tests
 		public void LicencesAreListedAndRefusedByTheEngine()
 		{
 			EnvironmentTests.WriteLicenceKeys("FORMATS");
+			MessageBoxes boxes = new MessageBoxes();
 			try
 			{
-				MessageBoxes boxes = new MessageBoxes();
 				// As Main does once the signature check has passed.
 				LicenseManager.LicenseManager manager = new LicenseManager.LicenseManager();
 				ListView list = (ListView)Field(manager, "LicenseDataStorage");
@@ -77,6 +82,7 @@ namespace Tests
 			}
 			finally
 			{
+				boxes.Stop();
 				EnvironmentTests.DeleteLicenceKeys("FORMATS");
 			}
 		}

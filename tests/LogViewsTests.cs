@@ -33,6 +33,8 @@ namespace Tests
 		{
 			string dir = Path.Combine(Path.GetTempPath(), "logviews-" + System.Guid.NewGuid());
 			Directory.CreateDirectory(dir);
+			// Each source reads its file once: a fresh BLELog, as in a new process.
+			BLELog.DeleteInstance();
 			BLELog ble = BLELog.GetInstance();
 			BLEItemLog[] sources = { ble.FENVATECLog, ble.UMAPILog, ble.XRTLIBLog, ble.XDLOSvcLog, ble.XDLOLog,
 				ble.XDLOClientLog, ble.RALDEVIOProtLog, ble.FMTAPILog, ble.DBInstLog, ble.GarteRiaLog };

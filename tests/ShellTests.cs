@@ -34,21 +34,14 @@ namespace Tests
 
 		// Answers each message box (OK) and keeps its text; every other open form goes to step,
 		// which the test uses to drive the dialogs.
-		class Forms
+		internal class Forms
 		{
 			public List<string> Shown = new List<string>();
 			Timer timer = new Timer();
 
 			public Forms(Action<Form> step)
 			{
-				// A loop that ends in a moment, or at once on the quit an earlier Application.Exit
-				// left in the queue (Mono), so that it does not end the loops of this test.
-				Form drain = new Form();
-				Timer close = new Timer();
-				close.Interval = 10;
-				close.Tick += delegate { close.Stop(); drain.Close(); };
-				close.Start();
-				Application.Run(drain);
+				Drain();
 				timer.Interval = 10;
 				timer.Tick += delegate
 				{
@@ -70,6 +63,18 @@ namespace Tests
 			public void Stop()
 			{
 				timer.Stop();
+			}
+
+			// A loop that ends in a moment, or at once on the quit an earlier Application.Exit
+			// left in the queue (Mono), so that it does not end the loops (message boxes) of the test.
+			public static void Drain()
+			{
+				Form drain = new Form();
+				Timer close = new Timer();
+				close.Interval = 10;
+				close.Tick += delegate { close.Stop(); drain.Close(); };
+				close.Start();
+				Application.Run(drain);
 			}
 		}
 
