@@ -21,7 +21,7 @@ namespace Tests
 	// The action windows of the main program (019), each opened as the views open it (CreateActionForm, Items,
 	// shown), filled by code and confirmed with OK, behind the sign-in of a workgroup user.
 	[Collection("XDLO store")]
-	public class ActionsTests : IDisposable
+	public partial class ActionsTests : IDisposable
 	{
 		static string store = Path.Combine(Path.GetTempPath(), "xdlo-actions-" + Guid.NewGuid().ToString("N") + ".xml");
 		readonly object savedStore = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\RALDEVIO\XDLO").GetValue("Store");
