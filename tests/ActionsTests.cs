@@ -46,20 +46,9 @@ namespace Tests
 		// The workgroup ACTWG, its "CS" data link to a fresh model database, and an administrator signed in.
 		static ActionsTests()
 		{
-			string root = AppDomain.CurrentDomain.BaseDirectory;
-			while (!File.Exists(Path.Combine(root, "fenvatec.sln"))) root = Path.GetDirectoryName(root);
-			string script = File.ReadAllText(Path.Combine(root, "013_MibeVioDatabase/dbms/SQLServer/newdatabase/Models/XRT_new_04_02_00_00_model.sql"));
-			using (DbConnection connection = UMAPIConnection.CreateAndOpenDbConnection("Provider=SQLOLEDB;Data Source=localhost;Integrated Security=SSPI;", "", false))
-				connection.CreateCommand("DROP DATABASE IF EXISTS actions_test; CREATE DATABASE actions_test; USE actions_test; " + script).ExecuteNonQuery();
-
 			object saved = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\RALDEVIO\XDLO").GetValue("Store");
 			Registry.LocalMachine.CreateSubKey(@"SOFTWARE\RALDEVIO\XDLO").SetValue("Store", store);
-			CDComXDLOClass service = new CDComXDLOClass();
-			IXDLOCOM xdlo = service.GetRemoteXDLO();
-			IDataLinksGroup group = xdlo.GetDLGroups().AddNew("ACTWG");
-			INTAccount account = group.GetNTAccounts().AddNew(LoggedUser.GetInstance().NTAccount, true);
-			group.GetDataLinks().AddNew("CS", "SQLOLEDB", "localhost", "actions_test").GetDBAccounts().AddNew("users", "", "", enAuthorizationType.atSystem).AddNewRef(account);
-			service.Update(xdlo);
+			UmapiDatabase.Workgroup("actions_test", "ACTWG", LoggedUser.GetInstance().NTAccount);
 
 			BLEUMAPI ble = BLEUMAPI.GetInstance();
 			BLEItemUMAPIProfile role = ble.Profiles.AddProfile("ACTADMIN_ROLE", "role", UmapiEnums.UmapiUserProfileTypeEnum.uptUser, "09", UmapiEnums.UmapiSecurityLevelEnum.eUSER);

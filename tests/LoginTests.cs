@@ -53,18 +53,7 @@ namespace Tests
 			if (ready)
 				return;
 			ready = true;
-			string root = AppDomain.CurrentDomain.BaseDirectory;
-			while (!File.Exists(Path.Combine(root, "fenvatec.sln"))) root = Path.GetDirectoryName(root);
-			string script = File.ReadAllText(Path.Combine(root, "013_MibeVioDatabase/dbms/SQLServer/newdatabase/Models/XRT_new_04_02_00_00_model.sql"));
-			using (DbConnection connection = UMAPIConnection.CreateAndOpenDbConnection("Provider=SQLOLEDB;Data Source=localhost;Integrated Security=SSPI;", "", false))
-				connection.CreateCommand("DROP DATABASE IF EXISTS login_test; CREATE DATABASE login_test; USE login_test; " + script).ExecuteNonQuery();
-
-			CDComXDLOClass service = new CDComXDLOClass();
-			IXDLOCOM xdlo = service.GetRemoteXDLO();
-			IDataLinksGroup group = xdlo.GetDLGroups().AddNew("LOGINWG");
-			INTAccount account = group.GetNTAccounts().AddNew(LoggedUser.GetInstance().NTAccount, true);
-			group.GetDataLinks().AddNew("CS", "SQLOLEDB", "localhost", "login_test").GetDBAccounts().AddNew("users", "", "", enAuthorizationType.atSystem).AddNewRef(account);
-			service.Update(xdlo);
+			UmapiDatabase.Workgroup("login_test", "LOGINWG", LoggedUser.GetInstance().NTAccount);
 
 			string functions = Path.GetTempFileName();
 			File.WriteAllText(functions, "<functions product=\"CS\"><function code=\"600\" description=\"Environment\" order=\"1\"/>"

@@ -30,21 +30,10 @@ namespace Tests
 		public ServiceHosts()
 		{
 			// The workgroup "WG" of a store of its own, on a database of its own, made by the model script.
-			string dir = AppDomain.CurrentDomain.BaseDirectory;
-			while (!File.Exists(Path.Combine(dir, "fenvatec.sln"))) dir = Path.GetDirectoryName(dir);
-			string script = File.ReadAllText(Path.Combine(dir, "013_MibeVioDatabase/dbms/SQLServer/newdatabase/Models/XRT_new_04_02_00_00_model.sql"));
-			using (DbConnection connection = UMAPIConnection.CreateAndOpenDbConnection("Provider=SQLOLEDB;Data Source=localhost;Integrated Security=SSPI;", "", false))
-				connection.CreateCommand("DROP DATABASE IF EXISTS services_test; CREATE DATABASE services_test; USE services_test; " + script).ExecuteNonQuery();
 			machineStore = (string)Registry.LocalMachine.OpenSubKey(@"SOFTWARE\RALDEVIO\XDLO").GetValue("Store");
 			store = Path.Combine(Path.GetTempPath(), "xdlo-services-" + Guid.NewGuid().ToString("N") + ".xml");
 			Registry.LocalMachine.CreateSubKey(@"SOFTWARE\RALDEVIO\XDLO").SetValue("Store", store);
-			CDComXDLOClass service = new CDComXDLOClass();
-			IXDLOCOM xdlo = service.GetRemoteXDLO();
-			IDataLinksGroup group = xdlo.GetDLGroups().AddNew("WG");
-			string client = string.Compare(Environment.MachineName, Environment.UserDomainName, true) == 0 ? Environment.UserName : Environment.UserDomainName + "\\" + Environment.UserName;
-			INTAccount account = group.GetNTAccounts().AddNew(client, true);
-			group.GetDataLinks().AddNew("CS", "SQLOLEDB", "localhost", "services_test").GetDBAccounts().AddNew("users", "", "", enAuthorizationType.atSystem).AddNewRef(account);
-			service.Update(xdlo);
+			UmapiDatabase.Workgroup("services_test", "WG", UmapiDatabase.Client);
 			UMAPIProfile role = new UMAPIProfile { Code = "WEB_ROLE", Description = "web role", ProfileType = UmapiEnums.UmapiUserProfileTypeEnum.uptUser };
 			UMAPISite site = new UMAPISite { Code = "WEB_SITE", Description = "web site" };
 			new UMAPIProfiles { Workgroup = "WG" }.Add(role);

@@ -230,24 +230,36 @@ namespace Tests
 	{
 		internal static void Create()
 		{
-			string script = File.ReadAllText(Path.Combine(Root, "013_MibeVioDatabase/dbms/SQLServer/newdatabase/Models/XRT_new_04_02_00_00_model.sql"));
-			using (DbConnection connection = UMAPIConnection.CreateAndOpenDbConnection("Provider=SQLOLEDB;Data Source=localhost;Integrated Security=SSPI;", "", false))
-				connection.CreateCommand("DROP DATABASE IF EXISTS umapi_test; CREATE DATABASE umapi_test; USE umapi_test; " + script).ExecuteNonQuery();
-
 			Registry.LocalMachine.CreateSubKey(@"SOFTWARE\RALDEVIO\XDLO").SetValue("Store", Path.Combine(Path.GetTempPath(), "xdlo-umapi-" + Guid.NewGuid().ToString("N") + ".xml"));
-			CDComXDLOClass service = new CDComXDLOClass();
-			IXDLOCOM xdlo = service.GetRemoteXDLO();
-			IDataLinksGroup group = xdlo.GetDLGroups().AddNew("WG");
-			string client = string.Compare(Environment.MachineName, Environment.UserDomainName, true) == 0 ? Environment.UserName : Environment.UserDomainName + "\\" + Environment.UserName;
-			INTAccount account = group.GetNTAccounts().AddNew(client, true);
-			group.GetDataLinks().AddNew("CS", "SQLOLEDB", "localhost", "umapi_test").GetDBAccounts().AddNew("users", "", "", enAuthorizationType.atSystem).AddNewRef(account);
-			service.Update(xdlo);
+			Workgroup("umapi_test", "WG", Client);
 
 			string functions = Path.GetTempFileName();
 			File.WriteAllText(functions, "<functions product=\"CS\"><function code=\"10000\" description=\"Security\" order=\"1\" node=\"1\"/>"
 				+ "<function code=\"10007\" parent=\"10000\" description=\"View\" order=\"1\"/><function code=\"10017\" parent=\"10000\" description=\"Users\" order=\"2\" node=\"1\"/>"
 				+ "<function code=\"10018\" parent=\"10017\" description=\"Add\" order=\"1\"/></functions>");
 			new UMAPIFunctions().Import(functions);
+		}
+
+		// This process's account as the data-link service names it.
+		internal static string Client
+		{
+			get { return string.Compare(Environment.MachineName, Environment.UserDomainName, true) == 0 ? Environment.UserName : Environment.UserDomainName + "\\" + Environment.UserName; }
+		}
+
+		// A fresh database made by the model script and, in the data-link store set now, the workgroup holding the
+		// NT account, with its "CS" data link to that database whose DB account "users" refers to the account.
+		internal static void Workgroup(string database, string workgroup, string ntAccount)
+		{
+			string script = File.ReadAllText(Path.Combine(Root, "013_MibeVioDatabase/dbms/SQLServer/newdatabase/Models/XRT_new_04_02_00_00_model.sql"));
+			using (DbConnection connection = UMAPIConnection.CreateAndOpenDbConnection("Provider=SQLOLEDB;Data Source=localhost;Integrated Security=SSPI;", "", false))
+				connection.CreateCommand("DROP DATABASE IF EXISTS " + database + "; CREATE DATABASE " + database + "; USE " + database + "; " + script).ExecuteNonQuery();
+
+			CDComXDLOClass service = new CDComXDLOClass();
+			IXDLOCOM xdlo = service.GetRemoteXDLO();
+			IDataLinksGroup group = xdlo.GetDLGroups().AddNew(workgroup);
+			INTAccount account = group.GetNTAccounts().AddNew(ntAccount, true);
+			group.GetDataLinks().AddNew("CS", "SQLOLEDB", "localhost", database).GetDBAccounts().AddNew("users", "", "", enAuthorizationType.atSystem).AddNewRef(account);
+			service.Update(xdlo);
 		}
 
 		static string Root
