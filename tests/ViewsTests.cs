@@ -250,6 +250,16 @@ namespace Tests
 		}
 
 		[Fact]
+		public void EachViewIsTitledWithTheNameOfItsMibeVio()
+		{
+			foreach (string key in new[] { "MibeVio.FMTAPI.BLEViewFMTAPIFormats", "MibeVio.UMAPI.BLEViewUMAPISites", "MibeVio.Fentelin.BLEViewFentelinOpen", "MibeVio.Log.BLEViewFENVATECLog" })
+			{
+				WorkingWindowTitle title = Field<WorkingWindowTitle>(Open(key), "workingWindowTitle");
+				Assert.Equal(new fenvatec.ResourceManager().GetString(title.BLE.Key), title.Title);
+			}
+		}
+
+		[Fact]
 		public void LogViewOfTheLicenceEngineOpensItsTab()
 		{
 			WorkingWindow view = Open("MibeVio.Log.BLEViewRALDEVIOProtLog");
