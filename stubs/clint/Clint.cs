@@ -2,7 +2,8 @@
 // the engine itself can't be had. Called as: clint <task parameters> <input> [<argument>...]
 // It reads the input file and writes its records unchanged to the output file: the -outputfile: value,
 // else the argument after the input, else the last argument, when it names a path. Its trace goes to the
-// standard output; an error goes to the standard error with a non-zero exit code.
+// standard output, first the arguments after the script, each in quotes; an error goes to the standard
+// error with a non-zero exit code.
 using System;
 using System.IO;
 
@@ -29,6 +30,7 @@ namespace clint
 				Console.Error.WriteLine("clint: {0}: input file '{1}' not found", script, input);
 				return 2;
 			}
+			Console.WriteLine("clint: {0}: arguments \"{1}\"", script, string.Join("\" \"", args, 1, args.Length - 1));
 			string[] records = File.ReadAllLines(input);
 			Console.WriteLine("clint: {0}: {1} record(s) read from {2}", script, records.Length, input);
 			if (output != null)
