@@ -117,6 +117,12 @@ namespace sqlcmd
 			StringBuilder batch = new StringBuilder();
 			foreach (string line in script.Split('\n'))
 			{
+				// the adaptors' closing block follows the script's last statements in the same batch
+				if (Regex.IsMatch(line, @"^IF\s+@@TRANCOUNT\s*>\s*0", RegexOptions.IgnoreCase) && batch.Length > 0)
+				{
+					yield return batch.ToString();
+					batch.Length = 0;
+				}
 				if (line.Trim().Equals("GO", StringComparison.OrdinalIgnoreCase))
 				{
 					yield return batch.ToString();
