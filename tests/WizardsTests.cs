@@ -149,6 +149,30 @@ namespace Tests
 		}
 
 		[Fact]
+		public void WorkgroupCreationMakesTheWorkgroupWithTheUserAndItsFirstDatabase()
+		{
+			Query("", "DROP DATABASE IF EXISTS fvt_wiznew");
+			BLEItemDataLinksGroups groups = BLEDatabase.GetInstance().DataLinksGroups;
+
+			List<string> shown = Run(new WizardWorkgroupCreation(), groups, wizard =>
+			{
+				Step step = (Step)typeof(Wizard).GetProperty("Step", Any).GetValue(wizard);
+				// no name: the step stays
+				Set(step, "textBoxMandatoryWorkgroupName", "");
+				Assert.Same(step, Next(wizard));
+				Set(step, "textBoxMandatoryWorkgroupName", "FVT_WIZNEW");
+				Assert.IsType<StepUser>(Next(wizard));
+				Assert.IsType<StepProduct>(Next(wizard));
+				AddDatabaseSteps(wizard, "fvt_wiznew");
+			});
+
+			Assert.Empty(shown);
+			BLEItemDataLinksGroup group = groups.Find("FVT_WIZNEW");
+			Assert.Same(group, groups.GetLoggedUserDataLinksGroup());
+			AssertDatabase(group, "fvt_wiznew");
+		}
+
+		[Fact]
 		public void AddDatabaseCreatesTheDatabaseItsModelAndItsDataLink()
 		{
 			Query("", "DROP DATABASE IF EXISTS fvt_wizadd");
