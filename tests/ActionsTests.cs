@@ -31,6 +31,8 @@ namespace Tests
 		{
 			Registry.LocalMachine.CreateSubKey(@"SOFTWARE\RALDEVIO\XDLO").SetValue("Store", store);
 			LoggedUser.GetInstance().Login("ACTADMIN", "Secret1");
+			LoggedUser.GetInstance().CountSecurityLevel = new UMAPIOperatingMode().GetSecurityLevel();
+			BLEUMAPI.GetInstance().SetLoggedInUser(LoggedUser.GetInstance().User, LoggedUser.GetInstance().CountSecurityLevel);
 		}
 
 		public void Dispose()
@@ -39,14 +41,16 @@ namespace Tests
 			LoggedUser.GetInstance().Logoff();
 			typeof(LoggedUser).GetField("instance", Any).SetValue(null, null);
 			typeof(BLEDatabase).GetField("ble", Any).SetValue(null, null);
+			BLEUMAPI.DeleteInstance();
 		}
 
 		const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static;
 
 		// The workgroup ACTWG, its "CS" data link to a fresh model database, and an administrator signed in.
+		static string root = AppDomain.CurrentDomain.BaseDirectory;
+
 		static ActionsTests()
 		{
-			string root = AppDomain.CurrentDomain.BaseDirectory;
 			while (!File.Exists(Path.Combine(root, "fenvatec.sln"))) root = Path.GetDirectoryName(root);
 			string script = File.ReadAllText(Path.Combine(root, "013_MibeVioDatabase/dbms/SQLServer/newdatabase/Models/XRT_new_04_02_00_00_model.sql"));
 			using (DbConnection connection = UMAPIConnection.CreateAndOpenDbConnection("Provider=SQLOLEDB;Data Source=localhost;Integrated Security=SSPI;", "", false))
@@ -68,9 +72,13 @@ namespace Tests
 			Registry.LocalMachine.CreateSubKey(@"SOFTWARE\RALDEVIO\XDLO").SetValue("Store", saved ?? "");
 		}
 
+		// A field of the window's class or of the class it derives from.
 		static object Field(object o, string name)
 		{
-			return o.GetType().GetField(name, Any).GetValue(o);
+			Type type = o.GetType();
+			while (type.GetField(name, Any) == null)
+				type = type.BaseType;
+			return type.GetField(name, Any).GetValue(o);
 		}
 
 		// Opens the window of the action key on the item, lets fill set its boxes, clicks OK and gives the

@@ -1010,9 +1010,10 @@ namespace GarteRia
                     };
                 }
 
-                // The security level is read after login and stored on the shared user.
+                // The security level is read after login and stored on the shared user, then handed to BLEUMAPI.
                 UMAPIOperatingMode securityLevel = new UMAPIOperatingMode();
                 user.CountSecurityLevel = securityLevel.GetSecurityLevel();
+                BLEUMAPI.GetInstance().SetLoggedInUser(user.User, user.CountSecurityLevel);
 
                 // An account registered for current-Windows sign-in may not sign in by another
                 // method. It is rejected with a UMAPIException and handled below like any login
