@@ -31,6 +31,8 @@ namespace Tests
 		{
 			Registry.LocalMachine.CreateSubKey(@"SOFTWARE\RALDEVIO\XDLO").SetValue("Store", store);
 			LoggedUser.GetInstance().Login("ACTADMIN", "Secret1");
+			LoggedUser.GetInstance().CountSecurityLevel = new UMAPIOperatingMode().GetSecurityLevel();
+			BLEUMAPI.GetInstance().SetLoggedInUser(LoggedUser.GetInstance().User, LoggedUser.GetInstance().CountSecurityLevel);
 		}
 
 		public void Dispose()
@@ -39,13 +41,17 @@ namespace Tests
 			LoggedUser.GetInstance().Logoff();
 			typeof(LoggedUser).GetField("instance", Any).SetValue(null, null);
 			typeof(BLEDatabase).GetField("ble", Any).SetValue(null, null);
+			BLEUMAPI.DeleteInstance();
 		}
 
 		const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static;
 
 		// The workgroup ACTWG, its "CS" data link to a fresh model database, and an administrator signed in.
+		static string root = AppDomain.CurrentDomain.BaseDirectory;
+
 		static ActionsTests()
 		{
+			while (!File.Exists(Path.Combine(root, "fenvatec.sln"))) root = Path.GetDirectoryName(root);
 			object saved = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\RALDEVIO\XDLO").GetValue("Store");
 			Registry.LocalMachine.CreateSubKey(@"SOFTWARE\RALDEVIO\XDLO").SetValue("Store", store);
 			UmapiDatabase.Workgroup("actions_test", "ACTWG", LoggedUser.GetInstance().NTAccount);
@@ -57,9 +63,13 @@ namespace Tests
 			Registry.LocalMachine.CreateSubKey(@"SOFTWARE\RALDEVIO\XDLO").SetValue("Store", saved ?? "");
 		}
 
+		// A field of the window's class or of the class it derives from.
 		static object Field(object o, string name)
 		{
-			return o.GetType().GetField(name, Any).GetValue(o);
+			Type type = o.GetType();
+			while (type.GetField(name, Any) == null)
+				type = type.BaseType;
+			return type.GetField(name, Any).GetValue(o);
 		}
 
 		// Opens the window of the action key on the item, lets fill set its boxes, clicks OK and gives the
