@@ -153,8 +153,7 @@ namespace Tests
 			Assert.Empty(licences);
 		}
 
-		// Fentelin design: a table added, exported, deleted and imported back. (Its columns and mappings can't be
-		// stored yet: the MariaDB stand-in refuses the column name INOUT of XC_DICO.)
+		// Fentelin design: a table added, exported, deleted and imported back.
 		[Fact]
 		public void FentelinTableExportDeleteImport()
 		{
