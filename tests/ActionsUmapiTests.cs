@@ -65,8 +65,6 @@ namespace Tests
 			BLEItemUMAPIProfile site = Named<BLEItemUMAPIProfile>(BLEUMAPI.GetInstance().Sites, "ACTSITE");
 			Assert.Equal("north", site.Description.ToString());
 			Ok("UMAPIDeleteSite", site, f => { });
-			source.Remove();
-			target.Remove();
 			File.Delete(tree);
 		}
 
