@@ -20,6 +20,12 @@ namespace Tests
 	{
 		const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static;
 
+		// The signed-in user and the data-link service read afresh before and after each test, as in a new process.
+		public WizardsTests()
+		{
+			Dispose();
+		}
+
 		public void Dispose()
 		{
 			typeof(LoggedUser).GetField("instance", Any).SetValue(null, null);
