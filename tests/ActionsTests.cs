@@ -47,11 +47,8 @@ namespace Tests
 		const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static;
 
 		// The workgroup ACTWG, its "CS" data link to a fresh model database, and an administrator signed in.
-		static string root = AppDomain.CurrentDomain.BaseDirectory;
-
 		static ActionsTests()
 		{
-			while (!File.Exists(Path.Combine(root, "fenvatec.sln"))) root = Path.GetDirectoryName(root);
 			object saved = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\RALDEVIO\XDLO").GetValue("Store");
 			Registry.LocalMachine.CreateSubKey(@"SOFTWARE\RALDEVIO\XDLO").SetValue("Store", store);
 			UmapiDatabase.Workgroup("actions_test", "ACTWG", LoggedUser.GetInstance().NTAccount);
