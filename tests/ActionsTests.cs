@@ -303,6 +303,29 @@ namespace Tests
 			}
 		}
 
+		// Prepa's output links show a file in dlgViewCsvFile: the first line names the columns, the third gives the
+		// titles and the lines from the fifth on are listed.
+		[Fact]
+		public void PrepaOutputFileIsListed()
+		{
+			string file = Path.Combine(Path.GetTempPath(), "actions-prepa-" + Guid.NewGuid().ToString("N") + ".BP");
+			File.WriteAllLines(file, new[] { "A;B", "H;20260101", "CODE;AMOUNT", "X;", "EUR;100.00" });
+			try
+			{
+				using (fenvatec.utils.dlgViewCsvFile view = new fenvatec.utils.dlgViewCsvFile())
+				{
+					view.Show(file);
+					ListView list = (ListView)Field(view, "listViewCsv");
+					Assert.Equal(new[] { "CODE", "AMOUNT" }, list.Columns.Cast<ColumnHeader>().Select(c => c.Text));
+					Assert.Equal(new[] { "EUR", "100.00" }, list.Items.Cast<ListViewItem>().Single().SubItems.Cast<ListViewItem.ListViewSubItem>().Select(i => i.Text));
+				}
+			}
+			finally
+			{
+				File.Delete(file);
+			}
+		}
+
 		// UMAPI: a role and a standard user in it added through their windows, then the user and the role deleted.
 		[Fact]
 		public void UmapiProfileAndUser()

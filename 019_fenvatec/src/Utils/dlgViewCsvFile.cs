@@ -133,10 +133,32 @@ namespace fenvatec.utils
 			// Removing ']' keeps the name from ending the bracket-quoted table identifier early.
 			OdbcBasicSelectString = "select * from [" + filetitle.Replace("]", "") + "]";
 
-			OleDbConnection OdbcTextConnect = new OleDbConnection(OdbcTextConnectString);
-			OleDbDataAdapter OdbcBasicSelect = new OleDbDataAdapter(OdbcBasicSelectString, OdbcTextConnect);
 			DataSet DataSetObject = new DataSet();
-			OdbcBasicSelect.Fill(DataSetObject);
+			try
+			{
+				OleDbConnection OdbcTextConnect = new OleDbConnection(OdbcTextConnectString);
+				OleDbDataAdapter OdbcBasicSelect = new OleDbDataAdapter(OdbcBasicSelectString, OdbcTextConnect);
+				OdbcBasicSelect.Fill(DataSetObject);
+			}
+			catch (NotImplementedException)
+			{
+				// No OLE DB (Mono): the file is read as the text driver reads it, split by the text
+				// engine's separator, the first line naming the columns (F1, F2... where a name is
+				// empty or repeated).
+				DataTable text = DataSetObject.Tables.Add();
+				string[] lines = File.ReadAllLines(filename, Encoding.UTF8);
+				char separator = new OdbcSeparator().Value[0];
+				string[] names = lines.Length > 0 ? lines[0].Split(separator) : new string[0];
+				for (int column = 0; column < names.Length; column++)
+					text.Columns.Add(names[column] == "" || text.Columns.Contains(names[column]) ? "F" + (column + 1) : names[column]);
+				for (int line = 1; line < lines.Length; line++)
+				{
+					string[] values = lines[line].Split(separator);
+					if (values.Length > names.Length)
+						Array.Resize(ref values, names.Length);
+					text.Rows.Add(values);
+				}
+			}
 
 			DataTable table = DataSetObject.Tables[0];
 
