@@ -19,7 +19,7 @@ namespace Tests
 		}
 
 		// Profiles: description updated; permissions granted on a product and revoked; copied to another role
-		// (refused with no target chosen); a site added (refused without a code).
+		// (refused with no target chosen), then both roles deleted; a site added (refused without a code) and deleted.
 		[Fact]
 		public void UmapiProfilePermissionsAndSites()
 		{
@@ -65,6 +65,12 @@ namespace Tests
 			BLEItemUMAPIProfile site = Named<BLEItemUMAPIProfile>(BLEUMAPI.GetInstance().Sites, "ACTSITE");
 			Assert.Equal("north", site.Description.ToString());
 			Ok("UMAPIDeleteSite", site, f => { });
+			Assert.Null(Scalar("SELECT PROFILE_CODE FROM UM_PROFILES WHERE PROFILE_CODE = ?", "ACTSITE"));
+			Assert.Null(Named<BLEItemUMAPIProfile>(BLEUMAPI.GetInstance().Sites, "ACTSITE"));
+			foreach (BLEItemUMAPIProfile profile in new[] { source, target })
+				Ok("UMAPIDeleteProfile", profile, f => { });
+			Assert.Null(Scalar("SELECT PROFILE_CODE FROM UM_PROFILES WHERE PROFILE_CODE IN (?, ?)", "ACTSRC", "ACTDST"));
+			Assert.Null(Named<BLEItemUMAPIProfile>(BLEUMAPI.GetInstance().Profiles, "ACTSRC") ?? Named<BLEItemUMAPIProfile>(BLEUMAPI.GetInstance().Profiles, "ACTDST"));
 			File.Delete(tree);
 		}
 

@@ -21,7 +21,10 @@ namespace MibeVio.UMAPI
 
         public static BLEItemUMAPIUsers GetUsersOfProfile(string profileCode, UmapiEnums.UmapiProfileKindEnum profileKind)
         {
-            return GetInstance(GetKey(typeof(BLEItemUMAPIUsers), profileCode + "." + profileKind.ToString()), profileCode, profileKind);
+            BLEItemUMAPIUsers users = GetInstance(GetKey(typeof(BLEItemUMAPIUsers), profileCode + "." + profileKind.ToString()), profileCode, profileKind);
+            // Read now: RemoveProfile goes through the members after the profile is gone.
+            users.CheckIsCollectionInitialized();
+            return users;
         }
 
         private static BLEItemUMAPIUsers GetInstance(BLEItemKey key, string profileCode, UmapiEnums.UmapiProfileKindEnum profileKind)

@@ -381,7 +381,7 @@ namespace MibeVio.UMAPI
 
     }
 
-    public class BLEItemUMAPIPermission : BLEItemCollection, IComparable
+    public class BLEItemUMAPIPermission : BLEItemCollection, IComparable, IBLEItem
     {
         public const string ActionUMAPIGrantPermission = "UMAPIGrantPermission";
         public const string ActionUMAPIRevokePermission = "UMAPIRevokePermission";
@@ -644,6 +644,12 @@ namespace MibeVio.UMAPI
             {
                 this.StateChanged(this);
             }
+        }
+
+        event DeletedHandler IBLEItem.Deleted
+        {
+            add { base.Deleted += value; }
+            remove { base.Deleted -= value; }
         }
     }
 
