@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using fenvatec.ActionWindow;
 using MibeVio.Fentelin;
 using Xunit;
+using static Tests.WizardsTests;
 
 namespace Tests
 {

@@ -15,6 +15,7 @@ using Microsoft.Win32;
 using remoteclient;
 using UMAPILib;
 using Xunit;
+using static Tests.WizardsTests;
 
 namespace Tests
 {
@@ -58,15 +59,6 @@ namespace Tests
 			role.AddUser(ble.Users.AddUser("ACTADMIN", DateTime.MinValue, UmapiEnums.UmapiSecurityLevelEnum.eADMINISTRATOR, UmapiEnums.UmapiUserAuthenticationType.eSTANDARD,
 				false, "Secret1", false, "", "", "09", false, "0"));
 			Registry.LocalMachine.CreateSubKey(@"SOFTWARE\RALDEVIO\XDLO").SetValue("Store", saved ?? "");
-		}
-
-		// A field of the window's class or of the class it derives from.
-		static object Field(object o, string name)
-		{
-			Type type = o.GetType();
-			while (type.GetField(name, Any) == null)
-				type = type.BaseType;
-			return type.GetField(name, Any).GetValue(o);
 		}
 
 		// Opens the window of the action key on the item, lets fill set its boxes, clicks OK and gives the

@@ -6,6 +6,7 @@ using fenvatec.ActionWindow;
 using MibeVio.UMAPI;
 using UMAPILib;
 using Xunit;
+using static Tests.WizardsTests;
 
 namespace Tests
 {

@@ -32,7 +32,8 @@ namespace Tests
 			typeof(BLEDatabase).GetField("ble", Any).SetValue(null, null);
 		}
 
-		static object Field(object o, string name)
+		// A field of the object's class or of a class it derives from (the action window tests' too).
+		internal static object Field(object o, string name)
 		{
 			for (Type type = o.GetType(); type != null; type = type.BaseType)
 			{
