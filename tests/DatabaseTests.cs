@@ -55,7 +55,7 @@ namespace Tests
 
 		// A workgroup of the logged user and its new CS data link, as the add-database wizard makes them:
 		// DatabaseFactory.Execute with the creation operation, then the model creation on the link.
-		static BLEItemDataLink CreateCSDatabase(string name)
+		internal static BLEItemDataLink CreateCSDatabase(string name)
 		{
 			Query("", "DROP DATABASE IF EXISTS " + name);
 			BLEItemDataLinksGroup group = BLEItemDataLinksGroups.GetInstance().Add(name.ToUpper());

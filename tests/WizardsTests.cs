@@ -191,5 +191,34 @@ namespace Tests
 			Assert.NotNull(group.NTAccounts.Find(LoggedUser.GetInstance().NTAccount));
 			AssertDatabase(group, "fvt_wizadd");
 		}
+
+		// A local account of this machine given as the local-system account (the directory picker of the
+		// network user is Windows only), then the DB account of the group's data link it will use.
+		[Fact]
+		public void AddUserAddsTheAccountWithItsDatabaseAccess()
+		{
+			BLEItemDataLinksGroup group = DatabaseTests.CreateCSDatabase("fvt_wizuser").DataLinksGroup;
+			string account = Environment.MachineName + @"\daemon";
+
+			List<string> shown = Run(new WizardAddUser(), group, wizard =>
+			{
+				Step step = (Step)typeof(Wizard).GetProperty("Step", Any).GetValue(wizard);
+				Check(step, "radioButtonLocalSystem", true);
+				// no account: the step stays
+				Set(step, "textBoxMandatoryLocalSystem", "");
+				Assert.Same(step, Next(wizard));
+				Set(step, "textBoxMandatoryLocalSystem", account);
+				step = Next(wizard);
+				Assert.IsType<StepDatabaseAccess>(step);
+				Set(step, "comboBoxMandatoryName", "users");
+				Finish(wizard);
+			});
+
+			Assert.Empty(shown);
+			Dispose();
+			group = BLEDatabase.GetInstance().DataLinksGroups.Find("FVT_WIZUSER");
+			Assert.NotNull(group.NTAccounts.Find(account));
+			Assert.NotNull(group.DataLinks.Cast<BLEItemDataLink>().Single().Find("users").Find(account));
+		}
 	}
 }
