@@ -220,5 +220,58 @@ namespace Tests
 			Assert.NotNull(group.NTAccounts.Find(account));
 			Assert.NotNull(group.DataLinks.Cast<BLEItemDataLink>().Single().Find("users").Find(account));
 		}
+
+		// A database at an older model (04.01.00.00, without its product's functions) brought to 04.02.00.00.
+		[Fact]
+		public void CheckDatabaseUpdatesAnOlderModelAndImportsTheProductData()
+		{
+			BLEItemDataLink link = DatabaseTests.CreateCSDatabase("fvt_wizcheck");
+			Query("fvt_wizcheck", "UPDATE XL_CONFIGURATION SET PROPERTIES = '04.01.00.00' WHERE APPLICATION = 'XRT_Modele'");
+			Query("fvt_wizcheck", "DELETE FROM UM_PROD_FUNCTION");
+
+			List<string> shown = Run(new WizardCheckDatabase(), link, wizard =>
+			{
+				Step step = Next(wizard);
+				Assert.IsType<StepModels>(step);
+				Check(step, "checkBoxImportProductData", true);
+				// the update not confirmed with the word asked for: nothing runs
+				Set(step, "textBoxMandatoryUpdateWarningAnswer", "y");
+				Finish(wizard);
+				Assert.Equal("04.01.00.00", Query("fvt_wizcheck", "SELECT PROPERTIES FROM XL_CONFIGURATION WHERE APPLICATION = 'XRT_Modele'"));
+				Set(step, "textBoxMandatoryUpdateWarningAnswer", "yes");
+				Finish(wizard);
+			});
+
+			Assert.Empty(shown);
+			Assert.Equal("04.02.00.00", Query("fvt_wizcheck", "SELECT PROPERTIES FROM XL_CONFIGURATION WHERE APPLICATION = 'XRT_Modele'"));
+			Assert.Equal("Administration", Query("fvt_wizcheck", "SELECT DESCRIPTION FROM UM_PROD_FUNCTION WHERE PRODUCT = 'CS' AND FUNCTION_CODE = 600"));
+			// its first users: the signed-in account and SUPPORT, administrators
+			Assert.Equal(2L, Convert.ToInt64(Query("fvt_wizcheck", "SELECT COUNT(*) FROM UM_USER_PROFILES WHERE PROFILE_CODE = 'Administrators'")));
+		}
+
+		// The same for each data link of a workgroup.
+		[Fact]
+		public void CheckDatabasesUpdatesTheOlderModelsOfTheWorkgroup()
+		{
+			BLEItemDataLink link = DatabaseTests.CreateCSDatabase("fvt_wizchecks");
+			Query("fvt_wizchecks", "UPDATE XL_CONFIGURATION SET PROPERTIES = '04.01.00.00' WHERE APPLICATION = 'XRT_Modele'");
+			Query("fvt_wizchecks", "DELETE FROM UM_PROD_FUNCTION");
+
+			List<string> shown = Run(new WizardCheckDatabases(), link.DataLinksGroup, wizard =>
+			{
+				Step step = Next(wizard);
+				Assert.IsType<StepModels>(step);
+				Check(step, "checkBoxImportProductData", true);
+				// no answer to the update's warning: the step stays
+				Set(step, "textBoxMandatoryUpdateWarningAnswer", "");
+				Assert.Same(step, Next(wizard));
+				Set(step, "textBoxMandatoryUpdateWarningAnswer", "yes");
+				Finish(wizard);
+			});
+
+			Assert.Empty(shown);
+			Assert.Equal("04.02.00.00", Query("fvt_wizchecks", "SELECT PROPERTIES FROM XL_CONFIGURATION WHERE APPLICATION = 'XRT_Modele'"));
+			Assert.Equal("Administration", Query("fvt_wizchecks", "SELECT DESCRIPTION FROM UM_PROD_FUNCTION WHERE PRODUCT = 'CS' AND FUNCTION_CODE = 600"));
+		}
 	}
 }
