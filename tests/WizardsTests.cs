@@ -1,9 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
+using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Serialization;
 using System.Windows.Forms;
+using fenvatec;
 using fenvatec.Wizards;
 using GarteRia;
 using MibeVio.Database;
@@ -272,6 +275,61 @@ namespace Tests
 			Assert.Empty(shown);
 			Assert.Equal("04.02.00.00", Query("fvt_wizchecks", "SELECT PROPERTIES FROM XL_CONFIGURATION WHERE APPLICATION = 'XRT_Modele'"));
 			Assert.Equal("Administration", Query("fvt_wizchecks", "SELECT DESCRIPTION FROM UM_PROD_FUNCTION WHERE PRODUCT = 'CS' AND FUNCTION_CODE = 600"));
+		}
+
+		// The settings file of a former setup in a profile folder under the profile root the main program
+		// computes at start: the folder common to the profiles of all users and of this one (under Mono
+		// /usr/share and XDG_CONFIG_HOME, which is put under it while the root is read).
+		[Fact]
+		public void SettingsMigrationMakesAWorkgroupWithTheDataLinksOfTheFile()
+		{
+			DatabaseTests.CreateCSDatabase("fvt_wizini");
+			string profile = "/usr/share/FVT WIZINI", saved = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+			Directory.CreateDirectory(profile);
+			try
+			{
+				File.WriteAllLines(Path.Combine(profile, XrtDsIni.FileName), new[] { "[CS]", "Provider=SQLNCLI10", "ServerVersion=10.50",
+					"Data Source=(local)", "Initial Catalog=fvt_wizini", "User ID=fvt_wizini_dbo", "Password=dbo-fvt_wizini" });
+				Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(profile, ".config"));
+				string root = (string)typeof(frmMain).GetProperty("DocumentsAndSettingsPath", Any).GetValue(FormatterServices.GetUninitializedObject(typeof(frmMain)));
+				Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", saved);
+				WizardXrtDsIniMigration migration = new WizardXrtDsIniMigration();
+				migration.XrtDsInis = XrtDsIni.Enum(root);
+
+				List<string> shown = Run(migration, null, wizard =>
+				{
+					Assert.IsType<StepXrtDsMigrationWorkgroup>(Next(wizard));
+					Step step = (Step)typeof(Wizard).GetProperty("Step", Any).GetValue(wizard);
+					Assert.Equal("FVTWIZINI", ((Control)Field(step, "comboBoxMandatoryWorkgroup")).Text);
+					// no workgroup: the step stays
+					Set(step, "comboBoxMandatoryWorkgroup", "");
+					Assert.Same(step, Next(wizard));
+					Set(step, "comboBoxMandatoryWorkgroup", "FVTWIZINI");
+					step = Next(wizard);
+					Assert.IsType<StepDatabase>(step);
+					Check(step, "radioButtonMSSQLTrustedConnection", true);
+					Check(step, "checkBoxMSSQLDBOTrustedConnection", false);
+					Set(step, "comboBoxMandatoryMSSQLDBOName", "fvt_wizini_dbo");
+					Set(step, "textBoxMandatoryMSSQLDBOPassword", "dbo-fvt_wizini");
+					Check(step, "checkBoxMSSQLUserTrustedConnection", false);
+					Set(step, "comboBoxMandatoryMSSQLUserName", "fvt_wizini_usr");
+					Set(step, "textBoxMandatoryMSSQLUserPassword", "usr-fvt_wizini");
+					Assert.IsType<StepModels>(Next(wizard));
+					Finish(wizard);
+				});
+
+				Assert.Empty(shown);
+				Assert.False(File.Exists(Path.Combine(profile, XrtDsIni.FileName)));
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", saved);
+				Directory.Delete(profile, true);
+			}
+			Dispose();
+			BLEItemDataLinksGroup group = BLEDatabase.GetInstance().DataLinksGroups.Find("FVTWIZINI");
+			Assert.NotNull(group.NTAccounts.Find(LoggedUser.GetInstance().NTAccount));
+			Assert.Equal("fvt_wizini", group.DataLinks.Cast<BLEItemDataLink>().Single().DBProperties.InitialCatalog);
 		}
 	}
 }
