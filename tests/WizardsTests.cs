@@ -117,8 +117,9 @@ namespace Tests
 			finally { connection.Close(); }
 		}
 
-		// Product CS, the SQL Server 2008 factory, a new database with its DBO and user logins, its model.
-		static void AddDatabaseSteps(Wizard wizard, string name)
+		// Product CS, the SQL Server 2008 factory, then the database step on this server, the administrator
+		// signed in as the Windows user.
+		static Step DatabaseStep(Wizard wizard)
 		{
 			Step step = (Step)typeof(Wizard).GetProperty("Step", Any).GetValue(wizard);
 			Assert.IsType<StepProduct>(step);
@@ -131,6 +132,13 @@ namespace Tests
 			Assert.IsType<StepDatabase>(step);
 			Set(step, "comboBoxMandatorySQLServerName", "(local)");
 			Check(step, "radioButtonMSSQLTrustedConnection", true);
+			return step;
+		}
+
+		// A new database with its DBO and user logins, its model.
+		static void AddDatabaseSteps(Wizard wizard, string name)
+		{
+			Step step = DatabaseStep(wizard);
 			Check(step, "radioButtonMSSQLCreateDatabase", true);
 			Set(step, "textBoxMandatoryMSSQLDatabaseName", name);
 			Check(step, "checkBoxMSSQLDBOTrustedConnection", false);
@@ -330,6 +338,58 @@ namespace Tests
 			BLEItemDataLinksGroup group = BLEDatabase.GetInstance().DataLinksGroups.Find("FVTWIZINI");
 			Assert.NotNull(group.NTAccounts.Find(LoggedUser.GetInstance().NTAccount));
 			Assert.Equal("fvt_wizini", group.DataLinks.Cast<BLEItemDataLink>().Single().DBProperties.InitialCatalog);
+		}
+
+		// The database step's action on an existing database: its model version read, then the one the user
+		// gives written (an empty DBO password refused first).
+		[Fact]
+		public void SetModelVersionWritesTheVersionGiven()
+		{
+			DatabaseTests.CreateCSDatabase("fvt_wizver");
+			string read = null;
+			int clicks = 0;
+			ShellTests.Forms answers = new ShellTests.Forms(form => { });
+			ShellTests.Forms fill = new ShellTests.Forms(form =>
+			{
+				if (!(form is frmActionWindowSetModelVersion) || clicks == 2)
+					return;
+				if (clicks++ == 0)
+				{
+					read = ((Control)Field(form, "textBoxMandatoryModelVersion")).Text;
+					Set(form, "textBoxMandatoryDBOPassword", "");
+				}
+				else
+				{
+					Set(form, "textBoxMandatoryDBOPassword", "dbo-fvt_wizver");
+					Set(form, "textBoxMandatoryModelVersion", "04.01.00.00");
+				}
+				typeof(fenvatec.ActionWindow.frmActionWindow).GetMethod("linkLabelOK_LinkClicked", Any).Invoke(form, new object[] { null, null });
+			});
+			List<string> shown;
+			try
+			{
+				shown = Run(new WizardAddDatabase(), BLEDatabase.GetInstance().DataLinksGroups.Add("FVT_WIZVERSION"), wizard =>
+				{
+					Step step = DatabaseStep(wizard);
+					Check(step, "radioButtonMSSQLSelectDatabase", true);
+					Set(step, "comboBoxMandatorySQLDatabase", "fvt_wizver");
+					Check(step, "checkBoxMSSQLDBOTrustedConnection", false);
+					Set(step, "comboBoxMandatoryMSSQLDBOName", "fvt_wizver_dbo");
+					Set(step, "textBoxMandatoryMSSQLDBOPassword", "dbo-fvt_wizver");
+					Control link = ((Control)Field(wizard, "panelStepActions")).Controls["StepActionSetModelVersion"];
+					typeof(Wizard).GetMethod("linkStepAction_LinkClicked", Any).Invoke(wizard, new object[] { link, null });
+				});
+			}
+			finally
+			{
+				fill.Stop();
+				answers.Stop();
+			}
+
+			Assert.Equal(2, clicks);
+			Assert.Equal("04.02.00.00", read);
+			Assert.Equal(1, answers.Shown.Count + fill.Shown.Count);
+			Assert.Equal("04.01.00.00", Query("fvt_wizver", "SELECT PROPERTIES FROM XL_CONFIGURATION WHERE APPLICATION = 'XRT_Modele'"));
 		}
 	}
 }
