@@ -348,6 +348,7 @@ namespace Tests
 			DatabaseTests.CreateCSDatabase("fvt_wizver");
 			string read = null;
 			int clicks = 0;
+			// the window is modal: one timer fills it and clicks OK, another answers the message box OK shows
 			ShellTests.Forms answers = new ShellTests.Forms(form => { });
 			ShellTests.Forms fill = new ShellTests.Forms(form =>
 			{
@@ -386,6 +387,7 @@ namespace Tests
 				answers.Stop();
 			}
 
+			Assert.Empty(shown);
 			Assert.Equal(2, clicks);
 			Assert.Equal("04.02.00.00", read);
 			Assert.Equal(1, answers.Shown.Count + fill.Shown.Count);
