@@ -2,7 +2,9 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using fenvatec.ActionWindow;
+using MibeVio.Database;
 using MibeVio.Fentelin;
+using remoteclient;
 using Xunit;
 
 namespace Tests
@@ -41,6 +43,75 @@ namespace Tests
 			{
 				table.Remove();
 			}
+		}
+
+		// Databases: a DB account's login changed (not with an empty user) and its references moved to another NT account.
+		[Fact]
+		public void DatabaseUpdateDBAccount()
+		{
+			BLEItemDataLinksGroup group = BLEItemDataLinksGroups.GetInstance().Add("ACTUPD");
+			try
+			{
+				BLEItemNTAccount first = group.AddNTAccount("act_first", false);
+				group.AddNTAccount("act_second", false);
+				Provider provider = new ProviderSQLServer2008Native();
+				DatabaseProperties properties = provider.NewDatabaseProperties;
+				properties.Datasource = "(local)";
+				properties.InitialCatalog = "act_db";
+				BLEItemDataLink link = group.DataLinks.Add(new ProductCS(), provider, properties);
+				BLEItemDBAccount account = link.Add("custom", new DBAccount("u1", "p1", enAuthorizationType.authDBMS));
+				account.AddReference(first);
+
+				Action<frmActionWindow> swap = f =>
+				{
+					ListView accounts = (ListView)Field(f, "listViewNTAccounts");
+					accounts.Items.Cast<ListViewItem>().Single(i => i.Checked).Checked = false;
+					accounts.Items.Cast<ListViewItem>().Single(i => i.Text == "ACT_SECOND").Checked = true;
+				};
+				Assert.Empty(Ok("DatabaseUpdateDBAccount", account, f => { swap(f); Set(f, "textBoxMandatoryUser", ""); }));
+				Assert.Equal("u1", Stored("ACTUPD").GetDataLinks().Find("CS").GetDBAccounts().Find("custom").User);
+				Ok("DatabaseUpdateDBAccount", account, f => { swap(f); Set(f, "textBoxMandatoryUser", "u2"); Set(f, "textBoxPassword", "p2"); });
+				IDBAccount stored = Stored("ACTUPD").GetDataLinks().Find("CS").GetDBAccounts().Find("custom");
+				Assert.Equal(new[] { "u2", "p2" }, new[] { stored.User, stored.Password });
+				Assert.Equal("ACT_SECOND", Assert.Single(stored.GetReferences().Cast<INTAccount>()).Name, true);
+			}
+			finally
+			{
+				group.Remove();
+			}
+		}
+
+		// Databases: the prompt for a DB account without its password, as frmMain joins it to DBAccount; its OK
+		// stays disabled while the two passwords differ.
+		[Fact]
+		public void DatabaseNewDBUserPrompt()
+		{
+			DBAccount.frmNewDBUserExecute = typeof(fenvatec.frmMain).Assembly.GetType("fenvatec.ActionWindows.frmActionWindowDatabaseNewDBUser").GetMethod("Execute");
+			DBAccount account = new DBAccount("act_login", "", enAuthorizationType.DBMS);
+			bool? differing = null;
+			ShellTests.Forms forms = new ShellTests.Forms(form =>
+			{
+				if (form is frmActionWindow && differing == null)
+				{
+					Set((frmActionWindow)form, "textBoxMandatoryPassword", "secret");
+					Set((frmActionWindow)form, "textBoxMandatoryPasswordCheck", "secreT");
+					differing = ((Control)Field(form, "linkLabelOK")).Enabled;
+					Set((frmActionWindow)form, "textBoxMandatoryPasswordCheck", "secret");
+					// clicked from the window's loop, not from the timer that answers the message boxes
+					form.BeginInvoke(new Action(() => typeof(frmActionWindow).GetMethod("linkLabelOK_LinkClicked", Any).Invoke(form, new object[] { null, null })));
+				}
+			});
+			try
+			{
+				Assert.Equal("act_login", account.ActualName);
+			}
+			finally
+			{
+				forms.Stop();
+				DBAccount.frmNewDBUserExecute = null;
+			}
+			Assert.False(differing);
+			Assert.Equal("secret", account.Password);
 		}
 	}
 }
