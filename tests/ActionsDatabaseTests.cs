@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using fenvatec.ActionWindow;
 using MibeVio.Database;
 using MibeVio.Fentelin;
+using MibeVio.Types;
 using remoteclient;
 using Xunit;
 
@@ -112,6 +113,59 @@ namespace Tests
 			}
 			Assert.False(differing);
 			Assert.Equal("secret", account.Password);
+		}
+
+		// Databases: an NT account moved to another workgroup through the add-user wizard, whose database access
+		// step gives it the workgroup's Users account; a workgroup without a CS data link is refused.
+		[Fact]
+		public void DatabaseMoveNTAccount()
+		{
+			BLEItemDataLinksGroup from = BLEItemDataLinksGroups.GetInstance().Add("ACTFROM"), to = BLEItemDataLinksGroups.GetInstance().Add("ACTTO");
+			try
+			{
+				BLEItemNTAccount nt = from.AddNTAccount("act_mover", false);
+				Action<frmActionWindow> target = f =>
+				{
+					fenvatec.Controls.ComboBoxMandatory groups = (fenvatec.Controls.ComboBoxMandatory)Field(f, "comboBoxMandatoryDataLinksGroup");
+					groups.SelectedIndex = groups.Items.IndexOf(groups.Items.Cast<IBLEItem>().Single(g => (string)g.Name == "ACTTO"));
+				};
+				Assert.Single(Ok("DatabaseMoveNTAccount", nt, target));
+				Assert.Null(Stored("ACTTO").GetNTAccounts().Find("act_mover"));
+
+				Provider provider = new ProviderSQLServer2008Native();
+				DatabaseProperties properties = provider.NewDatabaseProperties;
+				properties.Datasource = "(local)";
+				properties.InitialCatalog = "act_db";
+				to.DataLinks.Add(new ProductCS(), provider, properties).Add("Users", new DBAccount("u1", "p1", enAuthorizationType.authDBMS));
+				bool driven = false;
+				ShellTests.Forms forms = new ShellTests.Forms(form =>
+				{
+					if (form is fenvatec.Wizards.WizardAddUser && !driven)
+					{
+						driven = true;
+						form.BeginInvoke(new Action(() => { WizardsTests.Finish((fenvatec.Wizards.Wizard)form); form.Close(); }));
+					}
+				});
+				try
+				{
+					Ok("DatabaseMoveNTAccount", nt, target);
+				}
+				finally
+				{
+					forms.Stop();
+				}
+				Assert.True(driven);
+				Assert.Empty(forms.Shown);
+				Assert.Null(Stored("ACTFROM").GetNTAccounts().Find("act_mover"));
+				Assert.NotNull(Stored("ACTTO").GetNTAccounts().Find("act_mover"));
+				IDBAccount users = Stored("ACTTO").GetDataLinks().Find("CS").GetDBAccounts().Find("Users");
+				Assert.Equal("act_mover", Assert.Single(users.GetReferences().Cast<INTAccount>()).Name, true);
+			}
+			finally
+			{
+				from.Remove();
+				to.Remove();
+			}
 		}
 	}
 }

@@ -56,7 +56,7 @@ namespace Tests
 			return (Step)typeof(Wizard).GetProperty("Step", Any).GetValue(wizard);
 		}
 
-		static void Finish(Wizard wizard)
+		internal static void Finish(Wizard wizard)
 		{
 			Click(wizard, "linkButtonValidate", "linkButtonValidate_LinkClicked");
 		}
