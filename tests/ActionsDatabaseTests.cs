@@ -167,5 +167,56 @@ namespace Tests
 				to.Remove();
 			}
 		}
+
+		// Databases: a data link's DSN, ODBC flag and extra parameters; its catalog changed through the data-link
+		// dialog, which tries the connection first and keeps a database that is not the product's model out.
+		[Fact]
+		public void DatabaseUpdateDsnName()
+		{
+			BLEItemDataLinksGroup group = BLEItemDataLinksGroups.GetInstance().Add("ACTDSN");
+			Scalar("CREATE DATABASE IF NOT EXISTS act_dsn");
+			Scalar("CREATE TABLE act_dsn.XL_CONFIGURATION (APPLICATION VARCHAR(64), PROPERTIES VARCHAR(64))");
+			ShellTests.Forms forms = new ShellTests.Forms(form =>
+			{
+				if (form.AcceptButton != null && !(form is frmActionWindow))
+					form.BeginInvoke(new Action(() => form.AcceptButton.PerformClick()));
+			});
+			try
+			{
+				Provider provider = new ProviderSQLServer2012Native();
+				DatabaseProperties properties = provider.NewDatabaseProperties;
+				properties.Datasource = "(local)";
+				properties.InitialCatalog = "act_db";
+				properties.ServerVersion = "11";
+				BLEItemDataLink link = group.DataLinks.Add(new ProductCS(), provider, properties);
+				link.Add("dbo", new DBAccount("", "", enAuthorizationType.TRUST)).AddReference(group.AddNTAccount(GarteRia.LoggedUser.GetInstance().NTAccount, true));
+				Action<frmActionWindow> dialog = f =>
+				{
+					((Control)Field(f, "m_txtCatalog")).Text = "act_dsn";
+					typeof(frmActionWindowDatabaseUpdateDsnName).GetMethod("linkLabelModDataLink_LinkClicked", Any).Invoke(f, new object[] { null, null });
+				};
+
+				Ok("DatabaseUpdateDsnName", link, f =>
+				{
+					Set(f, "textBoxDSN", "ACTDSN");
+					((CheckBox)Field(f, "checkBoxODBC")).Checked = true;
+					Set(f, "textBoxExtraParam", "MultiSubnetFailover=Yes");
+					dialog(f);
+				});
+				Assert.Equal("This database is not a CS database: the data link is not changed.", forms.Shown[0].Replace(new ProductCS().FriendlyName, "CS"));
+				IDataLink stored = Stored("ACTDSN").GetDataLinks().Find("CS");
+				Assert.Equal(new object[] { "ACTDSN", true, "MultiSubnetFailover=Yes", "act_db" }, new object[] { stored.DSN, stored.IsODBC, stored.ExtraParameters, stored.InitCatalog });
+
+				Scalar("INSERT INTO act_dsn.XL_CONFIGURATION VALUES (?, ?)", "XRT_Modele", "04.02.00.00");
+				Ok("DatabaseUpdateDsnName", link, dialog);
+				Assert.Equal("act_dsn", Stored("ACTDSN").GetDataLinks().Find("CS").InitCatalog);
+			}
+			finally
+			{
+				forms.Stop();
+				group.Remove();
+				Scalar("DROP DATABASE act_dsn");
+			}
+		}
 	}
 }

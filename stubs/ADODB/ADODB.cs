@@ -4,6 +4,7 @@
 using System;
 using System.Data;
 using System.Data.Common;
+using System.Runtime.InteropServices;
 using UMAPILib;
 
 namespace ADODB
@@ -23,7 +24,14 @@ namespace ADODB
 
 		public void Open(string connectionString, string userID, string password, int options)
 		{
-			connection = UMAPIConnection.CreateAndOpenDbConnection(connectionString, "", false);
+			try
+			{
+				connection = UMAPIConnection.CreateAndOpenDbConnection(connectionString, "", false);
+			}
+			catch (DbException e)
+			{
+				throw new COMException(e.Message, e.ErrorCode);
+			}
 		}
 
 		public void Close()
@@ -43,10 +51,18 @@ namespace ADODB
 			DbCommand command = ActiveConnection.connection.CreateCommand();
 			command.CommandText = CommandText;
 			DataTable table = new DataTable();
-			using (DbDataReader reader = command.ExecuteReader())
+			try
 			{
-				table.Load(reader);
-				recordsAffected = reader.RecordsAffected;
+				using (DbDataReader reader = command.ExecuteReader())
+				{
+					table.Load(reader);
+					recordsAffected = reader.RecordsAffected;
+				}
+			}
+			catch (DbException e)
+			{
+				// ADO reports the provider's errors as COM errors.
+				throw new COMException(e.Message, e.ErrorCode);
 			}
 			return new Recordset(table);
 		}
