@@ -87,6 +87,7 @@ namespace Tests
 		[Fact]
 		public void DatabaseNewDBUserPrompt()
 		{
+			System.Reflection.MethodInfo saved = DBAccount.frmNewDBUserExecute;
 			DBAccount.frmNewDBUserExecute = typeof(fenvatec.frmMain).Assembly.GetType("fenvatec.ActionWindows.frmActionWindowDatabaseNewDBUser").GetMethod("Execute");
 			DBAccount account = new DBAccount("act_login", "", enAuthorizationType.DBMS);
 			bool? differing = null;
@@ -109,7 +110,7 @@ namespace Tests
 			finally
 			{
 				forms.Stop();
-				DBAccount.frmNewDBUserExecute = null;
+				DBAccount.frmNewDBUserExecute = saved;
 			}
 			Assert.False(differing);
 			Assert.Equal("secret", account.Password);
