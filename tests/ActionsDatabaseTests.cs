@@ -2,7 +2,10 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using fenvatec.ActionWindow;
+using MibeVio.Database;
 using MibeVio.Fentelin;
+using MibeVio.Types;
+using remoteclient;
 using Xunit;
 using static Tests.WizardsTests;
 
@@ -41,6 +44,180 @@ namespace Tests
 			finally
 			{
 				table.Remove();
+			}
+		}
+
+		// Databases: a DB account's login changed (not with an empty user) and its references moved to another NT account.
+		[Fact]
+		public void DatabaseUpdateDBAccount()
+		{
+			BLEItemDataLinksGroup group = BLEItemDataLinksGroups.GetInstance().Add("ACTUPD");
+			try
+			{
+				BLEItemNTAccount first = group.AddNTAccount("act_first", false);
+				group.AddNTAccount("act_second", false);
+				Provider provider = new ProviderSQLServer2008Native();
+				DatabaseProperties properties = provider.NewDatabaseProperties;
+				properties.Datasource = "(local)";
+				properties.InitialCatalog = "act_db";
+				BLEItemDataLink link = group.DataLinks.Add(new ProductCS(), provider, properties);
+				BLEItemDBAccount account = link.Add("custom", new DBAccount("u1", "p1", enAuthorizationType.authDBMS));
+				account.AddReference(first);
+
+				Action<frmActionWindow> swap = f =>
+				{
+					ListView accounts = (ListView)Field(f, "listViewNTAccounts");
+					accounts.Items.Cast<ListViewItem>().Single(i => i.Checked).Checked = false;
+					accounts.Items.Cast<ListViewItem>().Single(i => i.Text == "ACT_SECOND").Checked = true;
+				};
+				Assert.Empty(Ok("DatabaseUpdateDBAccount", account, f => { swap(f); Set(f, "textBoxMandatoryUser", ""); }));
+				Assert.Equal("u1", Stored("ACTUPD").GetDataLinks().Find("CS").GetDBAccounts().Find("custom").User);
+				Ok("DatabaseUpdateDBAccount", account, f => { swap(f); Set(f, "textBoxMandatoryUser", "u2"); Set(f, "textBoxPassword", "p2"); });
+				IDBAccount stored = Stored("ACTUPD").GetDataLinks().Find("CS").GetDBAccounts().Find("custom");
+				Assert.Equal(new[] { "u2", "p2" }, new[] { stored.User, stored.Password });
+				Assert.Equal("ACT_SECOND", Assert.Single(stored.GetReferences().Cast<INTAccount>()).Name, true);
+			}
+			finally
+			{
+				group.Remove();
+			}
+		}
+
+		// Databases: the prompt for a DB account without its password, as frmMain joins it to DBAccount; its OK
+		// stays disabled while the two passwords differ.
+		[Fact]
+		public void DatabaseNewDBUserPrompt()
+		{
+			System.Reflection.MethodInfo saved = DBAccount.frmNewDBUserExecute;
+			DBAccount.frmNewDBUserExecute = typeof(fenvatec.frmMain).Assembly.GetType("fenvatec.ActionWindows.frmActionWindowDatabaseNewDBUser").GetMethod("Execute");
+			DBAccount account = new DBAccount("act_login", "", enAuthorizationType.DBMS);
+			bool? differing = null;
+			ShellTests.Forms forms = new ShellTests.Forms(form =>
+			{
+				if (form is frmActionWindow && differing == null)
+				{
+					Set((frmActionWindow)form, "textBoxMandatoryPassword", "secret");
+					Set((frmActionWindow)form, "textBoxMandatoryPasswordCheck", "secreT");
+					differing = ((Control)Field(form, "linkLabelOK")).Enabled;
+					Set((frmActionWindow)form, "textBoxMandatoryPasswordCheck", "secret");
+					// clicked from the window's loop, not from the timer that answers the message boxes
+					form.BeginInvoke(new Action(() => typeof(frmActionWindow).GetMethod("linkLabelOK_LinkClicked", Any).Invoke(form, new object[] { null, null })));
+				}
+			});
+			try
+			{
+				Assert.Equal("act_login", account.ActualName);
+			}
+			finally
+			{
+				forms.Stop();
+				DBAccount.frmNewDBUserExecute = saved;
+			}
+			Assert.False(differing);
+			Assert.Equal("secret", account.Password);
+		}
+
+		// Databases: an NT account moved to another workgroup through the add-user wizard, whose database access
+		// step gives it the workgroup's Users account; a workgroup without a CS data link is refused.
+		[Fact]
+		public void DatabaseMoveNTAccount()
+		{
+			BLEItemDataLinksGroup from = BLEItemDataLinksGroups.GetInstance().Add("ACTFROM"), to = BLEItemDataLinksGroups.GetInstance().Add("ACTTO");
+			try
+			{
+				BLEItemNTAccount nt = from.AddNTAccount("act_mover", false);
+				Action<frmActionWindow> target = f =>
+				{
+					fenvatec.Controls.ComboBoxMandatory groups = (fenvatec.Controls.ComboBoxMandatory)Field(f, "comboBoxMandatoryDataLinksGroup");
+					groups.SelectedIndex = groups.Items.IndexOf(groups.Items.Cast<IBLEItem>().Single(g => (string)g.Name == "ACTTO"));
+				};
+				Assert.Single(Ok("DatabaseMoveNTAccount", nt, target));
+				Assert.Null(Stored("ACTTO").GetNTAccounts().Find("act_mover"));
+
+				Provider provider = new ProviderSQLServer2008Native();
+				DatabaseProperties properties = provider.NewDatabaseProperties;
+				properties.Datasource = "(local)";
+				properties.InitialCatalog = "act_db";
+				to.DataLinks.Add(new ProductCS(), provider, properties).Add("Users", new DBAccount("u1", "p1", enAuthorizationType.authDBMS));
+				bool driven = false;
+				ShellTests.Forms forms = new ShellTests.Forms(form =>
+				{
+					if (form is fenvatec.Wizards.WizardAddUser && !driven)
+					{
+						driven = true;
+						form.BeginInvoke(new Action(() => { WizardsTests.Finish((fenvatec.Wizards.Wizard)form); form.Close(); }));
+					}
+				});
+				try
+				{
+					Ok("DatabaseMoveNTAccount", nt, target);
+				}
+				finally
+				{
+					forms.Stop();
+				}
+				Assert.True(driven);
+				Assert.Empty(forms.Shown);
+				Assert.Null(Stored("ACTFROM").GetNTAccounts().Find("act_mover"));
+				Assert.NotNull(Stored("ACTTO").GetNTAccounts().Find("act_mover"));
+				IDBAccount users = Stored("ACTTO").GetDataLinks().Find("CS").GetDBAccounts().Find("Users");
+				Assert.Equal("act_mover", Assert.Single(users.GetReferences().Cast<INTAccount>()).Name, true);
+			}
+			finally
+			{
+				from.Remove();
+				to.Remove();
+			}
+		}
+
+		// Databases: a data link's DSN, ODBC flag and extra parameters; its catalog changed through the data-link
+		// dialog, which tries the connection first and keeps a database that is not the product's model out.
+		[Fact]
+		public void DatabaseUpdateDsnName()
+		{
+			BLEItemDataLinksGroup group = BLEItemDataLinksGroups.GetInstance().Add("ACTDSN");
+			Scalar("CREATE DATABASE IF NOT EXISTS act_dsn");
+			Scalar("CREATE TABLE act_dsn.XL_CONFIGURATION (APPLICATION VARCHAR(64), PROPERTIES VARCHAR(64))");
+			ShellTests.Forms forms = new ShellTests.Forms(form =>
+			{
+				if (form.AcceptButton != null && !(form is frmActionWindow))
+					form.BeginInvoke(new Action(() => form.AcceptButton.PerformClick()));
+			});
+			try
+			{
+				Provider provider = new ProviderSQLServer2012Native();
+				DatabaseProperties properties = provider.NewDatabaseProperties;
+				properties.Datasource = "(local)";
+				properties.InitialCatalog = "act_db";
+				properties.ServerVersion = "11";
+				BLEItemDataLink link = group.DataLinks.Add(new ProductCS(), provider, properties);
+				link.Add("dbo", new DBAccount("", "", enAuthorizationType.TRUST)).AddReference(group.AddNTAccount(GarteRia.LoggedUser.GetInstance().NTAccount, true));
+				Action<frmActionWindow> dialog = f =>
+				{
+					((Control)Field(f, "m_txtCatalog")).Text = "act_dsn";
+					typeof(frmActionWindowDatabaseUpdateDsnName).GetMethod("linkLabelModDataLink_LinkClicked", Any).Invoke(f, new object[] { null, null });
+				};
+
+				Ok("DatabaseUpdateDsnName", link, f =>
+				{
+					Set(f, "textBoxDSN", "ACTDSN");
+					((CheckBox)Field(f, "checkBoxODBC")).Checked = true;
+					Set(f, "textBoxExtraParam", "MultiSubnetFailover=Yes");
+					dialog(f);
+				});
+				Assert.Equal("This database is not a CS database: the data link is not changed.", forms.Shown[0].Replace(new ProductCS().FriendlyName, "CS"));
+				IDataLink stored = Stored("ACTDSN").GetDataLinks().Find("CS");
+				Assert.Equal(new object[] { "ACTDSN", true, "MultiSubnetFailover=Yes", "act_db" }, new object[] { stored.DSN, stored.IsODBC, stored.ExtraParameters, stored.InitCatalog });
+
+				Scalar("INSERT INTO act_dsn.XL_CONFIGURATION VALUES (?, ?)", "XRT_Modele", "04.02.00.00");
+				Ok("DatabaseUpdateDsnName", link, dialog);
+				Assert.Equal("act_dsn", Stored("ACTDSN").GetDataLinks().Find("CS").InitCatalog);
+			}
+			finally
+			{
+				forms.Stop();
+				group.Remove();
+				Scalar("DROP DATABASE act_dsn");
 			}
 		}
 	}
