@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using fenvatec.ActionWindow;
 using MibeVio.FMTAPI;
 using Microsoft.Win32;
@@ -9,9 +10,9 @@ namespace Tests
 {
 	public partial class ActionsTests
 	{
-		// FMTAPI execute windows: each opened by its key (and the extension its work's name gives) on a work whose
-		// task the clint stand-in runs; an empty input file is refused without a run, then the arguments the work
-		// got are read back from the trace the window keeps under the user's settings.
+		// FMTAPI execute windows: each opened by its key and the extension its work's name gives, as both action
+		// paths do, on a work whose task the clint stand-in runs; an empty input file is refused without a run, then
+		// the arguments the work got are read back from the trace the window keeps under the user's settings.
 		[Fact]
 		public void FmtapiExecuteWindows()
 		{
@@ -28,6 +29,7 @@ namespace Tests
 			File.WriteAllLines(input, new[] { "HDR;20260101", "DTL;100.00;EUR" });
 			string visu = "\"" + input + "\" \"Y\" \"{0}\" \"ref:" + DateTime.Now.ToLongDateString() + "\"";
 			Action<frmActionWindow> none = f => { };
+			string cs = new remoteclient.CCSCacheClass().GetEx("", "CS", remoteclient.enRetValueType.ConnStr);
 			// key of the window, product, work, work type, what else is filled, arguments the work gets
 			object[][] table =
 			{
@@ -41,7 +43,12 @@ namespace Tests
 				new object[] { "FMTAPIExecuteWorkUpdateFile", "ACTPRD", "UPDATEFILE", 0, none, "\"" + input + "\" \"" + tmp + "file.out\"" },
 				new object[] { "FMTAPIExecuteWorkBfiMQ", "ACTPRD", "BFI_MQ", 0, (Action<frmActionWindow>)(f => Set(f, "textBoxMandatoryQueue", "Q1")), "\"" + input + "\" \"Q1\" \"BANK\"" },
 				new object[] { "FMTAPIExecuteWorkPayment", "U2", "PAYW", 0, none, "\"" + tmp + "in.txt\" \"" + tmp.TrimEnd('/') + "\" \"-outputfile:" + tmp + "payment.txt\"" },
-				new object[] { "FMTAPIExecuteWorkConversionRb7", "ACTPRD", "PAY_RB7", 128, (Action<frmActionWindow>)(f => Set(f, "textBoxFileOut", output)), "\"" + input + "\" \"" + output + "\" \"/BIC=0\"" },
+				new object[] { "FMTAPIExecuteWorkConversion", "ACTPRD", "PAY_RB7", 128, (Action<frmActionWindow>)(f => Set(f, "textBoxFileOut", output)), "\"" + input + "\" \"" + output + "\" \"/BIC=0\"" },
+				new object[] { "FMTAPIExecuteWorkConversion", "CS", "PAY_VIA_X", 128, (Action<frmActionWindow>)(f => Set(f, "textBoxFileOut", output)), "\"" + input + "\" \"\" \"\" \"" + cs + "\" \"" + output + "\"" },
+				new object[] { "FMTAPIExecuteWorkConversion", "CS", "PAY_SCT_VIASBE", 128, (Action<frmActionWindow>)(f => { Set(f, "textBoxFileOut", output); Set(f, "comboBoxMandatorySBEService", "SRV1"); Set(f, "comboBoxMandatoryFinality", "SALARY"); }), "\"" + input + "\" \"SRV1\" \"SALARY\" \"" + cs + "\" \"" + output + "\"" },
+				new object[] { "FMTAPIExecuteWorkConversion", "CS", "P160_2_SDD_VIA_FRPPAIEMENT", 128, (Action<frmActionWindow>)(f => { Set(f, "textBoxFileOut", output); Set(f, "textBoxMandatoryTransactionCode", "0123"); }), "\"" + input + "\" \"0123\" \"1\" \"" + cs + "\" \"" + output + "\"" },
+				new object[] { "FMTAPIExecuteWorkVisualization", "ACTPRD", "HAA_VISU", 32, (Action<frmActionWindow>)(f => Set(f, "comboBoxMandatoryPartner", "PART1")), string.Format(visu, "V") + " \"PARTNER:PART1\"" },
+				new object[] { "FMTAPIExecuteWorkPrint", "ACTPRD", "HAA_VISU", 32, (Action<frmActionWindow>)(f => Set(f, "comboBoxMandatoryPartner", "PART1")), string.Format(visu, "I") + " \"PARTNER:PART1\"" },
 			};
 			try
 			{
@@ -66,6 +73,8 @@ namespace Tests
 						work = project.AddWork(name, "", "clint.exe", (int)row[3]);
 						work.AddTask(name + ".cli");
 					}
+					MibeVio.Types.BLEAction action = work.Actions.Cast<MibeVio.Types.BLEAction>().Single(a => a.Key == key);
+					key = action.Key + action.KeyExt;
 					string settings = @"SOFTWARE\RALDEVIO\fenvatec\FMTAPI\" + product + @"\PRJ\" + name;
 					Registry.CurrentUser.DeleteSubKeyTree(settings, false);
 					Action<frmActionWindow> fill = (Action<frmActionWindow>)row[4];
