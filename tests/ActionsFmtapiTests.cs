@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using fenvatec.ActionWindow;
 using MibeVio.FMTAPI;
 using Microsoft.Win32;
@@ -97,6 +98,86 @@ namespace Tests
 					Registry.LocalMachine.DeleteSubKeyTree(NotepadKey, false);
 				Registry.CurrentUser.DeleteSubKeyTree(@"SOFTWARE\RALDEVIO\fenvatec\FMTAPI\ACTPRD", false);
 				Registry.CurrentUser.DeleteSubKeyTree(@"SOFTWARE\RALDEVIO\fenvatec\FMTAPI\U2", false);
+				Directory.Delete(dir, true);
+			}
+		}
+
+		// Opens the helper window that the link of the action window shows beside it, lets tick set its boxes and
+		// validates it, as its validate picture does.
+		static void Helper<T>(frmActionWindow form, string link, Action<T> tick) where T : fenvatec.UserAssistanceWindows.UserAssistanceWindow
+		{
+			form.GetType().GetMethod(link, Any).Invoke(form, new object[] { null, null });
+			T helper = ((Control)Field(form, "userAssistanceWindow")).Controls.OfType<T>().Single();
+			tick(helper);
+			typeof(fenvatec.UserAssistanceWindows.UserAssistanceWindow).GetMethod("pictureBoxValidate_MouseDown", Any).Invoke(helper, new object[] { null, null });
+		}
+
+		// FMTAPI update project and update work: the type of each chosen in its helper window, the project moved to
+		// another family, the work's tasks replaced; an empty work type is refused; both read back from the store.
+		[Fact]
+		public void FmtapiUpdateProjectAndWork()
+		{
+			const string ApiFmtKey = @"Software\RALDEVIO\Common\apifmt";
+			string dir = Path.Combine(Path.GetTempPath(), "actions-fmtupd-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dir);
+			object saved = Registry.LocalMachine.CreateSubKey(ApiFmtKey).GetValue("Store");
+			Registry.LocalMachine.CreateSubKey(ApiFmtKey).SetValue("Store", Path.Combine(dir, "store.xml"));
+			File.WriteAllText(Path.Combine(dir, "store.xml"), "<apifmt><format id='1' licence='1' name='SEPA' description='SEPA'/></apifmt>");
+			try
+			{
+				BLEFMTAPI.DeleteInstance();
+				BLEFMTAPI ble = BLEFMTAPI.GetInstance();
+				ble.Products.AddProduct("PRD", "");
+				ble.Families.AddFamily("FAM1", "first");
+				ble.Families.AddFamily("FAM2", "second");
+				BLEItemFMTAPIProduct product = Named<BLEItemFMTAPIProduct>(ble.Products, "PRD");
+				product.AddProject("PAY", "", Named<BLEItemFMTAPIFamily>(ble.Families, "FAM1").Id, 1, 3);
+				BLEItemFMTAPIProject project = Named<BLEItemFMTAPIProject>(product, "PAY");
+				BLEItemFMTAPIWork work = project.AddWork("CONV", "", "clint.exe", 128);
+				work.AddTask("conv1.cli");
+
+				// A type that is no number gives the helper no box ticked.
+				Ok("FMTAPIUpdateProject", project, f =>
+				{
+					Set(f, "textBoxDescription", "payments");
+					Set(f, "textBoxType", "x");
+					ComboBox family = (ComboBox)Field(f, "comboBoxFamily");
+					family.SelectedIndex = family.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == "second");
+					Helper<fenvatec.UserAssistanceWindows.frmUserAssistanceWindowFMTAPIProjectType>(f, "linkLabelProjectType_LinkClicked", h =>
+					{
+						Assert.False(((CheckBox)Field(h, "checkBoxTreasurytransfer")).Checked);
+						((CheckBox)Field(h, "checkBoxDomestictransfer")).Checked = true;
+						((CheckBox)Field(h, "checkBoxCheque")).Checked = true;
+					});
+				});
+
+				Action<frmActionWindow> tasks = f => ((ListView)Field(f, "listViewTasks")).Items.Add("conv2.cli");
+				Assert.Empty(Ok("FMTAPIUpdateWork", work, f => { tasks(f); Set(f, "textBoxMandatoryType", ""); }));
+				Assert.Single(work);
+				// The helper keeps the Clint bit and the work's conversion bit, and adds the visualization bit.
+				Ok("FMTAPIUpdateWork", work, f =>
+				{
+					tasks(f);
+					Set(f, "textBoxDescription", "convert");
+					Helper<fenvatec.UserAssistanceWindows.frmUserAssistanceWindowFMTAPIWorkType>(f, "linkUAWWorkType_LinkClicked",
+						h => ((CheckBox)Field(h, "checkBoxVisualization")).Checked = true);
+				});
+
+				BLEFMTAPI.DeleteInstance();
+				ble = BLEFMTAPI.GetInstance();
+				project = Named<BLEItemFMTAPIProject>(Named<BLEItemFMTAPIProduct>(ble.Products, "PRD"), "PAY");
+				Assert.Equal("payments", (string)project.Description);
+				Assert.Equal(1 + 256, project.Type.Value);
+				Assert.Equal("FAM2", (string)project.Family.Name);
+				work = Named<BLEItemFMTAPIWork>(project, "CONV");
+				Assert.Equal("convert", (string)work.Description);
+				Assert.Equal(1 + 32 + 128, work.WorkType.Value);
+				Assert.Equal(new[] { "conv1.cli", "conv2.cli" }, work.Cast<BLEItemFMTAPITask>().Select(t => t.Parameters));
+			}
+			finally
+			{
+				BLEFMTAPI.DeleteInstance();
+				Registry.LocalMachine.CreateSubKey(ApiFmtKey).SetValue("Store", saved ?? "");
 				Directory.Delete(dir, true);
 			}
 		}
