@@ -181,5 +181,59 @@ namespace Tests
 				Directory.Delete(dir, true);
 			}
 		}
+
+		// FMTAPI settings: the Clint script folders (both mandatory) and the FMT settings saved by their windows,
+		// then read back by the windows from a fresh setting item.
+		[Fact]
+		public void FmtapiClintAndFmtSettings()
+		{
+			string[][] values =
+			{
+				new[] { @"Software\RALDEVIO\Clint\setting", "SCRIPT_PRODUCT" }, new[] { @"Software\RALDEVIO\Clint\setting", "SCRIPT_PATH" },
+				new[] { @"Software\RALDEVIO\Common\apifmt", "DisabledExtensions" }, new[] { @"Software\RALDEVIO\Common\apifmt", "Debug" },
+				new[] { @"Software\RALDEVIO\Common\apifmt", "DebugClint" },
+				new[] { @"SOFTWARE\Microsoft\Office\16.0\Access Connectivity Engine\Engines\Text", "Format" },
+			};
+			object[] saved = values.Select(v => Registry.LocalMachine.OpenSubKey(v[0]).GetValue(v[1])).ToArray();
+			try
+			{
+				BLEFMTAPI.DeleteInstance();
+				Action<frmActionWindow> product = f => Set(f, "textBoxSCRIPT_PRODUCT", "/opt/scripts");
+				Assert.Empty(Ok("FMTAPIUpdateClintSetting", BLEItemFMTAPISetting.GetInstance(), f => { product(f); Set(f, "textBoxSCRIPT_PATH", ""); }));
+				Assert.NotEqual("/opt/scripts", Registry.LocalMachine.OpenSubKey(values[0][0]).GetValue("SCRIPT_PRODUCT"));
+				Ok("FMTAPIUpdateClintSetting", BLEItemFMTAPISetting.GetInstance(), f => { product(f); Set(f, "textBoxSCRIPT_PATH", "/opt/a;/opt/b"); });
+				Ok("FMTAPIUpdateSetting", BLEItemFMTAPISetting.GetInstance(), f =>
+				{
+					Set(f, "textBoxDisabledExtensions", "Ebics");
+					((CheckBox)Field(f, "checkBoxDebugCFFMTMod")).Checked = true;
+					((CheckBox)Field(f, "checkBoxDebugClint")).Checked = false;
+					Set(f, "textBoxODBCSeparator", "Delimited(;)");
+				});
+
+				BLEFMTAPI.DeleteInstance();
+				Ok("FMTAPIUpdateClintSetting", BLEItemFMTAPISetting.GetInstance(), f =>
+					Assert.Equal(new[] { "/opt/scripts", "/opt/a;/opt/b" }, new[] { "textBoxSCRIPT_PRODUCT", "textBoxSCRIPT_PATH" }.Select(c => ((Control)Field(f, c)).Text)));
+				Ok("FMTAPIUpdateSetting", BLEItemFMTAPISetting.GetInstance(), f =>
+				{
+					Assert.Equal("Ebics", ((Control)Field(f, "textBoxDisabledExtensions")).Text);
+					Assert.True(((CheckBox)Field(f, "checkBoxDebugCFFMTMod")).Checked);
+					Assert.False(((CheckBox)Field(f, "checkBoxDebugClint")).Checked);
+					Assert.Equal("Delimited(;)", ((Control)Field(f, "textBoxODBCSeparator")).Text);
+				});
+				Assert.Equal("y", Registry.LocalMachine.OpenSubKey(values[3][0]).GetValue("Debug"));
+			}
+			finally
+			{
+				BLEFMTAPI.DeleteInstance();
+				for (int i = 0; i < values.Length; i++)
+				{
+					RegistryKey key = Registry.LocalMachine.CreateSubKey(values[i][0]);
+					if (saved[i] == null)
+						key.DeleteValue(values[i][1], false);
+					else
+						key.SetValue(values[i][1], saved[i]);
+				}
+			}
+		}
 	}
 }
