@@ -1,17 +1,20 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using fenvatec.ActionWindow;
 using MibeVio.FMTAPI;
 using Microsoft.Win32;
 using Xunit;
+using static Tests.WizardsTests;
 
 namespace Tests
 {
 	public partial class ActionsTests
 	{
-		// FMTAPI execute windows: each opened by its key (and the extension its work's name gives) on a work whose
-		// task the clint stand-in runs; an empty input file is refused without a run, then the arguments the work
-		// got are read back from the trace the window keeps under the user's settings.
+		// FMTAPI execute windows: each opened by its key and the extension its work's name gives, as both action
+		// paths do, on a work whose task the clint stand-in runs; an empty input file is refused without a run, then
+		// the arguments the work got are read back from the trace the window keeps under the user's settings.
 		[Fact]
 		public void FmtapiExecuteWindows()
 		{
@@ -28,6 +31,7 @@ namespace Tests
 			File.WriteAllLines(input, new[] { "HDR;20260101", "DTL;100.00;EUR" });
 			string visu = "\"" + input + "\" \"Y\" \"{0}\" \"ref:" + DateTime.Now.ToLongDateString() + "\"";
 			Action<frmActionWindow> none = f => { };
+			string cs = new remoteclient.CCSCacheClass().GetEx("", "CS", remoteclient.enRetValueType.ConnStr);
 			// key of the window, product, work, work type, what else is filled, arguments the work gets
 			object[][] table =
 			{
@@ -41,7 +45,12 @@ namespace Tests
 				new object[] { "FMTAPIExecuteWorkUpdateFile", "ACTPRD", "UPDATEFILE", 0, none, "\"" + input + "\" \"" + tmp + "file.out\"" },
 				new object[] { "FMTAPIExecuteWorkBfiMQ", "ACTPRD", "BFI_MQ", 0, (Action<frmActionWindow>)(f => Set(f, "textBoxMandatoryQueue", "Q1")), "\"" + input + "\" \"Q1\" \"BANK\"" },
 				new object[] { "FMTAPIExecuteWorkPayment", "U2", "PAYW", 0, none, "\"" + tmp + "in.txt\" \"" + tmp.TrimEnd('/') + "\" \"-outputfile:" + tmp + "payment.txt\"" },
-				new object[] { "FMTAPIExecuteWorkConversionRb7", "ACTPRD", "PAY_RB7", 128, (Action<frmActionWindow>)(f => Set(f, "textBoxFileOut", output)), "\"" + input + "\" \"" + output + "\" \"/BIC=0\"" },
+				new object[] { "FMTAPIExecuteWorkConversion", "ACTPRD", "PAY_RB7", 128, (Action<frmActionWindow>)(f => Set(f, "textBoxFileOut", output)), "\"" + input + "\" \"" + output + "\" \"/BIC=0\"" },
+				new object[] { "FMTAPIExecuteWorkConversion", "CS", "PAY_VIA_X", 128, (Action<frmActionWindow>)(f => Set(f, "textBoxFileOut", output)), "\"" + input + "\" \"\" \"\" \"" + cs + "\" \"" + output + "\"" },
+				new object[] { "FMTAPIExecuteWorkConversion", "CS", "PAY_SCT_VIASBE", 128, (Action<frmActionWindow>)(f => { Set(f, "textBoxFileOut", output); Set(f, "comboBoxMandatorySBEService", "SRV1"); Set(f, "comboBoxMandatoryFinality", "SALARY"); }), "\"" + input + "\" \"SRV1\" \"SALARY\" \"" + cs + "\" \"" + output + "\"" },
+				new object[] { "FMTAPIExecuteWorkConversion", "CS", "P160_2_SDD_VIA_FRPPAIEMENT", 128, (Action<frmActionWindow>)(f => { Set(f, "textBoxFileOut", output); Set(f, "textBoxMandatoryTransactionCode", "0123"); }), "\"" + input + "\" \"0123\" \"1\" \"" + cs + "\" \"" + output + "\"" },
+				new object[] { "FMTAPIExecuteWorkVisualization", "ACTPRD", "HAA_VISU", 32, (Action<frmActionWindow>)(f => Set(f, "comboBoxMandatoryPartner", "PART1")), string.Format(visu, "V") + " \"PARTNER:PART1\"" },
+				new object[] { "FMTAPIExecuteWorkPrint", "ACTPRD", "HAA_VISU", 32, (Action<frmActionWindow>)(f => Set(f, "comboBoxMandatoryPartner", "PART1")), string.Format(visu, "I") + " \"PARTNER:PART1\"" },
 			};
 			try
 			{
@@ -66,6 +75,8 @@ namespace Tests
 						work = project.AddWork(name, "", "clint.exe", (int)row[3]);
 						work.AddTask(name + ".cli");
 					}
+					MibeVio.Types.BLEAction action = work.Actions.Cast<MibeVio.Types.BLEAction>().Single(a => a.Key == key);
+					key = action.Key + action.KeyExt;
 					string settings = @"SOFTWARE\RALDEVIO\fenvatec\FMTAPI\" + product + @"\PRJ\" + name;
 					Registry.CurrentUser.DeleteSubKeyTree(settings, false);
 					Action<frmActionWindow> fill = (Action<frmActionWindow>)row[4];
@@ -89,6 +100,140 @@ namespace Tests
 				Registry.CurrentUser.DeleteSubKeyTree(@"SOFTWARE\RALDEVIO\fenvatec\FMTAPI\ACTPRD", false);
 				Registry.CurrentUser.DeleteSubKeyTree(@"SOFTWARE\RALDEVIO\fenvatec\FMTAPI\U2", false);
 				Directory.Delete(dir, true);
+			}
+		}
+
+		// Opens the helper window that the link of the action window shows beside it, lets tick set its boxes and
+		// validates it, as its validate picture does.
+		static void Helper<T>(frmActionWindow form, string link, Action<T> tick) where T : fenvatec.UserAssistanceWindows.UserAssistanceWindow
+		{
+			form.GetType().GetMethod(link, Any).Invoke(form, new object[] { null, null });
+			T helper = ((Control)Field(form, "userAssistanceWindow")).Controls.OfType<T>().Single();
+			tick(helper);
+			typeof(fenvatec.UserAssistanceWindows.UserAssistanceWindow).GetMethod("pictureBoxValidate_MouseDown", Any).Invoke(helper, new object[] { null, null });
+		}
+
+		// FMTAPI update project and update work: the type of each chosen in its helper window, the project moved to
+		// another family, the work's tasks replaced; an empty work type is refused; both read back from the store.
+		[Fact]
+		public void FmtapiUpdateProjectAndWork()
+		{
+			const string ApiFmtKey = @"Software\RALDEVIO\Common\apifmt";
+			string dir = Path.Combine(Path.GetTempPath(), "actions-fmtupd-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dir);
+			object saved = Registry.LocalMachine.CreateSubKey(ApiFmtKey).GetValue("Store");
+			Registry.LocalMachine.CreateSubKey(ApiFmtKey).SetValue("Store", Path.Combine(dir, "store.xml"));
+			File.WriteAllText(Path.Combine(dir, "store.xml"), "<apifmt><format id='1' licence='1' name='SEPA' description='SEPA'/></apifmt>");
+			try
+			{
+				BLEFMTAPI.DeleteInstance();
+				BLEFMTAPI ble = BLEFMTAPI.GetInstance();
+				ble.Products.AddProduct("PRD", "");
+				ble.Families.AddFamily("FAM1", "first");
+				ble.Families.AddFamily("FAM2", "second");
+				BLEItemFMTAPIProduct product = Named<BLEItemFMTAPIProduct>(ble.Products, "PRD");
+				product.AddProject("PAY", "", Named<BLEItemFMTAPIFamily>(ble.Families, "FAM1").Id, 1, 3);
+				BLEItemFMTAPIProject project = Named<BLEItemFMTAPIProject>(product, "PAY");
+				BLEItemFMTAPIWork work = project.AddWork("CONV", "", "clint.exe", 128);
+				work.AddTask("conv1.cli");
+
+				// A type that is no number gives the helper no box ticked.
+				Ok("FMTAPIUpdateProject", project, f =>
+				{
+					Set(f, "textBoxDescription", "payments");
+					Set(f, "textBoxType", "x");
+					ComboBox family = (ComboBox)Field(f, "comboBoxFamily");
+					family.SelectedIndex = family.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == "second");
+					Helper<fenvatec.UserAssistanceWindows.frmUserAssistanceWindowFMTAPIProjectType>(f, "linkLabelProjectType_LinkClicked", h =>
+					{
+						Assert.False(((CheckBox)Field(h, "checkBoxTreasurytransfer")).Checked);
+						((CheckBox)Field(h, "checkBoxDomestictransfer")).Checked = true;
+						((CheckBox)Field(h, "checkBoxCheque")).Checked = true;
+					});
+				});
+
+				Action<frmActionWindow> tasks = f => ((ListView)Field(f, "listViewTasks")).Items.Add("conv2.cli");
+				Assert.Empty(Ok("FMTAPIUpdateWork", work, f => { tasks(f); Set(f, "textBoxMandatoryType", ""); }));
+				Assert.Single(work);
+				// The helper keeps the Clint bit and the work's conversion bit, and adds the visualization bit.
+				Ok("FMTAPIUpdateWork", work, f =>
+				{
+					tasks(f);
+					Set(f, "textBoxDescription", "convert");
+					Helper<fenvatec.UserAssistanceWindows.frmUserAssistanceWindowFMTAPIWorkType>(f, "linkUAWWorkType_LinkClicked",
+						h => ((CheckBox)Field(h, "checkBoxVisualization")).Checked = true);
+				});
+
+				BLEFMTAPI.DeleteInstance();
+				ble = BLEFMTAPI.GetInstance();
+				project = Named<BLEItemFMTAPIProject>(Named<BLEItemFMTAPIProduct>(ble.Products, "PRD"), "PAY");
+				Assert.Equal("payments", (string)project.Description);
+				Assert.Equal(1 + 256, project.Type.Value);
+				Assert.Equal("FAM2", (string)project.Family.Name);
+				work = Named<BLEItemFMTAPIWork>(project, "CONV");
+				Assert.Equal("convert", (string)work.Description);
+				Assert.Equal(1 + 32 + 128, work.WorkType.Value);
+				Assert.Equal(new[] { "conv1.cli", "conv2.cli" }, work.Cast<BLEItemFMTAPITask>().Select(t => t.Parameters));
+			}
+			finally
+			{
+				BLEFMTAPI.DeleteInstance();
+				Registry.LocalMachine.CreateSubKey(ApiFmtKey).SetValue("Store", saved ?? "");
+				Directory.Delete(dir, true);
+			}
+		}
+
+		// FMTAPI settings: the Clint script folders (both mandatory) and the FMT settings saved by their windows,
+		// then read back by the windows from a fresh setting item.
+		[Fact]
+		public void FmtapiClintAndFmtSettings()
+		{
+			string[][] values =
+			{
+				new[] { @"Software\RALDEVIO\Clint\setting", "SCRIPT_PRODUCT" }, new[] { @"Software\RALDEVIO\Clint\setting", "SCRIPT_PATH" },
+				new[] { @"Software\RALDEVIO\Common\apifmt", "DisabledExtensions" }, new[] { @"Software\RALDEVIO\Common\apifmt", "Debug" },
+				new[] { @"Software\RALDEVIO\Common\apifmt", "DebugClint" },
+				new[] { @"SOFTWARE\Microsoft\Office\16.0\Access Connectivity Engine\Engines\Text", "Format" },
+			};
+			object[] saved = values.Select(v => Registry.LocalMachine.OpenSubKey(v[0]).GetValue(v[1])).ToArray();
+			try
+			{
+				BLEFMTAPI.DeleteInstance();
+				Action<frmActionWindow> product = f => Set(f, "textBoxSCRIPT_PRODUCT", "/opt/scripts");
+				Assert.Empty(Ok("FMTAPIUpdateClintSetting", BLEItemFMTAPISetting.GetInstance(), f => { product(f); Set(f, "textBoxSCRIPT_PATH", ""); }));
+				Assert.NotEqual("/opt/scripts", Registry.LocalMachine.OpenSubKey(values[0][0]).GetValue("SCRIPT_PRODUCT"));
+				Ok("FMTAPIUpdateClintSetting", BLEItemFMTAPISetting.GetInstance(), f => { product(f); Set(f, "textBoxSCRIPT_PATH", "/opt/a;/opt/b"); });
+				Ok("FMTAPIUpdateSetting", BLEItemFMTAPISetting.GetInstance(), f =>
+				{
+					Set(f, "textBoxDisabledExtensions", "Ebics");
+					((CheckBox)Field(f, "checkBoxDebugCFFMTMod")).Checked = true;
+					((CheckBox)Field(f, "checkBoxDebugClint")).Checked = false;
+					Set(f, "textBoxODBCSeparator", "Delimited(;)");
+				});
+
+				BLEFMTAPI.DeleteInstance();
+				Ok("FMTAPIUpdateClintSetting", BLEItemFMTAPISetting.GetInstance(), f =>
+					Assert.Equal(new[] { "/opt/scripts", "/opt/a;/opt/b" }, new[] { "textBoxSCRIPT_PRODUCT", "textBoxSCRIPT_PATH" }.Select(c => ((Control)Field(f, c)).Text)));
+				Ok("FMTAPIUpdateSetting", BLEItemFMTAPISetting.GetInstance(), f =>
+				{
+					Assert.Equal("Ebics", ((Control)Field(f, "textBoxDisabledExtensions")).Text);
+					Assert.True(((CheckBox)Field(f, "checkBoxDebugCFFMTMod")).Checked);
+					Assert.False(((CheckBox)Field(f, "checkBoxDebugClint")).Checked);
+					Assert.Equal("Delimited(;)", ((Control)Field(f, "textBoxODBCSeparator")).Text);
+				});
+				Assert.Equal("y", Registry.LocalMachine.OpenSubKey(values[3][0]).GetValue("Debug"));
+			}
+			finally
+			{
+				BLEFMTAPI.DeleteInstance();
+				for (int i = 0; i < values.Length; i++)
+				{
+					RegistryKey key = Registry.LocalMachine.CreateSubKey(values[i][0]);
+					if (saved[i] == null)
+						key.DeleteValue(values[i][1], false);
+					else
+						key.SetValue(values[i][1], saved[i]);
+				}
 			}
 		}
 	}
