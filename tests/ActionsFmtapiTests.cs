@@ -18,12 +18,8 @@ namespace Tests
 		[Fact]
 		public void FmtapiExecuteWindows()
 		{
-			const string ApiFmtKey = @"Software\RALDEVIO\Common\apifmt", NotepadKey = @"Software\Microsoft\Windows\CurrentVersion\App Paths\notepad.exe";
-			string dir = Path.Combine(Path.GetTempPath(), "actions-fmtexec-" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(dir);
-			object saved = Registry.LocalMachine.CreateSubKey(ApiFmtKey).GetValue("Store");
-			Registry.LocalMachine.CreateSubKey(ApiFmtKey).SetValue("Store", Path.Combine(dir, "store.xml"));
-			File.WriteAllText(Path.Combine(dir, "store.xml"), "<apifmt><format id='1' licence='1' name='SEPA' description='SEPA'/></apifmt>");
+			const string NotepadKey = @"Software\Microsoft\Windows\CurrentVersion\App Paths\notepad.exe";
+			string dir = FmtapiStore("actions-fmtexec-", out object saved);
 			bool notepad = Registry.LocalMachine.OpenSubKey(NotepadKey) != null;
 			if (!notepad)
 				Registry.LocalMachine.CreateSubKey(NotepadKey).SetValue("", "/bin/true");
@@ -118,12 +114,7 @@ namespace Tests
 		[Fact]
 		public void FmtapiUpdateProjectAndWork()
 		{
-			const string ApiFmtKey = @"Software\RALDEVIO\Common\apifmt";
-			string dir = Path.Combine(Path.GetTempPath(), "actions-fmtupd-" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(dir);
-			object saved = Registry.LocalMachine.CreateSubKey(ApiFmtKey).GetValue("Store");
-			Registry.LocalMachine.CreateSubKey(ApiFmtKey).SetValue("Store", Path.Combine(dir, "store.xml"));
-			File.WriteAllText(Path.Combine(dir, "store.xml"), "<apifmt><format id='1' licence='1' name='SEPA' description='SEPA'/></apifmt>");
+			string dir = FmtapiStore("actions-fmtupd-", out object saved);
 			try
 			{
 				BLEFMTAPI.DeleteInstance();

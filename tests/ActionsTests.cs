@@ -229,17 +229,26 @@ namespace Tests
 			return items.Cast<IBLEItem>().FirstOrDefault(item => (string)item.Name == name) as T;
 		}
 
+		const string ApiFmtKey = @"Software\RALDEVIO\Common\apifmt";
+
+		// A new folder whose store.xml, holding the SEPA format, the apifmt Store setting names; saved is the setting
+		// it had, which the test puts back.
+		static string FmtapiStore(string prefix, out object saved)
+		{
+			string dir = Path.Combine(Path.GetTempPath(), prefix + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dir);
+			saved = Registry.LocalMachine.CreateSubKey(ApiFmtKey).GetValue("Store");
+			Registry.LocalMachine.CreateSubKey(ApiFmtKey).SetValue("Store", Path.Combine(dir, "store.xml"));
+			File.WriteAllText(Path.Combine(dir, "store.xml"), "<apifmt><format id='1' licence='1' name='SEPA' description='SEPA'/></apifmt>");
+			return dir;
+		}
+
 		// FMTAPI: a project and a work with its task added through their windows, the work run by the conversion
 		// window on an input file, then the configuration exported and imported into an empty store.
 		[Fact]
 		public void FmtapiProjectWorkConversionExportImport()
 		{
-			const string ApiFmtKey = @"Software\RALDEVIO\Common\apifmt";
-			string dir = Path.Combine(Path.GetTempPath(), "actions-fmtapi-" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(dir);
-			object saved = Registry.LocalMachine.CreateSubKey(ApiFmtKey).GetValue("Store");
-			Registry.LocalMachine.CreateSubKey(ApiFmtKey).SetValue("Store", Path.Combine(dir, "store.xml"));
-			File.WriteAllText(Path.Combine(dir, "store.xml"), "<apifmt><format id='1' licence='1' name='SEPA' description='SEPA'/></apifmt>");
+			string dir = FmtapiStore("actions-fmtapi-", out object saved);
 			try
 			{
 				MibeVio.FMTAPI.BLEFMTAPI.DeleteInstance();
