@@ -56,11 +56,7 @@ namespace Tests
 			{
 				BLEItemNTAccount first = group.AddNTAccount("act_first", false);
 				group.AddNTAccount("act_second", false);
-				Provider provider = new ProviderSQLServer2008Native();
-				DatabaseProperties properties = provider.NewDatabaseProperties;
-				properties.Datasource = "(local)";
-				properties.InitialCatalog = "act_db";
-				BLEItemDataLink link = group.DataLinks.Add(new ProductCS(), provider, properties);
+				BLEItemDataLink link = CSLink(group);
 				BLEItemDBAccount account = link.Add("custom", new DBAccount("u1", "p1", enAuthorizationType.authDBMS));
 				account.AddReference(first);
 
@@ -134,11 +130,7 @@ namespace Tests
 				Assert.Single(Ok("DatabaseMoveNTAccount", nt, target));
 				Assert.Null(Stored("ACTTO").GetNTAccounts().Find("act_mover"));
 
-				Provider provider = new ProviderSQLServer2008Native();
-				DatabaseProperties properties = provider.NewDatabaseProperties;
-				properties.Datasource = "(local)";
-				properties.InitialCatalog = "act_db";
-				to.DataLinks.Add(new ProductCS(), provider, properties).Add("Users", new DBAccount("u1", "p1", enAuthorizationType.authDBMS));
+				CSLink(to).Add("Users", new DBAccount("u1", "p1", enAuthorizationType.authDBMS));
 				bool driven = false;
 				ShellTests.Forms forms = new ShellTests.Forms(form =>
 				{

@@ -186,6 +186,16 @@ namespace Tests
 			MibeVio.Log.BLELog.DeleteInstance();
 		}
 
+		// The group's CS data link to the database act_db of this server.
+		static BLEItemDataLink CSLink(BLEItemDataLinksGroup group)
+		{
+			Provider provider = new ProviderSQLServer2008Native();
+			DatabaseProperties properties = provider.NewDatabaseProperties;
+			properties.Datasource = "(local)";
+			properties.InitialCatalog = "act_db";
+			return group.DataLinks.Add(new ProductCS(), provider, properties);
+		}
+
 		static IDataLinksGroup Stored(string group)
 		{
 			return new CDComXDLOClass().GetRemoteXDLO().GetDLGroups().Find(group);
@@ -198,11 +208,7 @@ namespace Tests
 		{
 			BLEItemDataLinksGroup group = BLEItemDataLinksGroups.GetInstance().Add("ACTDB");
 			BLEItemNTAccount nt = group.AddNTAccount("act_nt", false);
-			Provider provider = new ProviderSQLServer2008Native();
-			DatabaseProperties properties = provider.NewDatabaseProperties;
-			properties.Datasource = "(local)";
-			properties.InitialCatalog = "act_db";
-			BLEItemDataLink link = group.DataLinks.Add(new ProductCS(), provider, properties);
+			BLEItemDataLink link = CSLink(group);
 
 			Action<frmActionWindow> account = f => ((ListView)Field(f, "listViewNTAccounts")).Items[0].Checked = true;
 			Assert.Empty(Ok("DatabaseAddDBAccount", link, account));

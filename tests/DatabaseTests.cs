@@ -46,7 +46,7 @@ namespace Tests
 		}
 
 		// The server's administration account: the Windows login of the settings.
-		static object Query(string catalog, string sql)
+		internal static object Query(string catalog, string sql)
 		{
 			DbConnection connection = UMAPIConnection.CreateAndOpenDbConnection("Provider=SQLNCLI10;Data Source=(local);Integrated Security=SSPI;", catalog, catalog != "");
 			try { return connection.CreateCommand(sql).ExecuteScalar(); }

@@ -47,11 +47,11 @@ namespace Tests
 				{
 					foreach (Form form in new ArrayList(Application.OpenForms))
 					{
-						// fields read here, not by ShellTests.Field, whose class set-up would switch the tests of other classes to its workgroup
+						// fields read by WizardsTests.Field, not by ShellTests.Field, whose class set-up would switch the tests of other classes to its workgroup
 						if (form.GetType().Name == "MessageBoxForm" && form.Visible)
 						{
-							Shown.Add((string)form.GetType().GetField("msgbox_text", Any).GetValue(form));
-							Array.Find((Button[])form.GetType().GetField("buttons", Any).GetValue(form), b => b != null).PerformClick();
+							Shown.Add((string)WizardsTests.Field(form, "msgbox_text"));
+							Array.Find((Button[])WizardsTests.Field(form, "buttons"), b => b != null).PerformClick();
 							return;
 						}
 						if (form.Visible)

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data.Common;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -11,8 +10,8 @@ using fenvatec.Wizards;
 using GarteRia;
 using MibeVio.Database;
 using remoteclient;
-using UMAPILib;
 using Xunit;
+using static Tests.DatabaseTests;
 
 namespace Tests
 {
@@ -53,11 +52,17 @@ namespace Tests
 			Application.DoEvents();
 		}
 
+		// The step the wizard shows.
+		static Step Shown(Wizard wizard)
+		{
+			return (Step)typeof(Wizard).GetProperty("Step", Any).GetValue(wizard);
+		}
+
 		// Next: the step shown after it (the same one when a check of the step stops it).
 		static Step Next(Wizard wizard)
 		{
 			Click(wizard, "linkButtonNext", "linkStepNext_LinkClicked");
-			return (Step)typeof(Wizard).GetProperty("Step", Any).GetValue(wizard);
+			return Shown(wizard);
 		}
 
 		internal static void Finish(Wizard wizard)
@@ -110,18 +115,11 @@ namespace Tests
 			return shown;
 		}
 
-		static object Query(string catalog, string sql)
-		{
-			DbConnection connection = UMAPIConnection.CreateAndOpenDbConnection("Provider=SQLNCLI10;Data Source=(local);Integrated Security=SSPI;", catalog, catalog != "");
-			try { return connection.CreateCommand(sql).ExecuteScalar(); }
-			finally { connection.Close(); }
-		}
-
 		// Product CS, the SQL Server 2008 factory, then the database step on this server, the administrator
 		// signed in as the Windows user.
 		static Step DatabaseStep(Wizard wizard)
 		{
-			Step step = (Step)typeof(Wizard).GetProperty("Step", Any).GetValue(wizard);
+			Step step = Shown(wizard);
 			Assert.IsType<StepProduct>(step);
 			ListBox products = (ListBox)Field(step, "listBoxProducts");
 			products.SelectedItem = products.Items.Cast<object>().First(p => p is ProductCS);
@@ -174,7 +172,7 @@ namespace Tests
 
 			List<string> shown = Run(new WizardWorkgroupCreation(), groups, wizard =>
 			{
-				Step step = (Step)typeof(Wizard).GetProperty("Step", Any).GetValue(wizard);
+				Step step = Shown(wizard);
 				// no name: the step stays
 				Set(step, "textBoxMandatoryWorkgroupName", "");
 				Assert.Same(step, Next(wizard));
@@ -213,7 +211,7 @@ namespace Tests
 
 			List<string> shown = Run(new WizardAddUser(), group, wizard =>
 			{
-				Step step = (Step)typeof(Wizard).GetProperty("Step", Any).GetValue(wizard);
+				Step step = Shown(wizard);
 				Check(step, "radioButtonLocalSystem", true);
 				// no account: the step stays
 				Set(step, "textBoxMandatoryLocalSystem", "");
@@ -307,7 +305,7 @@ namespace Tests
 				List<string> shown = Run(migration, null, wizard =>
 				{
 					Assert.IsType<StepXrtDsMigrationWorkgroup>(Next(wizard));
-					Step step = (Step)typeof(Wizard).GetProperty("Step", Any).GetValue(wizard);
+					Step step = Shown(wizard);
 					Assert.Equal("FVTWIZINI", ((Control)Field(step, "comboBoxMandatoryWorkgroup")).Text);
 					// no workgroup: the step stays
 					Set(step, "comboBoxMandatoryWorkgroup", "");
