@@ -182,8 +182,8 @@ namespace Tests
 			string[][] values =
 			{
 				new[] { @"Software\RALDEVIO\Clint\setting", "SCRIPT_PRODUCT" }, new[] { @"Software\RALDEVIO\Clint\setting", "SCRIPT_PATH" },
-				new[] { @"Software\RALDEVIO\Common\apifmt", "DisabledExtensions" }, new[] { @"Software\RALDEVIO\Common\apifmt", "Debug" },
-				new[] { @"Software\RALDEVIO\Common\apifmt", "DebugClint" },
+				new[] { ApiFmtKey, "DisabledExtensions" }, new[] { ApiFmtKey, "Debug" },
+				new[] { ApiFmtKey, "DebugClint" },
 				new[] { @"SOFTWARE\Microsoft\Office\16.0\Access Connectivity Engine\Engines\Text", "Format" },
 			};
 			object[] saved = values.Select(v => Registry.LocalMachine.OpenSubKey(v[0]).GetValue(v[1])).ToArray();
