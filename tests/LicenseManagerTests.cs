@@ -3,6 +3,7 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Xunit;
+using static Tests.WizardsTests;
 
 namespace Tests
 {
@@ -37,11 +38,6 @@ namespace Tests
 			{
 				timer.Stop();
 			}
-		}
-
-		static object Field(object o, string name)
-		{
-			return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
 		}
 
 		static void Call(object o, string name)
