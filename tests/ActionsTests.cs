@@ -32,7 +32,10 @@ namespace Tests
 		{
 			Registry.LocalMachine.CreateSubKey(@"SOFTWARE\RALDEVIO\XDLO").SetValue("Store", store);
 			LoggedUser.GetInstance().Login("ACTADMIN", "Secret1");
-			LoggedUser.GetInstance().CountSecurityLevel = new UMAPIOperatingMode().GetSecurityLevel();
+			// the first-run question of the security level, where the configuration store has none, answered
+			UmapiEnums.UmapiSecurityLevelEnum level = 0;
+			LoginTests.Drive(() => level = new UMAPIOperatingMode().GetSecurityLevel(), top => null);
+			LoggedUser.GetInstance().CountSecurityLevel = level;
 			BLEUMAPI.GetInstance().SetLoggedInUser(LoggedUser.GetInstance().User, LoggedUser.GetInstance().CountSecurityLevel);
 		}
 

@@ -94,7 +94,7 @@ namespace Tests
 
 		// Runs body (which shows a dialog) on a thread of its own; script is asked on each tick what to do with the
 		// form on top, and its action runs from the message loop, so that it may open further dialogs.
-		static void Drive(Action body, Func<Form, Action> script)
+		internal static void Drive(Action body, Func<Form, Action> script)
 		{
 			Exception error = null;
 			Thread thread = new Thread(() =>

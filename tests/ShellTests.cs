@@ -92,14 +92,7 @@ namespace Tests
 		static frmMain Run(Forms forms)
 		{
 			frmMain main = Fresh();
-			try
-			{
-				Application.Run(main);
-			}
-			catch (ObjectDisposedException)
-			{
-				// Mono: the window was closed by Application.Exit inside its Load, before the loop showed it.
-			}
+			Application.Run(main);
 			forms.Stop();
 			Application.DoEvents();
 			return main;

@@ -75,7 +75,11 @@ namespace fenvatec
 				string[] v = value.Split(',');
 				Rectangle bounds = new Rectangle(int.Parse(v[0]), int.Parse(v[1]), int.Parse(v[2]), int.Parse(v[3]));
 				if (bounds.Width > 0 && bounds.Height > 0)
+				{
+					// the saved place wins over the form's start position
+					form.StartPosition = FormStartPosition.Manual;
 					form.Bounds = bounds;
+				}
 				if (v.Length > 4 && v[4] == FormWindowState.Maximized.ToString())
 					form.WindowState = FormWindowState.Maximized;
 			}

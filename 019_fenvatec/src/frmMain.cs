@@ -551,6 +551,18 @@ namespace fenvatec
     }
 	
 	/// <summary>
+	/// A startup step that ended the program with Application.Exit leaves the form disposed while it
+	/// is still minimized; Mono reads the handle of a form shown in any other state, so it is put back
+	/// to normal and Application.Run ends quietly, as on Windows.
+	/// </summary>
+	protected override void OnLoad(EventArgs e)
+	{
+      base.OnLoad(e);
+      if (IsDisposed)
+        WindowState = FormWindowState.Normal;
+	}
+
+	/// <summary>
 	/// Application.Exit only starts shutdown, so every caller returns right after this call to skip
 	/// the rest of its startup step.
 	/// </summary>
