@@ -1,7 +1,7 @@
 using System.Data;
-using System.IO;
-using System.Xml;
+using System.Linq;
 using log4net;
+using log4net.Appender;
 using MibeVio.Log;
 using Xunit;
 
@@ -9,30 +9,18 @@ namespace Tests
 {
 	public class LogViewsTests
 	{
-		// Configures log4net as a program's configuration would: one FileAppender with XmlLayout per
-		// appender name, fed by its own logger.
-		static string[] Configure(string dir, params string[] appenders)
+		// The events of this run among those a log file already holds.
+		static DataRow[] Run(DataTable events, string run)
 		{
-			string xml = "<log4net>";
-			string[] files = new string[appenders.Length];
-			for (int i = 0; i < appenders.Length; i++)
-			{
-				files[i] = Path.Combine(dir, appenders[i] + ".log");
-				xml += "<appender name=\"" + appenders[i] + "\" type=\"log4net.Appender.FileAppender\"><file value=\"" + files[i] + "\"/>"
-					+ "<lockingModel type=\"log4net.Appender.FileAppender+MinimalLock\"/><layout type=\"log4net.Layout.XmlLayout\"/></appender>"
-					+ "<logger name=\"Tests.LogViews." + appenders[i] + "\" additivity=\"false\"><level value=\"ALL\"/><appender-ref ref=\"" + appenders[i] + "\"/></logger>";
-			}
-			XmlDocument doc = new XmlDocument();
-			doc.LoadXml(xml + "</log4net>");
-			log4net.Config.XmlConfigurator.Configure(doc.DocumentElement);
-			return files;
+			return events.Rows.Cast<DataRow>().Where(r => ((string)r["message"]).EndsWith(run)).ToArray();
 		}
 
 		[Fact]
 		public void EachLogSourceReadsItsAppenderFileAndOpensAnother()
 		{
-			string dir = Path.Combine(Path.GetTempPath(), "logviews-" + System.Guid.NewGuid());
-			Directory.CreateDirectory(dir);
+			// log4net set up as in the program, by GarteRia's first logger, from the GarteRia.dll.config beside GarteRia.dll.
+			GarteRia.Log.GetLogger(typeof(LogViewsTests));
+			string run = " " + System.Guid.NewGuid();
 			// Each source reads its file once: a fresh BLELog, as in a new process.
 			BLELog.DeleteInstance();
 			BLELog ble = BLELog.GetInstance();
@@ -40,31 +28,33 @@ namespace Tests
 				ble.XDLOClientLog, ble.RALDEVIOProtLog, ble.FMTAPILog, ble.DBInstLog, ble.GarteRiaLog };
 			string[] appenders = { "FenvatecAppender", "UMAPIAppender", "RaldevioLibAppender", "XDLOSvcAppender", "XDLOAppender",
 				"XDLOClientAppender", "RALDEVIOProtAppender", "FmtAPIAppender", "DatabaseAppender", "GarteRiaAppender" };
-			Configure(dir, appenders);
-			string other = Configure(dir, "OtherLogAppender")[0];
-			LogManager.GetLogger("Tests.LogViews.OtherLogAppender").Warn("event of another file");
+			// The logger the configuration sends to each appender.
+			string[] loggers = { "fenvatec.frmMain", "UMAPILib.Tracer", "xcLib.Tracer", "xcLib.Tracer", "xcLib.Tracer",
+				"xcLib.Tracer", "xcLib.Tracer", "xcLib.Tracer", "MibeVio.Database.History", "GarteRia.Login" };
+			foreach (string logger in loggers.Distinct())
+			{
+				LogManager.GetLogger(logger).Info("started " + logger + run);
+				LogManager.GetLogger(logger).Error("failed " + logger + run);
+			}
 
 			for (int i = 0; i < sources.Length; i++)
 			{
-				ILog log = LogManager.GetLogger("Tests.LogViews." + appenders[i]);
-				log.Info("started " + appenders[i]);
-				log.Error("failed " + appenders[i]);
+				DataRow[] events = Run(sources[i].Events, run);
 
-				DataTable events = sources[i].Events;
+				Assert.Equal(2, events.Length);
+				Assert.Equal("INFO", events[0]["level"]);
+				Assert.Equal("ERROR", events[1]["level"]);
+				Assert.Equal("failed " + loggers[i] + run, events[1]["message"]);
+				Assert.False(string.IsNullOrEmpty((string)events[0]["timestamp"]));
 
-				Assert.Equal(2, events.Rows.Count);
-				Assert.Equal("INFO", events.Rows[0]["level"]);
-				Assert.Equal("ERROR", events.Rows[1]["level"]);
-				Assert.Equal("failed " + appenders[i], events.Rows[1]["message"]);
-				Assert.False(string.IsNullOrEmpty((string)events.Rows[0]["timestamp"]));
-
+				// The next source's file, opened by name.
+				int next = (i + 1) % sources.Length;
 				bool notified = false;
 				sources[i].StateChanged += delegate { notified = true; };
-				sources[i].OpenFile(other);
+				sources[i].OpenFile(((FileAppender)Util.Appender.GetLog4NetAppenderByName(appenders[next])).File);
 
 				Assert.True(notified);
-				Assert.Equal("WARN", sources[i].Events.Rows[0]["level"]);
-				Assert.Equal("event of another file", sources[i].Events.Rows[0]["message"]);
+				Assert.Equal("started " + loggers[next] + run, Run(sources[i].Events, run)[0]["message"]);
 			}
 		}
 	}

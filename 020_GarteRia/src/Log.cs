@@ -31,7 +31,7 @@ namespace GarteRia
 		private static void Configure()
 		{
 			string currentPath = Assembly.GetExecutingAssembly().GetName().CodeBase+".config";
-			currentPath = currentPath.Replace("file:///","");
+			currentPath = new Uri(currentPath).LocalPath;
 			FileInfo fileConfig = null;
 			try
 			{
