@@ -99,6 +99,33 @@ namespace Tests
 			}
 		}
 
+		// The shipped CS product data merged into a store by the call of the product-data import (ProductDataCS), then
+		// a project added under its product CS through the add-project window and read back from the store.
+		[Fact]
+		public void FmtapiProjectAddedUnderTheShippedProduct()
+		{
+			string dir = FmtapiStore("actions-fmtcs-", out object saved);
+			try
+			{
+				new CFFMTMODLib.CFFmtRunClass().FMTImportEx(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../013_MibeVioDatabase/dbms/import/en/apifmt.xml"), 1, "CS");
+				BLEFMTAPI.DeleteInstance();
+				Assert.Empty(Ok("FMTAPIAddProject", Named<BLEItemFMTAPIProduct>(BLEFMTAPI.GetInstance().Products, "CS"), f =>
+				{
+					Set(f, "textBoxMandatoryName", "PAY");
+					ComboBox formats = (ComboBox)Field(f, "comboBoxFormats");
+					formats.SelectedIndex = formats.FindStringExact("SEPA");
+				}));
+				BLEFMTAPI.DeleteInstance();
+				Assert.NotNull(Named<BLEItemFMTAPIProject>(Named<BLEItemFMTAPIProduct>(BLEFMTAPI.GetInstance().Products, "CS"), "PAY"));
+			}
+			finally
+			{
+				BLEFMTAPI.DeleteInstance();
+				Registry.LocalMachine.CreateSubKey(ApiFmtKey).SetValue("Store", saved ?? "");
+				Directory.Delete(dir, true);
+			}
+		}
+
 		// Opens the helper window that the link of the action window shows beside it, lets tick set its boxes and
 		// validates it, as its validate picture does.
 		static void Helper<T>(frmActionWindow form, string link, Action<T> tick) where T : fenvatec.UserAssistanceWindows.UserAssistanceWindow

@@ -79,10 +79,15 @@ namespace CFFMTMODLib
 
 		private static XmlElement Add(XmlNode parent, string tag)
 		{
+			return NewId((XmlElement)parent.AppendChild(parent.OwnerDocument.CreateElement(tag)));
+		}
+
+		// Gives the element the next ID of its kind in the store.
+		private static XmlElement NewId(XmlElement added)
+		{
 			int id = 0;
-			foreach (XmlElement e in parent.OwnerDocument.SelectNodes("//" + tag))
+			foreach (XmlElement e in added.OwnerDocument.SelectNodes("//" + added.Name))
 				id = Math.Max(id, Descr.Int(e, "id"));
-			XmlElement added = (XmlElement)parent.AppendChild(parent.OwnerDocument.CreateElement(tag));
 			added.SetAttribute("id", (id + 1).ToString());
 			return added;
 		}
@@ -342,12 +347,15 @@ namespace CFFMTMODLib
 		}
 
 		// Finds the element of the same name under the parent, or adds one, and copies the attributes
-		// but the ID; returns it. The mode is not used by the stand-in.
+		// but the ID; where the file gives an ID, the element has one of the store (an element that a
+		// file without it added takes one). Returns it. The mode is not used by the stand-in.
 		private static XmlElement Merge(XmlNode parent, XmlElement from)
 		{
 			XmlElement e = Find(parent, from.Name, "name", from.GetAttribute("name"));
 			if (e == null)
-				e = from.HasAttribute("id") ? Add(parent, from.Name) : (XmlElement)parent.AppendChild(parent.OwnerDocument.CreateElement(from.Name));
+				e = (XmlElement)parent.AppendChild(parent.OwnerDocument.CreateElement(from.Name));
+			if (from.HasAttribute("id") && !e.HasAttribute("id"))
+				NewId(e);
 			foreach (XmlAttribute attribute in from.Attributes)
 				if (attribute.Name != "id")
 					e.SetAttribute(attribute.Name, attribute.Value);
