@@ -136,6 +136,8 @@ namespace fenvatec.utils
 			DataSet DataSetObject = new DataSet();
 			try
 			{
+				// Without OLE DB the string's builder throws before a connection is made, whose finalizer would throw.
+				new OleDbConnectionStringBuilder(OdbcTextConnectString);
 				OleDbConnection OdbcTextConnect = new OleDbConnection(OdbcTextConnectString);
 				OleDbDataAdapter OdbcBasicSelect = new OleDbDataAdapter(OdbcBasicSelectString, OdbcTextConnect);
 				OdbcBasicSelect.Fill(DataSetObject);
