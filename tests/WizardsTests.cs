@@ -256,6 +256,23 @@ namespace Tests
 			Assert.Equal("Administration", Query("fvt_wizcheck", "SELECT DESCRIPTION FROM UM_PROD_FUNCTION WHERE PRODUCT = 'CS' AND FUNCTION_CODE = 600"));
 			// its first users: the signed-in account and SUPPORT, administrators
 			Assert.Equal(2L, Convert.ToInt64(Query("fvt_wizcheck", "SELECT COUNT(*) FROM UM_USER_PROFILES WHERE PROFILE_CODE = 'Administrators'")));
+
+			// that account signed in to the workgroup: Home lists the views of FMTAPI, Fentelin and UMAPI
+			Dispose();
+			LoggedUser.GetInstance().Login(LoggedUser.GetInstance().NTAccount, "");
+			typeof(frmMain).GetField("instance", Any).SetValue(null, null);
+			frmMain main = frmMain.GetInstance();
+			typeof(frmMain).GetField("loginType", Any).SetValue(main, enumLoginType.WorkgroupAdministration);
+			typeof(frmMain).GetMethod("LoadMibeVio", Any).Invoke(main, null);
+			fenvatec.WorkingWindow.WorkingWindow home = (fenvatec.WorkingWindow.WorkingWindow)Field(main, "workingWindowHome");
+			home.LoadWorkingWindow();
+			List<string> links = new List<string>();
+			foreach (string bar in new[] { "navBarControl1", "navBarControl2" })
+				foreach (DevExpress.XtraNavBar.NavBarGroup group in ((DevExpress.XtraNavBar.NavBarControl)Field(home, bar)).Groups)
+					links.AddRange(group.ItemLinks.Cast<DevExpress.XtraNavBar.NavBarItemLink>().Select(l => l.Item.Name));
+			foreach (MibeVio.Types.IBLE ble in new MibeVio.Types.IBLE[] { MibeVio.FMTAPI.BLEFMTAPI.GetInstance(), MibeVio.Fentelin.BLEFentelin.GetInstance(), MibeVio.UMAPI.BLEUMAPI.GetInstance() })
+				foreach (MibeVio.Types.BLEView view in ble.Views)
+					Assert.Contains(view.Name, links);
 		}
 
 		// The same for each data link of a workgroup.
