@@ -60,7 +60,9 @@ namespace Tests
 				logged.Product = "CS";
 				logged.Component = "Tests";
 				logged.Login("VIEWS", "Views1");
-				ble.User = logged.User;
+				// The program starts on this database: its users are not read yet.
+				BLEUMAPI.DeleteInstance();
+				BLEUMAPI.GetInstance().User = logged.User;
 
 				// A new main window and new views, whatever an earlier test left behind.
 				foreach (Type type in typeof(frmMain).Assembly.GetTypes())
@@ -124,6 +126,14 @@ namespace Tests
 			Node(Field<BLEItemTreeView>(view, "profilesTreeView"), "VIEWS_ADMIN").Checked = true;
 			Assert.Contains("UMAPIUpdatePermissions", Actions());
 			Assert.Contains("UMAPIDeleteProfile", Actions());
+		}
+
+		[Fact]
+		public void UmapiUsersListsEachUserOnce()
+		{
+			WorkingWindow view = Open("MibeVio.UMAPI.BLEViewUMAPIUsers");
+
+			Assert.Equal(new[] { "VIEWS" }, Field<BLEItemTreeView>(view, "usersTreeView").Nodes.Cast<BLEItemTreeNode>().Select(node => (string)node.Item.Name));
 		}
 
 		[Fact]

@@ -36,6 +36,8 @@ namespace MibeVio.UMAPI
                 users = new BLEItemUMAPIUsers(key);
                 users.profileCode = profileCode;
                 users.profileKind = profileKind;
+                // Read when made, as the profiles are: a view that hooks ItemAdded and then walks the users sees each once.
+                users.CheckIsCollectionInitialized();
                 ble.Register(users);
             }
             return users;
