@@ -79,38 +79,55 @@ namespace Tests
 			}
 		}
 
-		// Databases: the prompt for a DB account without its password, as frmMain joins it to DBAccount; its OK
-		// stays disabled while the two passwords differ.
+		// Databases: a DBMS login added to a data link whose dba account has no password: the script that creates the
+		// login asks it through the prompt frmMain joins to DBAccount (its OK disabled while the two passwords differ)
+		// and runs with what is typed there.
 		[Fact]
 		public void DatabaseNewDBUserPrompt()
 		{
 			System.Reflection.MethodInfo saved = DBAccount.frmNewDBUserExecute;
 			DBAccount.frmNewDBUserExecute = typeof(fenvatec.frmMain).Assembly.GetType("fenvatec.ActionWindows.frmActionWindowDatabaseNewDBUser").GetMethod("Execute");
-			DBAccount account = new DBAccount("act_login", "", enAuthorizationType.DBMS);
+			Microsoft.Win32.RegistryKey server = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\RALDEVIO\DBServer");
+			BLEItemDataLinksGroup group = BLEItemDataLinksGroups.GetInstance().Add("ACTPROMPT");
 			bool? differing = null;
 			ShellTests.Forms forms = new ShellTests.Forms(form =>
 			{
-				if (form is frmActionWindow && differing == null)
+				if (form is fenvatec.ActionWindows.frmActionWindowDatabaseNewDBUser && differing == null)
 				{
-					Set((frmActionWindow)form, "textBoxMandatoryPassword", "secret");
-					Set((frmActionWindow)form, "textBoxMandatoryPasswordCheck", "secreT");
+					Set((frmActionWindow)form, "textBoxMandatoryPassword", (string)server.GetValue("Password"));
+					Set((frmActionWindow)form, "textBoxMandatoryPasswordCheck", "other");
 					differing = ((Control)Field(form, "linkLabelOK")).Enabled;
-					Set((frmActionWindow)form, "textBoxMandatoryPasswordCheck", "secret");
+					Set((frmActionWindow)form, "textBoxMandatoryPasswordCheck", (string)server.GetValue("Password"));
 					// clicked from the window's loop, not from the timer that answers the message boxes
 					form.BeginInvoke(new Action(() => typeof(frmActionWindow).GetMethod("linkLabelOK_LinkClicked", Any).Invoke(form, new object[] { null, null })));
 				}
 			});
 			try
 			{
-				Assert.Equal("act_login", account.ActualName);
+				Provider provider = new ProviderSQLServer2008Native();
+				DatabaseProperties properties = provider.NewDatabaseProperties;
+				properties.Datasource = "(local)";
+				properties.InitialCatalog = "actions_test";
+				properties.ServerVersion = "10";
+				BLEItemDataLink link = group.DataLinks.Add(new ProductCS(), provider, properties);
+				link.Add("dba", new DBAccount((string)server.GetValue("User"), "", enAuthorizationType.DBMS));
+				Ok("DatabaseAddDBAccount", link, f =>
+				{
+					((RadioButton)Field(f, "radioButtonDBMSAuthentication")).Checked = true;
+					((fenvatec.Controls.ComboBoxMandatory)Field(f, "comboBoxMandatoryName")).Text = "custom";
+					Set(f, "textBoxMandatoryUser", "act_prompt");
+					Set(f, "textBoxPassword", "p1");
+				});
+				Assert.False(differing);
+				Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM mysql.user WHERE User = ?", "act_prompt")));
 			}
 			finally
 			{
 				forms.Stop();
 				DBAccount.frmNewDBUserExecute = saved;
+				group.Remove();
+				Scalar("DROP USER IF EXISTS act_prompt");
 			}
-			Assert.False(differing);
-			Assert.Equal("secret", account.Password);
 		}
 
 		// Databases: an NT account moved to another workgroup through the add-user wizard, whose database access

@@ -201,29 +201,31 @@ namespace Tests
 			return new CDComXDLOClass().GetRemoteXDLO().GetDLGroups().Find(group);
 		}
 
-		// Databases: a DB account added with a reference to an NT account, the reference, the account, the NT
-		// account, the data link and the workgroup deleted, each seen in the data-link service.
+		// Databases: a DB account added with references to two NT accounts, a reference, an NT account with its
+		// reference, the account, the data link and the workgroup deleted, each seen in the data-link service.
 		[Fact]
 		public void DatabaseAccountsLinksAndWorkgroup()
 		{
 			BLEItemDataLinksGroup group = BLEItemDataLinksGroups.GetInstance().Add("ACTDB");
-			BLEItemNTAccount nt = group.AddNTAccount("act_nt", false);
+			group.AddNTAccount("act_nt", false);
+			BLEItemNTAccount other = group.AddNTAccount("act_other", false);
 			BLEItemDataLink link = CSLink(group);
 
-			Action<frmActionWindow> account = f => ((ListView)Field(f, "listViewNTAccounts")).Items[0].Checked = true;
+			Action<frmActionWindow> account = f => { foreach (ListViewItem item in ((ListView)Field(f, "listViewNTAccounts")).Items) item.Checked = true; };
 			Assert.Empty(Ok("DatabaseAddDBAccount", link, account));
 			Assert.Null(link.Find("custom"));
 			Ok("DatabaseAddDBAccount", link, f => { account(f); ((fenvatec.Controls.ComboBoxMandatory)Field(f, "comboBoxMandatoryName")).Text = "custom"; });
 			IDBAccount stored = Stored("ACTDB").GetDataLinks().Find("CS").GetDBAccounts().Find("custom");
-			Assert.Equal("act_nt", stored.GetReferences()[1].Name);
+			Assert.Equal(new[] { "act_nt", "act_other" }, stored.GetReferences().Cast<INTAccount>().Select(r => r.Name).OrderBy(n => n));
 
 			BLEItemDBAccount dbAccount = (BLEItemDBAccount)link.Find("custom");
 			Ok("DatabaseDeleteReference", dbAccount.Find("act_nt"), f => { });
+			Assert.Equal(1, Stored("ACTDB").GetDataLinks().Find("CS").GetDBAccounts().Find("custom").GetReferences().Count);
+			Ok("DatabaseDeleteNTAccount", other, f => { });
+			Assert.Equal(1, Stored("ACTDB").GetNTAccounts().Count);
 			Assert.Equal(0, Stored("ACTDB").GetDataLinks().Find("CS").GetDBAccounts().Find("custom").GetReferences().Count);
 			Ok("DatabaseDeleteDBAccount", dbAccount, f => { });
 			Assert.Null(Stored("ACTDB").GetDataLinks().Find("CS").GetDBAccounts().Find("custom"));
-			Ok("DatabaseDeleteNTAccount", nt, f => { });
-			Assert.Equal(0, Stored("ACTDB").GetNTAccounts().Count);
 			Ok("DatabaseDeleteDataLink", link, f => { });
 			Assert.Null(Stored("ACTDB").GetDataLinks().Find("CS"));
 			Ok("DatabaseDeleteDataLinksGroup", group, f => { });

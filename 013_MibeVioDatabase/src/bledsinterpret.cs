@@ -275,7 +275,7 @@ namespace MibeVio.Database
 
 		public override string GetCommandLine(DatabaseProperties databaseProperties, DBAccount dbAccount, string script, string outFile)
 		{
-			string login = dbAccount == null || dbAccount.LoginSecure ? "-E" : String.Format("-U \"{0}\" -P \"{1}\"", dbAccount.Name, dbAccount.Password);
+			string login = dbAccount == null || dbAccount.LoginSecure ? "-E" : String.Format("-U \"{0}\" -P \"{1}\"", dbAccount.ActualName, dbAccount.ActualPassword);
 			string database = String.IsNullOrEmpty(databaseProperties.InitialCatalog) ? "" : String.Format(" -d \"{0}\"", databaseProperties.InitialCatalog);
 			return String.Format("-S \"{0}\"{1} {2} -b -i \"{3}\" -o \"{4}\"", databaseProperties.Datasource, database, login, script, outFile);
 		}

@@ -86,9 +86,15 @@ namespace remoteclient
             return store;
         }
 
-        // Written beside the store, then put in its place, so that no program reads a half-written file.
+        // Written beside the store, then put in its place, so that no program reads a half-written file. The references
+        // to an NT account that no workgroup holds any more (removed alone or with its workgroup) go with it: the
+        // callers that remove one drop them from their own items only (MibeVio.Database BLEItemNTAccount.Remove).
         internal void Save()
         {
+            foreach (XDLOGroup group in Groups)
+                foreach (XDLOLink link in group.DataLinks)
+                    foreach (XDLODBAccount account in link.DBAccounts)
+                        account.References.RemoveAll(r => !Groups.Exists(g => g.FindNT(r.Name) != null));
             lock (serializer)
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(path));
