@@ -28,6 +28,8 @@ namespace Tests
 			public Session()
 			{
 				UmapiDatabase.Create();
+				// the data-link service read afresh from this store, whatever workgroups an earlier class loaded
+				typeof(MibeVio.Database.BLEDatabase).GetField("ble", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 				string functions = Path.GetTempFileName();
 				File.WriteAllText(functions, "<functions product=\"CS\"><function code=\"10000\" description=\"Security\" order=\"1\" node=\"1\"/>"
 					+ string.Concat(Enumerable.Range(10001, 22).Select(code => "<function code=\"" + code + "\" parent=\"" + (code == 10018 ? 10017 : 10000)
