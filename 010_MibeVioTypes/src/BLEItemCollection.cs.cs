@@ -142,7 +142,7 @@ namespace MibeVio.Types
 				dictionary.Remove((string)itemToRemove.Key);
 				for (int i=0; i<Count; i++)
 				{
-					if (this[i].Key == itemToRemove.Key)
+					if (((IBLEItem) items[i]).Key == itemToRemove.Key)
 					{
 						items.RemoveAt(i);
 						itemToRemove.KeyChanged -= new KeyChangedHandler(ItemKeyChanged);
@@ -216,10 +216,11 @@ namespace MibeVio.Types
 			{
 				while(items.Count > 0)
 				{
-					IBLEItem item = this[0];
-					if (this[0] is IBLEItemCollection)
+					// The items held, without reading the collection first: what it stands for may be gone already.
+					IBLEItem item = (IBLEItem) items[0];
+					if (item is IBLEItemCollection)
 					{
-						((IBLEItemCollection) this[0]).Delete();
+						((IBLEItemCollection) item).Delete();
 					}
 					else
 					{
