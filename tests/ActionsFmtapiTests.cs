@@ -227,5 +227,132 @@ namespace Tests
 				}
 			}
 		}
+
+		// FMTAPI products: a product added (an empty name refused), its description updated (an empty one refused)
+		// and the product deleted through their windows, each read back from the store.
+		[Fact]
+		public void FmtapiAddUpdateDeleteProduct()
+		{
+			string dir = FmtapiStore("actions-fmtprd-", out object saved);
+			try
+			{
+				BLEFMTAPI.DeleteInstance();
+				Func<BLEItemFMTAPIProduct> stored = () => { BLEFMTAPI.DeleteInstance(); return Named<BLEItemFMTAPIProduct>(BLEFMTAPI.GetInstance().Products, "PRD"); };
+				Action<frmActionWindow> description = f => Set(f, "textBoxDescription", "payments");
+				Assert.Empty(Ok("FMTAPIAddProduct", BLEFMTAPI.GetInstance().Products, description));
+				Assert.Null(stored());
+				Ok("FMTAPIAddProduct", BLEFMTAPI.GetInstance().Products, f => { description(f); Set(f, "textBoxMandatoryName", "PRD"); });
+				Assert.Equal("payments", (string)stored().Description);
+
+				Assert.Empty(Ok("FMTAPIUpdateProduct", stored(), f => Set(f, "textBoxMandatoryDescription", "")));
+				Ok("FMTAPIUpdateProduct", stored(), f => Set(f, "textBoxMandatoryDescription", "cards"));
+				Assert.Equal("cards", (string)stored().Description);
+
+				Ok("FMTAPIDeleteProduct", stored(), f => { });
+				Assert.Null(stored());
+			}
+			finally
+			{
+				BLEFMTAPI.DeleteInstance();
+				Registry.LocalMachine.CreateSubKey(ApiFmtKey).SetValue("Store", saved ?? "");
+				Directory.Delete(dir, true);
+			}
+		}
+
+		// FMTAPI families: a family added (an empty name refused), its description updated (an empty one refused)
+		// and the family deleted through their windows, each read back from the store.
+		[Fact]
+		public void FmtapiAddUpdateDeleteFamily()
+		{
+			string dir = FmtapiStore("actions-fmtfam-", out object saved);
+			try
+			{
+				BLEFMTAPI.DeleteInstance();
+				Func<BLEItemFMTAPIFamily> stored = () => { BLEFMTAPI.DeleteInstance(); return Named<BLEItemFMTAPIFamily>(BLEFMTAPI.GetInstance().Families, "FAM"); };
+				Action<frmActionWindow> description = f => Set(f, "textBoxDescription", "transfers");
+				Assert.Empty(Ok("FMTAPIAddFamily", BLEFMTAPI.GetInstance().Families, description));
+				Assert.Null(stored());
+				Ok("FMTAPIAddFamily", BLEFMTAPI.GetInstance().Families, f => { description(f); Set(f, "textBoxMandatoryName", "FAM"); });
+				Assert.Equal("transfers", (string)stored().Description);
+
+				Assert.Empty(Ok("FMTAPIUpdateFamily", stored(), f => Set(f, "textBoxMandatoryDescription", "")));
+				Ok("FMTAPIUpdateFamily", stored(), f => Set(f, "textBoxMandatoryDescription", "debits"));
+				Assert.Equal("debits", (string)stored().Description);
+
+				Ok("FMTAPIDeleteFamily", stored(), f => { });
+				Assert.Null(stored());
+			}
+			finally
+			{
+				BLEFMTAPI.DeleteInstance();
+				Registry.LocalMachine.CreateSubKey(ApiFmtKey).SetValue("Store", saved ?? "");
+				Directory.Delete(dir, true);
+			}
+		}
+
+		// FMTAPI projects and works: a work, then its project with the other work, deleted through their windows as
+		// the Add work window leaves them (their tasks not read back); each leaves its owner and the store.
+		[Fact]
+		public void FmtapiDeleteProjectAndWork()
+		{
+			string dir = FmtapiStore("actions-fmtdel-", out object saved);
+			string store = Path.Combine(dir, "store.xml");
+			try
+			{
+				BLEFMTAPI.DeleteInstance();
+				BLEFMTAPI ble = BLEFMTAPI.GetInstance();
+				ble.Products.AddProduct("PRD", "");
+				ble.Families.AddFamily("FAM1", "first");
+				BLEItemFMTAPIProduct product = Named<BLEItemFMTAPIProduct>(ble.Products, "PRD");
+				product.AddProject("PAY", "", Named<BLEItemFMTAPIFamily>(ble.Families, "FAM1").Id, 1, 0);
+				BLEItemFMTAPIProject project = Named<BLEItemFMTAPIProject>(product, "PAY");
+				project.AddWork("CONV", "", "clint.exe", 128).AddTask("conv1.cli");
+				project.AddWork("VISU", "", "clint.exe", 32).AddTask("visu1.cli");
+
+				Ok("FMTAPIDeleteWork", Named<BLEItemFMTAPIWork>(project, "CONV"), f => { });
+				Assert.Null(Named<BLEItemFMTAPIWork>(project, "CONV"));
+				Assert.DoesNotContain("\"CONV\"", File.ReadAllText(store));
+				Assert.Contains("\"VISU\"", File.ReadAllText(store));
+
+				Ok("FMTAPIDeleteProject", project, f => { });
+				Assert.Null(Named<BLEItemFMTAPIProject>(product, "PAY"));
+				Assert.DoesNotContain("\"PAY\"", File.ReadAllText(store));
+			}
+			finally
+			{
+				BLEFMTAPI.DeleteInstance();
+				Registry.LocalMachine.CreateSubKey(ApiFmtKey).SetValue("Store", saved ?? "");
+				Directory.Delete(dir, true);
+			}
+		}
+
+		// FMTAPI DTS settings: the workgroup (mandatory) saved by its window and read back by it from a fresh setting
+		// item; the setting put back.
+		[Fact]
+		public void FmtapiDtsSetting()
+		{
+			const string DtsKey = @"Software\RALDEVIO\DTS";
+			object saved = Registry.LocalMachine.CreateSubKey(DtsKey).GetValue("WebServerWorkGroup");
+			try
+			{
+				BLEFMTAPI.DeleteInstance();
+				Assert.Empty(Ok("FMTAPIUpdateDTSSetting", BLEItemFMTAPISetting.GetInstance(), f => Set(f, "textBoxMandatoryWorkGroup", "")));
+				Assert.Equal(saved, Registry.LocalMachine.OpenSubKey(DtsKey).GetValue("WebServerWorkGroup"));
+				Ok("FMTAPIUpdateDTSSetting", BLEItemFMTAPISetting.GetInstance(), f => Set(f, "textBoxMandatoryWorkGroup", "ACTDTS"));
+
+				BLEFMTAPI.DeleteInstance();
+				Ok("FMTAPIUpdateDTSSetting", BLEItemFMTAPISetting.GetInstance(), f =>
+					Assert.Equal("ACTDTS", ((Control)Field(f, "textBoxMandatoryWorkGroup")).Text));
+			}
+			finally
+			{
+				BLEFMTAPI.DeleteInstance();
+				RegistryKey key = Registry.LocalMachine.CreateSubKey(DtsKey);
+				if (saved == null)
+					key.DeleteValue("WebServerWorkGroup", false);
+				else
+					key.SetValue("WebServerWorkGroup", saved);
+			}
+		}
 	}
 }
