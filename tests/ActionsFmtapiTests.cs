@@ -1,9 +1,11 @@
 using System;
+using System.Collections;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using fenvatec.ActionWindow;
 using MibeVio.FMTAPI;
+using MibeVio.Types;
 using Microsoft.Win32;
 using Xunit;
 using static Tests.WizardsTests;
@@ -255,58 +257,38 @@ namespace Tests
 			}
 		}
 
-		// FMTAPI products: a product added (an empty name refused), its description updated (an empty one refused)
-		// and the product deleted through their windows, each read back from the store.
+		// FMTAPI products and families: one added (an empty name refused), its description updated (an empty one
+		// refused) and deleted through their windows, each read back from the store.
 		[Fact]
 		public void FmtapiAddUpdateDeleteProduct()
 		{
-			string dir = FmtapiStore("actions-fmtprd-", out object saved);
-			try
-			{
-				BLEFMTAPI.DeleteInstance();
-				Func<BLEItemFMTAPIProduct> stored = () => { BLEFMTAPI.DeleteInstance(); return Named<BLEItemFMTAPIProduct>(BLEFMTAPI.GetInstance().Products, "PRD"); };
-				Action<frmActionWindow> description = f => Set(f, "textBoxDescription", "payments");
-				Assert.Empty(Ok("FMTAPIAddProduct", BLEFMTAPI.GetInstance().Products, description));
-				Assert.Null(stored());
-				Ok("FMTAPIAddProduct", BLEFMTAPI.GetInstance().Products, f => { description(f); Set(f, "textBoxMandatoryName", "PRD"); });
-				Assert.Equal("payments", (string)stored().Description);
-
-				Assert.Empty(Ok("FMTAPIUpdateProduct", stored(), f => Set(f, "textBoxMandatoryDescription", "")));
-				Ok("FMTAPIUpdateProduct", stored(), f => Set(f, "textBoxMandatoryDescription", "cards"));
-				Assert.Equal("cards", (string)stored().Description);
-
-				Ok("FMTAPIDeleteProduct", stored(), f => { });
-				Assert.Null(stored());
-			}
-			finally
-			{
-				BLEFMTAPI.DeleteInstance();
-				Registry.LocalMachine.CreateSubKey(ApiFmtKey).SetValue("Store", saved ?? "");
-				Directory.Delete(dir, true);
-			}
+			AddUpdateDelete<BLEItemFMTAPIProduct>("Product", ble => ble.Products, product => product.Description);
 		}
 
-		// FMTAPI families: a family added (an empty name refused), its description updated (an empty one refused)
-		// and the family deleted through their windows, each read back from the store.
 		[Fact]
 		public void FmtapiAddUpdateDeleteFamily()
 		{
-			string dir = FmtapiStore("actions-fmtfam-", out object saved);
+			AddUpdateDelete<BLEItemFMTAPIFamily>("Family", ble => ble.Families, family => family.Description);
+		}
+
+		static void AddUpdateDelete<T>(string kind, Func<BLEFMTAPI, IBLEItem> items, Func<T, BLEItemProperty> descriptionOf) where T : class, IBLEItem
+		{
+			string dir = FmtapiStore("actions-fmt" + kind + "-", out object saved);
 			try
 			{
 				BLEFMTAPI.DeleteInstance();
-				Func<BLEItemFMTAPIFamily> stored = () => { BLEFMTAPI.DeleteInstance(); return Named<BLEItemFMTAPIFamily>(BLEFMTAPI.GetInstance().Families, "FAM"); };
-				Action<frmActionWindow> description = f => Set(f, "textBoxDescription", "transfers");
-				Assert.Empty(Ok("FMTAPIAddFamily", BLEFMTAPI.GetInstance().Families, description));
+				Func<T> stored = () => { BLEFMTAPI.DeleteInstance(); return Named<T>((IEnumerable)items(BLEFMTAPI.GetInstance()), "NEW"); };
+				Action<frmActionWindow> description = f => Set(f, "textBoxDescription", "payments");
+				Assert.Empty(Ok("FMTAPIAdd" + kind, items(BLEFMTAPI.GetInstance()), description));
 				Assert.Null(stored());
-				Ok("FMTAPIAddFamily", BLEFMTAPI.GetInstance().Families, f => { description(f); Set(f, "textBoxMandatoryName", "FAM"); });
-				Assert.Equal("transfers", (string)stored().Description);
+				Ok("FMTAPIAdd" + kind, items(BLEFMTAPI.GetInstance()), f => { description(f); Set(f, "textBoxMandatoryName", "NEW"); });
+				Assert.Equal("payments", (string)descriptionOf(stored()));
 
-				Assert.Empty(Ok("FMTAPIUpdateFamily", stored(), f => Set(f, "textBoxMandatoryDescription", "")));
-				Ok("FMTAPIUpdateFamily", stored(), f => Set(f, "textBoxMandatoryDescription", "debits"));
-				Assert.Equal("debits", (string)stored().Description);
+				Assert.Empty(Ok("FMTAPIUpdate" + kind, stored(), f => Set(f, "textBoxMandatoryDescription", "")));
+				Ok("FMTAPIUpdate" + kind, stored(), f => Set(f, "textBoxMandatoryDescription", "cards"));
+				Assert.Equal("cards", (string)descriptionOf(stored()));
 
-				Ok("FMTAPIDeleteFamily", stored(), f => { });
+				Ok("FMTAPIDelete" + kind, stored(), f => { });
 				Assert.Null(stored());
 			}
 			finally
