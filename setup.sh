@@ -19,11 +19,15 @@ if ! mysqladmin -uroot status >/dev/null 2>&1; then
     for i in $(seq 1 30); do mysqladmin -uroot status >/dev/null 2>&1 && break; sleep 1; done
 fi
 
-# Part 001: keys of the FMT API settings page, and the file where the format run-time stand-in
-# (stubs/CFFMTMODLib) keeps its products, families, formats, projects and works.
+# Part 001: keys of the FMT API settings page (the Clint script folders, which its Setting tab shows as links, the
+# data folder where unset), and the file where the format run-time stand-in (stubs/CFFMTMODLib) keeps its products,
+# families, formats, projects and works.
 csharp -e 'var m = Microsoft.Win32.Registry.LocalMachine;
-foreach (var p in new[] { @"Software\RALDEVIO\Clint\setting", @"Software\RALDEVIO\DTS", @"SOFTWARE\Microsoft\Office\16.0\Access Connectivity Engine\Engines\Text" }) m.CreateSubKey(p).Close();
-var k = m.CreateSubKey(@"Software\RALDEVIO\Common\apifmt"); k.SetValue("Store", "/var/lib/fenvatec/apifmt.xml"); k.Close();'
+foreach (var p in new[] { @"Software\RALDEVIO\DTS", @"SOFTWARE\Microsoft\Office\16.0\Access Connectivity Engine\Engines\Text" }) m.CreateSubKey(p).Close();
+var k = m.CreateSubKey(@"Software\RALDEVIO\Clint\setting");
+foreach (var n in new[] { "SCRIPT_PRODUCT", "SCRIPT_PATH" }) if (k.GetValue(n) == null) k.SetValue(n, "/var/lib/fenvatec/");
+k.Close();
+k = m.CreateSubKey(@"Software\RALDEVIO\Common\apifmt"); k.SetValue("Store", "/var/lib/fenvatec/apifmt.xml"); k.Close();'
 # XRTLIBLib stand-in: the configuration store (XlConfiguration) is the file this setting names.
 mkdir -p /etc/mono/registry/LocalMachine/software/xrt/xrtlib /var/lib/fenvatec
 cat > /etc/mono/registry/LocalMachine/software/xrt/xrtlib/values.xml <<'XML'
@@ -70,11 +74,6 @@ csharp -e 'var m = Microsoft.Win32.Registry.LocalMachine;
 var k = m.CreateSubKey(@"Software\RALDEVIO\DTS"); k.SetValue("WebServerURL", "http://127.0.0.1:6969/DTS.svc"); k.Close();
 k = m.CreateSubKey(@"Software\XRT\CLINT\Setting"); k.SetValue("CLINT4_PATH", "'"$PWD"'/stubs/clint4/bin/"); k.SetValue("SCRIPT_PRODUCT", "'"$PWD"'/stubs/clint4/bin/"); k.Close();
 k = m.CreateSubKey(@"Software\XRT\DTS"); k.SetValue("WebServerWorkGroup", "DTS"); k.Close();'
-# Part 001: keys of the FMT API settings page, and the file where the format run-time stand-in
-# (stubs/CFFMTMODLib) keeps its products, families, formats, projects and works.
-csharp -e 'var m = Microsoft.Win32.Registry.LocalMachine;
-foreach (var p in new[] { @"Software\RALDEVIO\Clint\setting", @"Software\RALDEVIO\DTS", @"SOFTWARE\Microsoft\Office\16.0\Access Connectivity Engine\Engines\Text" }) m.CreateSubKey(p).Close();
-var k = m.CreateSubKey(@"Software\RALDEVIO\Common\apifmt"); k.SetValue("Store", "/var/lib/fenvatec/apifmt.xml"); k.Close();'
 # Part 013: the SQL Server factories check the server from its system database "master".
 mysql -uroot -e "CREATE DATABASE IF NOT EXISTS master"
 # Part 013: the scripts root of the database factories (DBMS, ends with a separator) and the SQL Server 2008
