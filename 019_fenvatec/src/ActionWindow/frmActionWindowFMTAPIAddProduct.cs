@@ -1,74 +1,14 @@
 /*
- * Gathers the name and description of a new product and adds it to the format store through
- * BLEItemFMTAPIProducts.AddProduct in OnAction. The name is mandatory; an empty description takes
- * the name.
+ * Adds a new product with the name and description gathered by frmActionWindowFMTAPIAdd to the format store
+ * through BLEItemFMTAPIProducts.AddProduct.
  */
-using System.Windows.Forms;
 using MibeVio.Types;
 using MibeVio.FMTAPI;
 
 namespace fenvatec.ActionWindow
 {
-	public class frmActionWindowFMTAPIAddProduct : frmActionWindow
+	public class frmActionWindowFMTAPIAddProduct : frmActionWindowFMTAPIAdd
 	{
-		private System.Windows.Forms.Label labelName;
-		private fenvatec.Controls.TextBoxMandatory textBoxMandatoryName;
-		private System.Windows.Forms.Label labelDescription;
-		private System.Windows.Forms.TextBox textBoxDescription;
-
-		public frmActionWindowFMTAPIAddProduct()
-		{
-			InitializeComponent();
-		}
-
-		#region Windows Form Designer generated code
-		private void InitializeComponent()
-		{
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmActionWindowFMTAPIAddProduct));
-			this.labelName = new System.Windows.Forms.Label();
-			this.textBoxMandatoryName = new fenvatec.Controls.TextBoxMandatory();
-			this.labelDescription = new System.Windows.Forms.Label();
-			this.textBoxDescription = new System.Windows.Forms.TextBox();
-			this.clientSpace.SuspendLayout();
-			this.SuspendLayout();
-			// 
-			// clientSpace
-			// 
-			this.clientSpace.Controls.Add(this.textBoxDescription);
-			this.clientSpace.Controls.Add(this.labelDescription);
-			this.clientSpace.Controls.Add(this.textBoxMandatoryName);
-			this.clientSpace.Controls.Add(this.labelName);
-			// 
-			// labelName
-			// 
-			resources.ApplyResources(this.labelName, "labelName");
-			this.labelName.Name = "labelName";
-			// 
-			// textBoxMandatoryName
-			// 
-			resources.ApplyResources(this.textBoxMandatoryName, "textBoxMandatoryName");
-			this.textBoxMandatoryName.BackColor = System.Drawing.SystemColors.Window;
-			this.textBoxMandatoryName.Name = "textBoxMandatoryName";
-			// 
-			// labelDescription
-			// 
-			resources.ApplyResources(this.labelDescription, "labelDescription");
-			this.labelDescription.Name = "labelDescription";
-			// 
-			// textBoxDescription
-			// 
-			resources.ApplyResources(this.textBoxDescription, "textBoxDescription");
-			this.textBoxDescription.Name = "textBoxDescription";
-			// 
-			// frmActionWindowFMTAPIAddProduct
-			// 
-			resources.ApplyResources(this, "$this");
-			this.Name = "frmActionWindowFMTAPIAddProduct";
-			this.clientSpace.ResumeLayout(false);
-			this.ResumeLayout(false);
-		}
-		#endregion
-
 		protected override bool OnAction(IBLEItem item)
 		{
 			((BLEItemFMTAPIProducts)item).AddProduct(textBoxMandatoryName.Text, textBoxDescription.Text);

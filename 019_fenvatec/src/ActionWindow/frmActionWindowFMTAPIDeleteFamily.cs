@@ -1,58 +1,14 @@
 /*
- * Asks for confirmation before deleting a family from the format store. The label's designer text
- * is kept as a format; OnSelectItem fills it with the family's name, and OnAction removes the
- * family through its own Remove.
+ * Asks for confirmation before deleting a family from the format store (frmActionWindowFMTAPIDelete), then
+ * removes it through its own Remove.
  */
-using System;
-using System.Windows.Forms;
 using MibeVio.Types;
 using MibeVio.FMTAPI;
 
 namespace fenvatec.ActionWindow
 {
-	public class frmActionWindowFMTAPIDeleteFamily : frmActionWindow
+	public class frmActionWindowFMTAPIDeleteFamily : frmActionWindowFMTAPIDelete
 	{
-		private System.Windows.Forms.Label labelConfirmation;
-		private string confirmationFormat;
-
-		public frmActionWindowFMTAPIDeleteFamily()
-		{
-			InitializeComponent();
-			// Kept before OnSelectItem overwrites the label, so each selection formats the designer text.
-			confirmationFormat = labelConfirmation.Text;
-		}
-
-		protected override void OnSelectItem(IBLEItem item)
-		{
-			labelConfirmation.Text = String.Format(confirmationFormat, item.Name);
-		}
-
-		#region Windows Form Designer generated code
-		private void InitializeComponent()
-		{
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmActionWindowFMTAPIDeleteFamily));
-			this.labelConfirmation = new System.Windows.Forms.Label();
-			this.clientSpace.SuspendLayout();
-			this.SuspendLayout();
-			// 
-			// clientSpace
-			// 
-			this.clientSpace.Controls.Add(this.labelConfirmation);
-			// 
-			// labelConfirmation
-			// 
-			resources.ApplyResources(this.labelConfirmation, "labelConfirmation");
-			this.labelConfirmation.Name = "labelConfirmation";
-			// 
-			// frmActionWindowFMTAPIDeleteFamily
-			// 
-			resources.ApplyResources(this, "$this");
-			this.Name = "frmActionWindowFMTAPIDeleteFamily";
-			this.clientSpace.ResumeLayout(false);
-			this.ResumeLayout(false);
-		}
-		#endregion
-
 		protected override bool OnAction(IBLEItem item)
 		{
 			((BLEItemFMTAPIFamily)item).Remove();

@@ -1,58 +1,14 @@
 /*
- * Asks for confirmation before deleting a work with its tasks from the format store. The label's
- * designer text is kept as a format; OnSelectItem fills it with the work's name, and OnAction
- * removes the work through its own Remove.
+ * Asks for confirmation before deleting a work with its tasks from the format store (frmActionWindowFMTAPIDelete), then
+ * removes it through its own Remove.
  */
-using System;
-using System.Windows.Forms;
 using MibeVio.Types;
 using MibeVio.FMTAPI;
 
 namespace fenvatec.ActionWindow
 {
-	public class frmActionWindowFMTAPIDeleteWork : frmActionWindow
+	public class frmActionWindowFMTAPIDeleteWork : frmActionWindowFMTAPIDelete
 	{
-		private System.Windows.Forms.Label labelConfirmation;
-		private string confirmationFormat;
-
-		public frmActionWindowFMTAPIDeleteWork()
-		{
-			InitializeComponent();
-			// Kept before OnSelectItem overwrites the label, so each selection formats the designer text.
-			confirmationFormat = labelConfirmation.Text;
-		}
-
-		protected override void OnSelectItem(IBLEItem item)
-		{
-			labelConfirmation.Text = String.Format(confirmationFormat, item.Name);
-		}
-
-		#region Windows Form Designer generated code
-		private void InitializeComponent()
-		{
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmActionWindowFMTAPIDeleteWork));
-			this.labelConfirmation = new System.Windows.Forms.Label();
-			this.clientSpace.SuspendLayout();
-			this.SuspendLayout();
-			// 
-			// clientSpace
-			// 
-			this.clientSpace.Controls.Add(this.labelConfirmation);
-			// 
-			// labelConfirmation
-			// 
-			resources.ApplyResources(this.labelConfirmation, "labelConfirmation");
-			this.labelConfirmation.Name = "labelConfirmation";
-			// 
-			// frmActionWindowFMTAPIDeleteWork
-			// 
-			resources.ApplyResources(this, "$this");
-			this.Name = "frmActionWindowFMTAPIDeleteWork";
-			this.clientSpace.ResumeLayout(false);
-			this.ResumeLayout(false);
-		}
-		#endregion
-
 		protected override bool OnAction(IBLEItem item)
 		{
 			((BLEItemFMTAPIWork)item).Remove();
