@@ -15,6 +15,30 @@ namespace Tests
 			return events.Rows.Cast<DataRow>().Where(r => ((string)r["message"]).EndsWith(run)).ToArray();
 		}
 
+		// The start-up lines the fenvatec log holds.
+		static int Starts()
+		{
+			GarteRia.Log.GetLogger(typeof(LogViewsTests));
+			BLELog.DeleteInstance();
+			return BLELog.GetInstance().FENVATECLog.Events.Rows.Cast<DataRow>().Count(r => ((string)r["message"]).StartsWith("fenvatec started by"));
+		}
+
+		static void Start()
+		{
+			fenvatec.frmMain.GetInstance();
+		}
+
+		// The main window made as Main makes it, in a new application domain as in a new process, where nothing set log4net up.
+		[Fact]
+		public void TheProgramsStartWritesItsStartUpLine()
+		{
+			int before = Starts();
+			System.AppDomain domain = System.AppDomain.CreateDomain("start", null, System.AppDomain.CurrentDomain.SetupInformation);
+			domain.DoCallBack(Start);
+			System.AppDomain.Unload(domain);
+			Assert.Equal(before + 1, Starts());
+		}
+
 		[Fact]
 		public void EachLogSourceReadsItsAppenderFileAndOpensAnother()
 		{

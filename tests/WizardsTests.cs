@@ -254,6 +254,9 @@ namespace Tests
 			Assert.Empty(shown);
 			Assert.Equal("04.02.00.00", Query("fvt_wizcheck", "SELECT PROPERTIES FROM XL_CONFIGURATION WHERE APPLICATION = 'XRT_Modele'"));
 			Assert.Equal("Administration", Query("fvt_wizcheck", "SELECT DESCRIPTION FROM UM_PROD_FUNCTION WHERE PRODUCT = 'CS' AND FUNCTION_CODE = 600"));
+			// checked again at a later model than its scripts, up to date: the models step names the installed version
+			Query("fvt_wizcheck", "UPDATE XL_CONFIGURATION SET PROPERTIES = '04.02.00.01' WHERE APPLICATION = 'XRT_Modele'");
+			Run(new WizardCheckDatabase(), link, wizard => Assert.Contains("version 04.02.00.01", ((Label)Field(Next(wizard), "labelNoOperation")).Text));
 			// its first users: the signed-in account and SUPPORT, administrators
 			Assert.Equal(2L, Convert.ToInt64(Query("fvt_wizcheck", "SELECT COUNT(*) FROM UM_USER_PROFILES WHERE PROFILE_CODE = 'Administrators'")));
 

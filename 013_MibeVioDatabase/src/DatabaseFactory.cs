@@ -157,6 +157,7 @@ namespace MibeVio.Database {
 				string modelVersion				 = this.product.GetModelVersion(connectionString, initialCatalog);
 	
 				if (modelVersion.Length > 0) {
+					ModelNoOperation.Version = modelVersion;
 					if (!ModelUpdate.IsOperationAvailable) {
                         BLEDatabase.history.Warn("The 'update model' operation is not available");
 						modelOperation = ModelNoOperation;

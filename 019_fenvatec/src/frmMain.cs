@@ -38,7 +38,8 @@ namespace fenvatec
     public const int    HelpBarWidth = 16;
 
     #region Variables
-    private static readonly ILog log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
+    // Through GarteRia's Log, log4net is set up from its shipped configuration before the program's first log line.
+    private static readonly ILog log = GarteRia.Log.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
     /// <summary>
     /// Logged-user object taken in the constructor; its events update the user label, reload
