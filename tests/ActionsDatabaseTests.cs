@@ -47,6 +47,30 @@ namespace Tests
 			}
 		}
 
+		// Databases: a workgroup renamed in the data-link store, its name shown first; an empty name and a name already
+		// taken are refused.
+		[Fact]
+		public void DatabaseRenameDataLinksGroup()
+		{
+			BLEItemDataLinksGroup group = BLEItemDataLinksGroups.GetInstance().Add("ACTREN"), other = BLEItemDataLinksGroups.GetInstance().Add("ACTTAKEN");
+			try
+			{
+				Assert.Empty(Ok("DatabaseRenameDataLinksGroup", group, f => Set(f, "textBoxMandatoryWorkgroupName", "")));
+				Assert.NotEmpty(Ok("DatabaseRenameDataLinksGroup", group, f => Set(f, "textBoxMandatoryWorkgroupName", "ACTTAKEN")));
+				Assert.NotNull(Stored("ACTREN"));
+				string shown = null;
+				Ok("DatabaseRenameDataLinksGroup", group, f => { shown = ((Control)Field(f, "textBoxMandatoryWorkgroupName")).Text; Set(f, "textBoxMandatoryWorkgroupName", "ACTRENAMED"); });
+				Assert.Equal("ACTREN", shown);
+				Assert.Null(Stored("ACTREN"));
+				Assert.NotNull(Stored("ACTRENAMED"));
+			}
+			finally
+			{
+				group.Remove();
+				other.Remove();
+			}
+		}
+
 		// Databases: a DB account's login changed (not with an empty user) and its references moved to another NT account.
 		[Fact]
 		public void DatabaseUpdateDBAccount()
