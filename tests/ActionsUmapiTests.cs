@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using fenvatec.ActionWindow;
+using MibeVio.Types;
 using MibeVio.UMAPI;
 using UMAPILib;
 using Xunit;
@@ -166,6 +167,54 @@ namespace Tests
 				CNTSecurity.UseCustomLDAPServer = false;
 				CNTSecurity.CustomLDAPServerHost = "";
 				CNTSecurity.CustomLDAPServerBaseDN = "";
+			}
+		}
+
+		// Sites: a site's description and members updated through its own window, read back from the database.
+		[Fact]
+		public void UmapiUpdateSite()
+		{
+			BLEItemUMAPIProfile site = Profile(BLEUMAPI.GetInstance().Sites, "ACTSITE2", UmapiEnums.UmapiUserProfileTypeEnum.uptUser);
+			try
+			{
+				Ok("UMAPIUpdateSite", site, f =>
+				{
+					Set(f, "textBoxDescription", "south");
+					((ListView)Field(f, "listViewUsers")).Items.Cast<ListViewItem>().Single(i => i.Text == "ACTADMIN").Checked = true;
+				});
+				Assert.Equal("south", Scalar("SELECT DESCRIPTION FROM UM_PROFILES WHERE PROFILE_CODE = ?", "ACTSITE2"));
+				Assert.NotNull(Scalar("SELECT USER_CODE FROM UM_USER_PROFILES WHERE PROFILE_CODE = ?", "ACTSITE2"));
+			}
+			finally
+			{
+				site.Remove();
+			}
+		}
+
+		// Sign-in service settings: both turned over, kept in the settings store, the Setup tab told; put back after.
+		[Fact]
+		public void UmapiUpdateSettingSageID()
+		{
+			bool enabled = SageIDSecurity.SageIDEnabled, production = SageIDSecurity.SageIDProductionEnvironment;
+			bool told = false;
+			StateChangedHandler changed = item => told = true;
+			BLEUMAPISettingSageID.GetInstance().StateChanged += changed;
+			try
+			{
+				Ok("UMAPIUpdateSettingSageID", BLEUMAPISettingSageID.GetInstance(), f =>
+				{
+					((CheckBox)Field(f, "checkBoxSageIDEnabled")).Checked = !enabled;
+					((CheckBox)Field(f, "checkBoxProductionEnvironment")).Checked = !production;
+				});
+				Assert.Equal(!enabled, SageIDSecurity.SageIDEnabled);
+				Assert.Equal(!production, SageIDSecurity.SageIDProductionEnvironment);
+				Assert.True(told);
+			}
+			finally
+			{
+				BLEUMAPISettingSageID.GetInstance().StateChanged -= changed;
+				SageIDSecurity.SageIDEnabled = enabled;
+				SageIDSecurity.SageIDProductionEnvironment = production;
 			}
 		}
 

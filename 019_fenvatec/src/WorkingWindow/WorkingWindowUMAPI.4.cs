@@ -100,6 +100,8 @@ namespace fenvatec.WorkingWindow
 			SetSetting(labelSASettingsCheckCRLFlag, UMAPILib.PasswordPolicy.SecureAuthenticationCheckCRLFlag);
 			SetSetting(labelSASettingsCheckCertificateSignature, YesNo(UMAPILib.PasswordPolicy.SecureAuthenticationCheckCertificateSignature));
 			SetSetting(labelSASettingsCheckCertificateDates, YesNo(UMAPILib.PasswordPolicy.SecureAuthenticationCheckCertificateDates));
+			SetSetting(labelSageIDSettingsSageIDEnabled, YesNo(UMAPILib.SageIDSecurity.SageIDEnabled));
+			SetSetting(labelSageIDSettingsProductionEnvironment, YesNo(UMAPILib.SageIDSecurity.SageIDProductionEnvironment));
 		}
 
 		private void SetSetting(Label label, object value)
