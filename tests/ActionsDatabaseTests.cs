@@ -47,6 +47,72 @@ namespace Tests
 			}
 		}
 
+		// Fentelin: a table's name and description changed through its window, which starts with the current ones.
+		[Fact]
+		public void FentelinUpdateTable()
+		{
+			BLEItemFentelinTableInfo table = BLEFentelin.GetInstance().Design.AddTable("ACTUPT", "codes");
+			try
+			{
+				Ok("FentelinUpdateTable", table, f =>
+				{
+					Assert.Equal(new[] { "ACTUPT", "codes" }, new[] { ((Control)Field(f, "textBoxMandatoryName")).Text, ((Control)Field(f, "textBoxDescription")).Text });
+					Set(f, "textBoxMandatoryName", "ACTUPT2");
+					Set(f, "textBoxDescription", "currency codes");
+				});
+				Assert.Equal("currency codes", Scalar("SELECT DESCRIPTION FROM XC_TABLES WHERE ID_TABLE = ? AND NOM = ?", table.ID, "ACTUPT2"));
+			}
+			finally
+			{
+				table.Remove();
+			}
+		}
+
+		// Fentelin: a column renamed through its window, which starts with the current name.
+		[Fact]
+		public void FentelinRenameColumn()
+		{
+			BLEItemFentelinTableInfo table = BLEFentelin.GetInstance().Design.AddTable("ACTREN", "codes");
+			try
+			{
+				BLEItemFentelinColumn column = table.AddColumn("CODE", ColumnType.Input);
+				Ok("FentelinRenameColumn", column, f => { Assert.Equal("CODE", ((Control)Field(f, "textBoxMandatoryName")).Text); Set(f, "textBoxMandatoryName", "ISO"); });
+				Assert.Equal("ISO", Scalar("SELECT NAME_COL FROM XC_DICO WHERE ID_TABLE = ?", table.ID));
+			}
+			finally
+			{
+				table.Remove();
+			}
+		}
+
+		// Fentelin: a mapping's values changed through its window, whose boxes start with the current ones.
+		[Fact]
+		public void FentelinUpdateMapping()
+		{
+			BLEFentelin fentelin = BLEFentelin.GetInstance();
+			BLEItemFentelinTableInfo table = fentelin.Design.AddTable("ACTUPM", "codes");
+			try
+			{
+				table.AddColumn("CODE", ColumnType.Input);
+				table.AddColumn("LABEL", ColumnType.Output);
+				BLEItemFentelinTable mappings = fentelin.Open.GetTable("ACTUPM");
+				mappings.AddMapping(new[] { new BLEItemFentelinField("CODE", "EUR", ColumnType.Input), new BLEItemFentelinField("LABEL", "Euro", ColumnType.Output) });
+				Ok("FentelinUpdateMapping", (BLEItemFentelinMapping)mappings[0], f =>
+				{
+					Control.ControlCollection boxes = ((Control)Field(f, "clientZone")).Controls;
+					Assert.Equal(new[] { "EUR", "Euro" }, new[] { boxes["textBoxMandatoryCODE"].Text, boxes["textBoxLABEL"].Text });
+					boxes["textBoxMandatoryCODE"].Text = "GBP";
+					boxes["textBoxLABEL"].Text = "Pound";
+				});
+				Assert.Equal("Pound", Scalar("SELECT OUTPUT FROM XC_FENTELIN WHERE ID_TABLE = ? AND INPUT = ?", table.ID, "GBP"));
+				Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM XC_FENTELIN WHERE ID_TABLE = ?", table.ID)));
+			}
+			finally
+			{
+				table.Remove();
+			}
+		}
+
 		// Databases: a DB account's login changed (not with an empty user) and its references moved to another NT account.
 		[Fact]
 		public void DatabaseUpdateDBAccount()

@@ -17,13 +17,13 @@ namespace fenvatec.ActionWindow
 	public class frmActionWindowFentelinAddColumn : fenvatec.ActionWindow.frmActionWindow
 	{
 		private System.Windows.Forms.Label lblName;
-		private TextBoxMandatory textBoxMandatoryName;
-		private System.Windows.Forms.Label labelColumType;
+		protected TextBoxMandatory textBoxMandatoryName;
+		protected System.Windows.Forms.Label labelColumType;
 		/// <summary>
 		/// Variable nécessaire au concepteur.
 		/// </summary>
 		private System.ComponentModel.IContainer components;
-		private System.Windows.Forms.ComboBox listBoxColumnType;
+		protected System.Windows.Forms.ComboBox listBoxColumnType;
 		/// <summary>
 		/// Prefix joined to an enum name to form the resource key for the combo's display text; the
 		/// constructor and OnAction must build identical keys, or the comparison in OnAction never

@@ -19,15 +19,15 @@ namespace fenvatec.ActionWindow
        frmActionWindowFentelinAddTable : frmActionWindow
     {
         private System.Windows.Forms.Label lblName;
-        private fenvatec.Controls.TextBoxMandatory textBoxMandatoryName;
-        private System.Windows.Forms.TextBox textBoxDescription;
+        protected fenvatec.Controls.TextBoxMandatory textBoxMandatoryName;
+        protected System.Windows.Forms.TextBox textBoxDescription;
         private System.Windows.Forms.Label labelDescription;
         private System.Windows.Forms.ColumnHeader listColumnHeaderName;
-        private System.Windows.Forms.Label labelColumns;
-        private System.Windows.Forms.LinkLabel linkLabelDeleteTask;
-        private System.Windows.Forms.LinkLabel linkLabelCreateTask;
-        private System.Windows.Forms.PictureBox pictureBoxTasks;
-        private System.Windows.Forms.ListView listViewColumns;
+        protected System.Windows.Forms.Label labelColumns;
+        protected System.Windows.Forms.LinkLabel linkLabelDeleteTask;
+        protected System.Windows.Forms.LinkLabel linkLabelCreateTask;
+        protected System.Windows.Forms.PictureBox pictureBoxTasks;
+        protected System.Windows.Forms.ListView listViewColumns;
         private System.Windows.Forms.ColumnHeader columnHeaderColumType;
         private System.ComponentModel.IContainer components = null;
 
