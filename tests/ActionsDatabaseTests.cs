@@ -85,7 +85,8 @@ namespace Tests
 			}
 		}
 
-		// Fentelin: a mapping's values changed through its window, whose boxes start with the current ones.
+		// Fentelin: a mapping's values changed through its window, whose boxes start with the current ones; the views
+		// (which listen to the item as an IBLEItem) hear of the change.
 		[Fact]
 		public void FentelinUpdateMapping()
 		{
@@ -97,7 +98,10 @@ namespace Tests
 				table.AddColumn("LABEL", ColumnType.Output);
 				BLEItemFentelinTable mappings = fentelin.Open.GetTable("ACTUPM");
 				mappings.AddMapping(new[] { new BLEItemFentelinField("CODE", "EUR", ColumnType.Input), new BLEItemFentelinField("LABEL", "Euro", ColumnType.Output) });
-				Ok("FentelinUpdateMapping", (BLEItemFentelinMapping)mappings[0], f =>
+				IBLEItem mapping = (BLEItemFentelinMapping)mappings[0];
+				bool heard = false;
+				mapping.StateChanged += item => heard = true;
+				Ok("FentelinUpdateMapping", mapping, f =>
 				{
 					Control.ControlCollection boxes = ((Control)Field(f, "clientZone")).Controls;
 					Assert.Equal(new[] { "EUR", "Euro" }, new[] { boxes["textBoxMandatoryCODE"].Text, boxes["textBoxLABEL"].Text });
@@ -106,6 +110,7 @@ namespace Tests
 				});
 				Assert.Equal("Pound", Scalar("SELECT OUTPUT FROM XC_FENTELIN WHERE ID_TABLE = ? AND INPUT = ?", table.ID, "GBP"));
 				Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM XC_FENTELIN WHERE ID_TABLE = ?", table.ID)));
+				Assert.True(heard);
 			}
 			finally
 			{

@@ -7,7 +7,7 @@ namespace MibeVio.Fentelin
 	/// <summary>
 	/// Summary description for BLEItemFentelinMapping.
 	/// </summary>
-	public class BLEItemFentelinMapping : BLEItem
+	public class BLEItemFentelinMapping : BLEItem, IBLEItem
 	{
 		private BLEItemFentelinTable table;
 		private BLEItemFentelinTableInfo tableInfo;

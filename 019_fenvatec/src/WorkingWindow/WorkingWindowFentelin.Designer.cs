@@ -637,7 +637,12 @@ namespace fenvatec.WorkingWindow
 				// Puede ser que en el registro se haya cambiado más de un campo!, (FieldValue devuelve siempre el último campo que se cambia).
 				foreach(BLEItemFentelinField field in mapping.Fields)
 				{
-					nodeMapping.Properties[field.ColumnName].Text = field.Value;
+					// a column added since the table was expanded has no header, so no cell
+					BLEItemTreeNodeProperty property = nodeMapping.Properties[field.ColumnName];
+					if (property != null)
+					{
+						property.Text = field.Value;
+					}
 				}
 			}
 			else if(mapping.State == (int)MappingState.FieldAdded) 
