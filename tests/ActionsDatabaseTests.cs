@@ -68,16 +68,21 @@ namespace Tests
 			}
 		}
 
-		// Fentelin: a column renamed through its window, which starts with the current name.
+		// Fentelin: a column renamed through its window, which starts with the current name; the mappings read
+		// before name their field after the new name.
 		[Fact]
 		public void FentelinRenameColumn()
 		{
-			BLEItemFentelinTableInfo table = BLEFentelin.GetInstance().Design.AddTable("ACTREN", "codes");
+			BLEFentelin fentelin = BLEFentelin.GetInstance();
+			BLEItemFentelinTableInfo table = fentelin.Design.AddTable("ACTREN", "codes");
 			try
 			{
 				BLEItemFentelinColumn column = table.AddColumn("CODE", ColumnType.Input);
+				fentelin.Open.GetTable("ACTREN").AddMapping(new[] { new BLEItemFentelinField("CODE", "EUR", ColumnType.Input) });
+				BLEItemFentelinMapping mapping = (BLEItemFentelinMapping)fentelin.Open.GetTable("ACTREN")[0];
 				Ok("FentelinRenameColumn", column, f => { Assert.Equal("CODE", ((Control)Field(f, "textBoxMandatoryName")).Text); Set(f, "textBoxMandatoryName", "ISO"); });
 				Assert.Equal("ISO", Scalar("SELECT NAME_COL FROM XC_DICO WHERE ID_TABLE = ?", table.ID));
+				Assert.Equal("ISO", Assert.Single(mapping.Fields).ColumnName);
 			}
 			finally
 			{

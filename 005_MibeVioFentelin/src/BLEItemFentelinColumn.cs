@@ -78,6 +78,7 @@ namespace MibeVio.Fentelin
                 System.Data.DataTable xcDico = BLEFentelin.GetInstance().DSFentelin.Tables["XC_DICO"];
                 string filter = string.Format("{0}={1} AND {2}={3}", "ID_TABLE", TableInfo.ID, "ID_COL", id );
                 System.Data.DataRow[] rows = xcDico.Select(filter);
+                string oldName = (string) Name;
                 if ( rows != null && rows.GetLength(0) == 1)
                 {
                     rows[0]["NAME_COL"] = name;
@@ -93,6 +94,10 @@ namespace MibeVio.Fentelin
                         }
                         conn.Close();
                         Name.Text = name;
+
+                        BLEItemFentelinTable table = BLEFentelin.GetInstance().TableCollection.GetTable( tableId );
+                        if ( table != null )
+                            table.RenameColumn( oldName, this );
                     }
                     catch( System.Data.Common.DbException e )
                     { 

@@ -233,6 +233,17 @@ namespace MibeVio.Fentelin
 			}
 		}
 
+		public void RenameColumn( string oldName, BLEItemFentelinColumn column )
+		{
+			if ( IsCollectionInitialized )
+			{
+				foreach ( BLEItemFentelinMapping mapping in this )
+					foreach ( BLEItemFentelinField field in mapping.Fields )
+						if ( field.ColumnName == oldName && field.ColumnType == column.ColumnType )
+							field.ColumnName = (string) column.Name;
+			}
+		}
+
 		public void DeleteColumn( BLEItemFentelinColumn column )
 		{
 			if ( IsCollectionInitialized )
