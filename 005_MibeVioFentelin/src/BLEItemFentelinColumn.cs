@@ -95,7 +95,7 @@ namespace MibeVio.Fentelin
                         conn.Close();
                         Name.Text = name;
 
-                        BLEItemFentelinTable table = BLEFentelin.GetInstance().TableCollection.GetTable( tableId );
+                        BLEItemFentelinTable table = TableInfo.Table;
                         if ( table != null )
                             table.RenameColumn( oldName, this );
                     }

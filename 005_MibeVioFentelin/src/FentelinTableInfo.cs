@@ -146,7 +146,7 @@ namespace MibeVio.Fentelin
 			}
 		}
 
-		BLEItemFentelinTable Table { get { return BLEFentelin.GetInstance().TableCollection.GetTable(id); } }
+		internal BLEItemFentelinTable Table { get { return BLEFentelin.GetInstance().TableCollection.GetTable(id); } }
 
 		/// <summary>
 		/// Ajoute une nouvelle colonne dans la table
