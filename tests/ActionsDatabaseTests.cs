@@ -114,6 +114,34 @@ namespace Tests
 			}
 		}
 
+		// Fentelin: a column of a table expanded in the Open view renamed, then a mapping of it updated; the view's
+		// header and cells follow.
+		[Fact]
+		public void FentelinRenameColumnThenUpdateMappingInTheOpenView()
+		{
+			BLEFentelin fentelin = BLEFentelin.GetInstance();
+			BLEItemFentelinTableInfo table = fentelin.Design.AddTable("ACTREV", "codes");
+			fenvatec.WorkingWindow.WorkingWindowFentelin view = new fenvatec.WorkingWindow.WorkingWindowFentelin();
+			try
+			{
+				BLEItemFentelinColumn column = table.AddColumn("CODE", ColumnType.Input);
+				fentelin.Open.GetTable("ACTREV").AddMapping(new[] { new BLEItemFentelinField("CODE", "EUR", ColumnType.Input) });
+				((fenvatec.Controls.TabControl)Field(view, "tabControl")).SelectTabPage("tabPageOpen");
+				fenvatec.xcsmcControls.BLEItemTreeNode node = ((fenvatec.xcsmcControls.BLEItemTreeView)Field(view, "tableCollectionTreeView")).Nodes
+					.Cast<fenvatec.xcsmcControls.BLEItemTreeNode>().Single(n => (string)n.Item.Name == "ACTREV");
+				node.Expand();
+				Ok("FentelinRenameColumn", column, f => Set(f, "textBoxMandatoryName", "CUR_CODE"));
+				fenvatec.xcsmcControls.BLEItemTreeNode row = node.Nodes[0];
+				Assert.Equal(new[] { "The changes have been applied." }, Ok("FentelinUpdateMapping", row.Item, f => ((Control)Field(f, "clientZone")).Controls["textBoxMandatoryCUR_CODE"].Text = "GBP"));
+				Assert.Equal("CUR_CODE", node.Nodes.Columns[0].LinkLabel.Text);
+				Assert.Equal("GBP", row.Properties["CUR_CODE"].Text);
+			}
+			finally
+			{
+				table.Remove();
+			}
+		}
+
 		// Fentelin: a mapping's values changed through its window, whose boxes start with the current ones; the views
 		// (which listen to the item as an IBLEItem) hear of the change.
 		[Fact]

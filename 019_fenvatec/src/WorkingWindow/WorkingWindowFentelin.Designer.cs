@@ -531,7 +531,10 @@ namespace fenvatec.WorkingWindow
 			nodeTable.Nodes.Columns.Name = cszTableColumns;			
 			foreach (BLEItemFentelinColumn column in table.TableInfo)
 			{
-				nodeTable.Nodes.Columns.Add(new BLEItemTreeNodeColumnHeader(nodeTable.Nodes.Columns, column.Name, fontAttribute, 200));
+				BLEItemTreeNodeColumnHeader header = new BLEItemTreeNodeColumnHeader(nodeTable.Nodes.Columns, column.Name, fontAttribute, 200);
+				nodeTable.Nodes.Columns.Add(header);
+				// A rename of the column renames its header, by which the mappings' cells are found
+				column.Name.PropertyChanged += new PropertyChangedHandler(delegate(BLEItemProperty name) { header.Name = name; });
 			}
 
 			nodeTable.Nodes.Columns.Show();

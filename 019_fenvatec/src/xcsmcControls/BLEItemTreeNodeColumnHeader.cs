@@ -65,6 +65,13 @@ namespace fenvatec.xcsmcControls
 		public string Name
 		{
 			get {return this.name;}
+			// The shown caption follows the new name.
+			set
+			{
+				this.name = value;
+				if (linkLabel != null)
+					linkLabel.Text = value;
+			}
 		}
 
 		public bool ASC
