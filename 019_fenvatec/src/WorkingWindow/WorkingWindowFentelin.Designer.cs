@@ -458,7 +458,7 @@ namespace fenvatec.WorkingWindow
 
 			foreach (BLEItemFentelinColumn column in ble.IBANTable.TableInfo)
 			{
-				IBANTableTreeView.Nodes.Columns.Add(new BLEItemTreeNodeColumnHeader(IBANTableTreeView.Nodes.Columns, column.Name, fontAttribute, 200));
+				AddColumnHeader(IBANTableTreeView.Nodes, column);
 			}
 
 			IBANTableTreeView.Nodes.Columns.Show();
@@ -531,10 +531,7 @@ namespace fenvatec.WorkingWindow
 			nodeTable.Nodes.Columns.Name = cszTableColumns;			
 			foreach (BLEItemFentelinColumn column in table.TableInfo)
 			{
-				BLEItemTreeNodeColumnHeader header = new BLEItemTreeNodeColumnHeader(nodeTable.Nodes.Columns, column.Name, fontAttribute, 200);
-				nodeTable.Nodes.Columns.Add(header);
-				// A rename of the column renames its header, by which the mappings' cells are found
-				column.Name.PropertyChanged += new PropertyChangedHandler(delegate(BLEItemProperty name) { header.Name = name; });
+				AddColumnHeader(nodeTable.Nodes, column);
 			}
 
 			nodeTable.Nodes.Columns.Show();
@@ -545,6 +542,14 @@ namespace fenvatec.WorkingWindow
 				AddMapping(nodeTable, mapping);
 			}
 			nodeTable.SubItemAdded +=new NodeSubItemAddedHandler(nodeTable_SubItemAdded);
+		}
+
+		// A rename of the column renames its header, by which the mappings' cells are found
+		private void AddColumnHeader(BLEItemTreeNodes nodes, BLEItemFentelinColumn column)
+		{
+			BLEItemTreeNodeColumnHeader header = new BLEItemTreeNodeColumnHeader(nodes.Columns, column.Name, fontAttribute, 200);
+			nodes.Columns.Add(header);
+			column.Name.PropertyChanged += new PropertyChangedHandler(delegate(BLEItemProperty name) { header.Name = name; });
 		}
 
 		public void TableInfoAdded(IBLEItem owner, IBLEItem item)
