@@ -142,6 +142,36 @@ namespace Tests
 			}
 		}
 
+		// Fentelin: a column added to a table expanded in the Open view, then a mapping of it updated; the view gets the
+		// header and the cell. Deleting the column takes both away.
+		[Fact]
+		public void FentelinAddColumnThenUpdateMappingInTheOpenView()
+		{
+			BLEFentelin fentelin = BLEFentelin.GetInstance();
+			BLEItemFentelinTableInfo table = fentelin.Design.AddTable("ACTADD", "codes");
+			fenvatec.WorkingWindow.WorkingWindowFentelin view = new fenvatec.WorkingWindow.WorkingWindowFentelin();
+			try
+			{
+				table.AddColumn("CODE", ColumnType.Input);
+				fentelin.Open.GetTable("ACTADD").AddMapping(new[] { new BLEItemFentelinField("CODE", "EUR", ColumnType.Input) });
+				((fenvatec.Controls.TabControl)Field(view, "tabControl")).SelectTabPage("tabPageOpen");
+				fenvatec.xcsmcControls.BLEItemTreeNode node = ((fenvatec.xcsmcControls.BLEItemTreeView)Field(view, "tableCollectionTreeView")).Nodes
+					.Cast<fenvatec.xcsmcControls.BLEItemTreeNode>().Single(n => (string)n.Item.Name == "ACTADD");
+				node.Expand();
+				Ok("FentelinAddColumn", table, f => { Set(f, "textBoxMandatoryName", "LABEL"); ((ComboBox)Field(f, "listBoxColumnType")).SelectedIndex = 1; });
+				fenvatec.xcsmcControls.BLEItemTreeNode row = node.Nodes[0];
+				Assert.Equal(new[] { "The changes have been applied." }, Ok("FentelinUpdateMapping", row.Item, f => ((Control)Field(f, "clientZone")).Controls["textBoxLABEL"].Text = "Euro"));
+				Assert.Equal("LABEL", node.Nodes.Columns[1].LinkLabel.Text);
+				Assert.Equal("Euro", row.Properties["LABEL"].Text);
+				Ok("FentelinDeleteColumn", Find<BLEItemFentelinColumn>(table.Columns, "LABEL"), f => { });
+				Assert.Equal(new[] { 1, 1 }, new[] { node.Nodes.Columns.Count, row.Properties.Count });
+			}
+			finally
+			{
+				table.Remove();
+			}
+		}
+
 		// Fentelin: a mapping's values changed through its window, whose boxes start with the current ones; the views
 		// (which listen to the item as an IBLEItem) hear of the change.
 		[Fact]

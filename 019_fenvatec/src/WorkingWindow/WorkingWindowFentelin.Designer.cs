@@ -456,12 +456,7 @@ namespace fenvatec.WorkingWindow
       }
         
 
-			foreach (BLEItemFentelinColumn column in ble.IBANTable.TableInfo)
-			{
-				AddColumnHeader(IBANTableTreeView.Nodes, column);
-			}
-
-			IBANTableTreeView.Nodes.Columns.Show();
+			FollowColumns(IBANTableTreeView.Nodes, ble.IBANTable.TableInfo);
 
 			foreach (BLEItemFentelinMapping mapping in ble.IBANTable)
 			{
@@ -529,12 +524,7 @@ namespace fenvatec.WorkingWindow
       nodeTable.Nodes.AllowPaging();
 
 			nodeTable.Nodes.Columns.Name = cszTableColumns;			
-			foreach (BLEItemFentelinColumn column in table.TableInfo)
-			{
-				AddColumnHeader(nodeTable.Nodes, column);
-			}
-
-			nodeTable.Nodes.Columns.Show();
+			FollowColumns(nodeTable.Nodes, table.TableInfo);
 			nodeTable.Nodes.ShowSeekControl();
 
 			foreach (BLEItemFentelinMapping mapping in table)
@@ -542,6 +532,24 @@ namespace fenvatec.WorkingWindow
 				AddMapping(nodeTable, mapping);
 			}
 			nodeTable.SubItemAdded +=new NodeSubItemAddedHandler(nodeTable_SubItemAdded);
+		}
+
+		// The headers follow the table's columns: a column added or deleted later shows them anew
+		private void FollowColumns(BLEItemTreeNodes nodes, BLEItemFentelinTableInfo tableInfo)
+		{
+			ShowColumnHeaders(nodes, tableInfo);
+			tableInfo.ItemAdded += new MibeVio.Types.ItemAddedHandler(delegate(IBLEItem owner, IBLEItem item) { ShowColumnHeaders(nodes, tableInfo); });
+			tableInfo.ItemRemoved += new MibeVio.Types.ItemRemovedHandler(delegate(IBLEItem owner, IBLEItem item) { ShowColumnHeaders(nodes, tableInfo); });
+		}
+
+		private void ShowColumnHeaders(BLEItemTreeNodes nodes, BLEItemFentelinTableInfo tableInfo)
+		{
+			nodes.Columns.Clear();
+			foreach (BLEItemFentelinColumn column in tableInfo)
+			{
+				AddColumnHeader(nodes, column);
+			}
+			nodes.Columns.Show();
 		}
 
 		// A rename of the column renames its header, by which the mappings' cells are found
@@ -654,12 +662,15 @@ namespace fenvatec.WorkingWindow
 				BLEItemFentelinField field = mapping.Fields[i];
 
 				  nodeMapping.Properties.Add(new BLEItemTreeNodeProperty(field.Value));
+				nodeMapping.ShowProperties();
 			}
 			else if(mapping.State == (int)MappingState.FieldRemoved) 
 			{
 				BLEItemFentelinField field = mapping.FieldRemoved;
 
+				nodeMapping.Properties[field.ColumnName].Control.Dispose();
 				  nodeMapping.Properties.Remove(field.ColumnName);
+				nodeMapping.ShowProperties();
 			}
 		}
 

@@ -220,10 +220,10 @@ namespace fenvatec.seltatraControls
 
 		public void Remove (string propertyName)
 		{
-			for (int i = 0; i < nodeParent.Nodes.Columns.Count; i++)
+			for (int i = 0; i < nodeParent.NodesParent.Columns.Count; i++)
 			{
 				// Removes the cell at the position of the column with that name.
-				if (nodeParent.Nodes.Columns [i].Name == propertyName)
+				if (nodeParent.NodesParent.Columns [i].Name == propertyName)
 				{
 					RemoveAt (i);
 				}

@@ -622,19 +622,7 @@ namespace fenvatec.xcsmcControls
 					// is ItemHeight-1, so each row stays a pixel short of ItemHeight.
 					for (int i=0; i< nodesParent.Columns.Count; ++i)
 					{
-						Control control = this.properties[i].Control;
-						if (control.GetType().Equals(typeof(LinkLabel)))
-						{
-							((LinkLabel)control).LinkColor = this.linkColor;
-							((LinkLabel)control).VisitedLinkColor = this.linkColor;
-						}
-						control.Name = this.Name + nodesParent.Columns[i].Name;
-						control.Height = ItemHeight-1;
-						control.Top = 0;
-						control.Left = nodesParent.Columns[i].Left;
-						control.Width = nodesParent.Columns[i].Width;
-						control.Font = nodesParent.Columns[i].Font;
-						panelProperties.Controls.Add(control);
+						ShowProperty(i);
 					}
 
 					nodesParent.panelNodes.Controls.Add(this);
@@ -647,6 +635,35 @@ namespace fenvatec.xcsmcControls
 			// Runs even when the node is already loaded, so showing a hidden node only makes it
 			// visible again.
 			Visible = true;
+		}
+
+		private void ShowProperty(int i)
+		{
+			Control control = this.properties[i].Control;
+			if (control.GetType().Equals(typeof(LinkLabel)))
+			{
+				((LinkLabel)control).LinkColor = this.linkColor;
+				((LinkLabel)control).VisitedLinkColor = this.linkColor;
+			}
+			control.Name = this.Name + nodesParent.Columns[i].Name;
+			control.Height = ItemHeight-1;
+			control.Top = 0;
+			control.Left = nodesParent.Columns[i].Left;
+			control.Width = nodesParent.Columns[i].Width;
+			control.Font = nodesParent.Columns[i].Font;
+			panelProperties.Controls.Add(control);
+		}
+
+		// A cell added or removed once the node is shown: each cell is placed again under its column
+		public void ShowProperties()
+		{
+			if (panelProperties != null)
+			{
+				for (int i=0; i< properties.Count; ++i)
+				{
+					ShowProperty(i);
+				}
+			}
 		}
 
 		/// <summary>

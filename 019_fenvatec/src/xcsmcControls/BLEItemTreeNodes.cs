@@ -986,6 +986,8 @@ namespace fenvatec.xcsmcControls
 			propertiesNamesVisible = true;
 
 			this.SuspendLayout();
+			// Shown again after a column is added or removed: the strip is built anew
+			panelColumns.Controls.Clear();
 
 			int left = 0;
 			if(nodeParent != null)
