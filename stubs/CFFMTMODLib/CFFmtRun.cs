@@ -3,6 +3,7 @@
 // HKLM\Software\RALDEVIO\Common\apifmt "Store"; export writes that XML and import merges such a file by
 // name. A work runs each of its tasks through the work's executable (looked for beside this library)
 // with the task's parameters followed by the caller's; its output is the trace, its error output the error.
+// In debug mode (the setting's "Debug" at y) each run is also written to apifmt.log in the temporary folder.
 using System;
 using System.Collections;
 using System.ComponentModel;
@@ -431,6 +432,21 @@ namespace CFFMTMODLib
 				error = e.Message;
 				return errorCode = e is COMException ? ((COMException)e).ErrorCode : e is Win32Exception ? ((Win32Exception)e).NativeErrorCode : 1;
 			}
+			finally
+			{
+				Log(product + "/" + project + "/" + work + " " + parameters);
+			}
+		}
+
+		// With the setting "Debug" at y, each run is written to apifmt.log in the temporary folder.
+		private void Log(string run)
+		{
+			RegistryKey key = Registry.LocalMachine.OpenSubKey(registryFmtApiPath, false);
+			string debug = key == null ? null : key.GetValue("Debug") as string;
+			if (key != null)
+				key.Close();
+			if ("y".Equals(debug, StringComparison.OrdinalIgnoreCase))
+				File.AppendAllText(Path.Combine(Path.GetTempPath(), "apifmt.log"), DateTime.Now + " " + run + ": " + errorCode + Environment.NewLine + trace + error + Environment.NewLine);
 		}
 
 		public void FMTGetErrorString(out string message, out int code)

@@ -486,6 +486,8 @@ namespace fenvatec.ActionWindow {
                 textBoxTrace.Text += @"Trace:" + "\r\n";
                 textBoxTrace.Text += @work.Trace;
             }
+            // The API FMT writes its log in debug mode only
+            linkLabelApiFmtLog.Visible = IsApiFmtOnDebug;
         }
     }
 }
