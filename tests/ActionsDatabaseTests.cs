@@ -114,6 +114,19 @@ namespace Tests
 			}
 		}
 
+		// A new Fentelin view's Open tab with the table, holding the mapping EUR of its column CODE, expanded; the view
+		// stays undisposed, as it stays subscribed to the BLEFentelin singleton.
+		private static fenvatec.xcsmcControls.BLEItemTreeNode ExpandInOpenView(string name)
+		{
+			BLEFentelin.GetInstance().Open.GetTable(name).AddMapping(new[] { new BLEItemFentelinField("CODE", "EUR", ColumnType.Input) });
+			fenvatec.WorkingWindow.WorkingWindowFentelin view = new fenvatec.WorkingWindow.WorkingWindowFentelin();
+			((fenvatec.Controls.TabControl)Field(view, "tabControl")).SelectTabPage("tabPageOpen");
+			fenvatec.xcsmcControls.BLEItemTreeNode node = ((fenvatec.xcsmcControls.BLEItemTreeView)Field(view, "tableCollectionTreeView")).Nodes
+				.Cast<fenvatec.xcsmcControls.BLEItemTreeNode>().Single(n => (string)n.Item.Name == name);
+			node.Expand();
+			return node;
+		}
+
 		// Fentelin: a column of a table expanded in the Open view renamed, then a mapping of it updated; the view's
 		// header and cells follow.
 		[Fact]
@@ -121,15 +134,10 @@ namespace Tests
 		{
 			BLEFentelin fentelin = BLEFentelin.GetInstance();
 			BLEItemFentelinTableInfo table = fentelin.Design.AddTable("ACTREV", "codes");
-			fenvatec.WorkingWindow.WorkingWindowFentelin view = new fenvatec.WorkingWindow.WorkingWindowFentelin();
 			try
 			{
 				BLEItemFentelinColumn column = table.AddColumn("CODE", ColumnType.Input);
-				fentelin.Open.GetTable("ACTREV").AddMapping(new[] { new BLEItemFentelinField("CODE", "EUR", ColumnType.Input) });
-				((fenvatec.Controls.TabControl)Field(view, "tabControl")).SelectTabPage("tabPageOpen");
-				fenvatec.xcsmcControls.BLEItemTreeNode node = ((fenvatec.xcsmcControls.BLEItemTreeView)Field(view, "tableCollectionTreeView")).Nodes
-					.Cast<fenvatec.xcsmcControls.BLEItemTreeNode>().Single(n => (string)n.Item.Name == "ACTREV");
-				node.Expand();
+				fenvatec.xcsmcControls.BLEItemTreeNode node = ExpandInOpenView("ACTREV");
 				Ok("FentelinRenameColumn", column, f => Set(f, "textBoxMandatoryName", "CUR_CODE"));
 				fenvatec.xcsmcControls.BLEItemTreeNode row = node.Nodes[0];
 				Assert.Equal(new[] { "The changes have been applied." }, Ok("FentelinUpdateMapping", row.Item, f => ((Control)Field(f, "clientZone")).Controls["textBoxMandatoryCUR_CODE"].Text = "GBP"));
@@ -149,15 +157,10 @@ namespace Tests
 		{
 			BLEFentelin fentelin = BLEFentelin.GetInstance();
 			BLEItemFentelinTableInfo table = fentelin.Design.AddTable("ACTADD", "codes");
-			fenvatec.WorkingWindow.WorkingWindowFentelin view = new fenvatec.WorkingWindow.WorkingWindowFentelin();
 			try
 			{
 				table.AddColumn("CODE", ColumnType.Input);
-				fentelin.Open.GetTable("ACTADD").AddMapping(new[] { new BLEItemFentelinField("CODE", "EUR", ColumnType.Input) });
-				((fenvatec.Controls.TabControl)Field(view, "tabControl")).SelectTabPage("tabPageOpen");
-				fenvatec.xcsmcControls.BLEItemTreeNode node = ((fenvatec.xcsmcControls.BLEItemTreeView)Field(view, "tableCollectionTreeView")).Nodes
-					.Cast<fenvatec.xcsmcControls.BLEItemTreeNode>().Single(n => (string)n.Item.Name == "ACTADD");
-				node.Expand();
+				fenvatec.xcsmcControls.BLEItemTreeNode node = ExpandInOpenView("ACTADD");
 				Ok("FentelinAddColumn", table, f => { Set(f, "textBoxMandatoryName", "LABEL"); ((ComboBox)Field(f, "listBoxColumnType")).SelectedIndex = 1; });
 				fenvatec.xcsmcControls.BLEItemTreeNode row = node.Nodes[0];
 				Assert.Equal(new[] { "The changes have been applied." }, Ok("FentelinUpdateMapping", row.Item, f => ((Control)Field(f, "clientZone")).Controls["textBoxLABEL"].Text = "Euro"));
