@@ -168,6 +168,10 @@ namespace Tests
 				Assert.Equal("Euro", row.Properties["LABEL"].Text);
 				Ok("FentelinDeleteColumn", Find<BLEItemFentelinColumn>(table.Columns, "LABEL"), f => { });
 				Assert.Equal(new[] { 1, 1 }, new[] { node.Nodes.Columns.Count, row.Properties.Count });
+				// An input column deleted drops the mappings, which are read again and listed without it.
+				Ok("FentelinAddColumn", table, f => Set(f, "textBoxMandatoryName", "REGION"));
+				Ok("FentelinDeleteColumn", Find<BLEItemFentelinColumn>(table.Columns, "REGION"), f => { });
+				Assert.Equal(new[] { "EUR" }, node.Nodes.Cast<fenvatec.xcsmcControls.BLEItemTreeNode>().Select(n => n.Properties["CODE"].Text));
 			}
 			finally
 			{

@@ -251,7 +251,11 @@ namespace MibeVio.Fentelin
 				foreach ( BLEItemFentelinMapping mapping in this )
 					mapping.DeleteField( (string) column.Name, column.ColumnType );
 				if ( column.ColumnType == ColumnType.Input )
+				{
 					DeleteItems();
+					// Read again once the column has left the table info, so that the views list the mappings anew.
+					column.Deleted += delegate( IBLEItem item ) { CheckIsCollectionInitialized(); };
+				}
 			}
 		}
 
