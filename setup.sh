@@ -8,6 +8,7 @@ need=""
 command -v mono >/dev/null || need="$need mono-complete"
 command -v xvfb-run >/dev/null || need="$need xvfb xauth"
 command -v mariadbd >/dev/null || need="$need mariadb-server"
+command -v xedit >/dev/null || need="$need x11-apps"
 if [ -n "$need" ]; then
     apt-get update
     DEBIAN_FRONTEND=noninteractive apt-get install -y $need
@@ -82,3 +83,6 @@ mysql -uroot -e "CREATE DATABASE IF NOT EXISTS master"
 DBMS="$(pwd)/013_MibeVioDatabase/dbms/" csharp -e 'var m = Microsoft.Win32.Registry.LocalMachine;
 var k = m.CreateSubKey(@"SOFTWARE\RALDEVIO\Common"); k.SetValue("DBMS", System.Environment.GetEnvironmentVariable("DBMS")); k.Close();
 k = m.CreateSubKey(@"SOFTWARE\Microsoft\Microsoft SQL Server\100\Tools\ClientSetup\CurrentVersion"); k.SetValue("CurrentVersion", "10.0"); k.Close();'
+# Part 019: the editor that stands for Notepad, which fenvatec.Utils.Notepad starts from this key's default value.
+csharp -e 'var k = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\App Paths\notepad.exe");
+if (k.GetValue("") == null) k.SetValue("", "/usr/bin/xedit"); k.Close();'

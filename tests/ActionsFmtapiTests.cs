@@ -22,9 +22,9 @@ namespace Tests
 		{
 			const string NotepadKey = @"Software\Microsoft\Windows\CurrentVersion\App Paths\notepad.exe";
 			string dir = FmtapiStore("actions-fmtexec-", out object saved);
-			bool notepad = Registry.LocalMachine.OpenSubKey(NotepadKey) != null;
-			if (!notepad)
-				Registry.LocalMachine.CreateSubKey(NotepadKey).SetValue("", "/bin/true");
+			// No editor is started: the key names /bin/true for this run, and the machine's value is put back.
+			object notepad = Registry.LocalMachine.CreateSubKey(NotepadKey).GetValue("");
+			Registry.LocalMachine.CreateSubKey(NotepadKey).SetValue("", "/bin/true");
 			string input = Path.Combine(dir, "in.txt"), output = Path.Combine(dir, "out.txt"), tmp = Path.GetTempPath();
 			File.WriteAllLines(input, new[] { "HDR;20260101", "DTL;100.00;EUR" });
 			string visu = "\"" + input + "\" \"Y\" \"{0}\" \"ref:" + DateTime.Now.ToLongDateString() + "\"";
@@ -93,8 +93,10 @@ namespace Tests
 			{
 				BLEFMTAPI.DeleteInstance();
 				Registry.LocalMachine.CreateSubKey(ApiFmtKey).SetValue("Store", saved ?? "");
-				if (!notepad)
+				if (notepad == null)
 					Registry.LocalMachine.DeleteSubKeyTree(NotepadKey, false);
+				else
+					Registry.LocalMachine.CreateSubKey(NotepadKey).SetValue("", notepad);
 				Registry.CurrentUser.DeleteSubKeyTree(@"SOFTWARE\RALDEVIO\fenvatec\FMTAPI\ACTPRD", false);
 				Registry.CurrentUser.DeleteSubKeyTree(@"SOFTWARE\RALDEVIO\fenvatec\FMTAPI\U2", false);
 				Directory.Delete(dir, true);
