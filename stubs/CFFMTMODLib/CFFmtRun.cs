@@ -25,14 +25,21 @@ namespace CFFMTMODLib
 
 		#region store
 
+		// A value of the format run-time's settings, null where unset.
+		private static string Setting(string name)
+		{
+			RegistryKey key = Registry.LocalMachine.OpenSubKey(registryFmtApiPath, false);
+			string value = key == null ? null : key.GetValue(name) as string;
+			if (key != null)
+				key.Close();
+			return value;
+		}
+
 		private static string StoreFile
 		{
 			get
 			{
-				RegistryKey key = Registry.LocalMachine.OpenSubKey(registryFmtApiPath, false);
-				string file = key == null ? null : key.GetValue("Store") as string;
-				if (key != null)
-					key.Close();
+				string file = Setting("Store");
 				if (string.IsNullOrEmpty(file))
 					throw new COMException("The format run-time store is not set (" + registryFmtApiPath + " Store)");
 				return file;
@@ -441,11 +448,7 @@ namespace CFFMTMODLib
 		// With the setting "Debug" at y, each run is written to apifmt.log in the temporary folder.
 		private void Log(string run)
 		{
-			RegistryKey key = Registry.LocalMachine.OpenSubKey(registryFmtApiPath, false);
-			string debug = key == null ? null : key.GetValue("Debug") as string;
-			if (key != null)
-				key.Close();
-			if ("y".Equals(debug, StringComparison.OrdinalIgnoreCase))
+			if ("y".Equals(Setting("Debug"), StringComparison.OrdinalIgnoreCase))
 				File.AppendAllText(Path.Combine(Path.GetTempPath(), "apifmt.log"), DateTime.Now + " " + run + ": " + errorCode + Environment.NewLine + trace + error + Environment.NewLine);
 		}
 
