@@ -224,6 +224,33 @@ namespace Tests
 		}
 	}
 
+	// The tests that set the machine's data-link store share it in turn; the machine's settings that they point at
+	// stores of their own (the data-link store, the format run-time's store, the Clint script folders) are put back
+	// when the last of them is done, so that the programs started afterwards find the machine's workgroups again.
+	[CollectionDefinition("XDLO store")]
+	public class XdloStoreCollection : ICollectionFixture<MachineSettings>
+	{
+	}
+
+	public class MachineSettings : IDisposable
+	{
+		static readonly string[][] settings = { new[] { @"SOFTWARE\RALDEVIO\XDLO", "Store" }, new[] { @"Software\RALDEVIO\Common\apifmt", "Store" },
+			new[] { @"Software\RALDEVIO\Clint\setting", "SCRIPT_PRODUCT" }, new[] { @"Software\RALDEVIO\Clint\setting", "SCRIPT_PATH" } };
+		readonly object[] saved;
+
+		public MachineSettings()
+		{
+			saved = settings.Select(s => Registry.LocalMachine.CreateSubKey(s[0]).GetValue(s[1])).ToArray();
+		}
+
+		public void Dispose()
+		{
+			for (int i = 0; i < settings.Length; i++)
+				using (RegistryKey key = Registry.LocalMachine.CreateSubKey(settings[i][0]))
+					if (saved[i] == null) key.DeleteValue(settings[i][1], false); else key.SetValue(settings[i][1], saved[i]);
+		}
+	}
+
 	// The test workgroup "WG": its "CS" data link, the client's, leads to a fresh database made by the model
 	// script; the data-link service keeps it in a store of its own. A small function tree is imported.
 	static class UmapiDatabase
