@@ -56,9 +56,12 @@ namespace Tests
 			table = Find(Reload(), "Money");
 			Assert.Equal("Currency names", (string)table.Description);
 
-			// A column added in this session, then deleted: the input column goes, its mappings merge.
-			table.AddColumn("SYMBOL", ColumnType.Input);
-			table.DeleteColumn("SYMBOL");
+			// A column added in this session, to columns not read yet, comes last; removed, it leaves the mappings as before.
+			// Then the input column goes, its mappings merge.
+			BLEItemFentelinColumn symbol = table.AddColumn("SYMBOL", ColumnType.Input);
+			Assert.Equal("CODE:in NAME:out SYMBOL:in", Columns(table));
+			symbol.Remove();
+			Assert.Equal("EUR", Assert.Single(BLEFentelin.GetInstance().DSFentelin.Tables[Schema.XC_FENTELIN].Select("ID_TABLE=" + id))[Schema.COL_INPUT]);
 			table.DeleteColumn("CODE");
 			BLEFentelin fentelin = Reload();
 			table = Find(fentelin, "Money");

@@ -290,6 +290,8 @@ namespace MibeVio.Fentelin
 
 						transaction.Commit();
 
+						// Les colonnes lues d'abord, pour que la nouvelle prenne sa place par ID_COL
+						CheckIsCollectionInitialized();
 						AddItem(column);
 
 						BLEItemFentelinTable table = Table;
