@@ -22,13 +22,19 @@ namespace Tests
 		{
 			const string NotepadKey = @"Software\Microsoft\Windows\CurrentVersion\App Paths\notepad.exe";
 			string dir = FmtapiStore("actions-fmtexec-", out object saved);
-			// No editor is started: the key names /bin/true for this run, and the machine's value is put back.
+			// No editor is started: the key names, for this run, a script that writes down the files it is given, and the
+			// machine's value is put back.
 			object notepad = Registry.LocalMachine.CreateSubKey(NotepadKey).GetValue("");
-			Registry.LocalMachine.CreateSubKey(NotepadKey).SetValue("", "/bin/true");
+			string editor = Path.Combine(dir, "editor"), edited = Path.Combine(dir, "edited.txt");
+			File.WriteAllText(editor, "#!/bin/sh\necho \"$1\" >> \"" + edited + "\"\n");
+			System.Diagnostics.Process.Start("chmod", "+x \"" + editor + "\"").WaitForExit();
+			Registry.LocalMachine.CreateSubKey(NotepadKey).SetValue("", editor);
 			string input = Path.Combine(dir, "in.txt"), output = Path.Combine(dir, "out.txt"), tmp = Path.GetTempPath();
 			File.WriteAllLines(input, new[] { "HDR;20260101", "DTL;100.00;EUR" });
 			string visu = "\"" + input + "\" \"Y\" \"{0}\" \"ref:" + DateTime.Now.ToLongDateString() + "\"";
 			Action<frmActionWindow> none = f => { };
+			// A double-click on the rejection box opens its file, the input here, in the editor.
+			Action<frmActionWindow> reject = f => { Set(f, "textBoxRejectionFile", input); LoginTests.Raise((Control)Field(f, "textBoxRejectionFile"), "OnDoubleClick"); Set(f, "textBoxRejectionFile", ""); };
 			string cs = new remoteclient.CCSCacheClass().GetEx("", "CS", remoteclient.enRetValueType.ConnStr);
 			// key of the window, product, work, work type, what else is filled, arguments the work gets
 			object[][] table =
@@ -37,8 +43,8 @@ namespace Tests
 				new object[] { "FMTAPIExecuteWorkPrint", "ACTPRD", "VISU", 32, none, string.Format(visu, "I") },
 				new object[] { "FMTAPIExecuteWorkRemittanceSlip", "ACTPRD", "REMITTANCESLIP", 0, none, "" },
 				new object[] { "FMTAPIExecuteWorkPrepa", "ACTPRD", "Prepa", 0, none, "\"" + input + "\" \"" + tmp + "file\" \"Y\"" },
-				new object[] { "FMTAPIExecuteWorkDelRejet", "ACTPRD", "DelRejet", 0, none, "\"" + input + "\" \"" + tmp + "file.out\" \"" + tmp + "norejection.txt\" \"Y\"" },
-				new object[] { "FMTAPIExecuteWorkDelSigne", "ACTPRD", "DelSigne", 0, none, "\"" + input + "\" \"" + tmp + "file.out\" \"" + tmp + "norejection.txt\" \"Y\"" },
+				new object[] { "FMTAPIExecuteWorkDelRejet", "ACTPRD", "DelRejet", 0, reject, "\"" + input + "\" \"" + tmp + "file.out\" \"" + tmp + "norejection.txt\" \"Y\"" },
+				new object[] { "FMTAPIExecuteWorkDelSigne", "ACTPRD", "DelSigne", 0, reject, "\"" + input + "\" \"" + tmp + "file.out\" \"" + tmp + "norejection.txt\" \"Y\"" },
 				new object[] { "FMTAPIExecuteWorkBcpGenCerg", "ACTPRD", "BCP_GEN_CERG", 0, none, "\"" + input + "\" \"" + tmp + "file.out\"" },
 				new object[] { "FMTAPIExecuteWorkUpdateFile", "ACTPRD", "UPDATEFILE", 0, none, "\"" + input + "\" \"" + tmp + "file.out\"" },
 				new object[] { "FMTAPIExecuteWorkBfiMQ", "ACTPRD", "BFI_MQ", 0, (Action<frmActionWindow>)(f => Set(f, "textBoxMandatoryQueue", "Q1")), "\"" + input + "\" \"Q1\" \"BANK\"" },
@@ -86,6 +92,7 @@ namespace Tests
 						Assert.True(trace.Contains("arguments " + row[5]), key + ": " + trace);
 				}
 				Assert.True(File.Exists(tmp + "csv.H00"));
+				Assert.Contains(input, File.ReadAllLines(edited));
 				Assert.Equal(File.ReadAllLines(input), File.ReadAllLines(output));
 				Assert.Equal(File.ReadAllLines(input), File.ReadAllLines(tmp + "payment.txt"));
 			}

@@ -151,7 +151,7 @@ namespace Tests
 				Raise(control.Controls["pictureBox"], "OnClick");
 		}
 
-		static void Raise(Control control, string method)
+		internal static void Raise(Control control, string method)
 		{
 			typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
 		}

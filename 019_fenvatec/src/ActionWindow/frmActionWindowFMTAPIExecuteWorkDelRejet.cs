@@ -147,6 +147,7 @@ namespace fenvatec.ActionWindow
             // 
             resources.ApplyResources(this.textBoxRejectionFile, "textBoxRejectionFile");
             this.textBoxRejectionFile.Name = "textBoxRejectionFile";
+            this.textBoxRejectionFile.DoubleClick += new System.EventHandler(this.textBoxRejectionFile_DoubleClick);
             // 
             // linkLabelRejectionFile
             // 
