@@ -224,7 +224,7 @@ namespace Tests
 				new[] { ApiFmtKey, "DebugClint" },
 				new[] { @"SOFTWARE\Microsoft\Office\16.0\Access Connectivity Engine\Engines\Text", "Format" },
 			};
-			object[] saved = values.Select(v => Registry.LocalMachine.OpenSubKey(v[0]).GetValue(v[1])).ToArray();
+			using (new MachineSettings(values))
 			try
 			{
 				BLEFMTAPI.DeleteInstance();
@@ -255,14 +255,6 @@ namespace Tests
 			finally
 			{
 				BLEFMTAPI.DeleteInstance();
-				for (int i = 0; i < values.Length; i++)
-				{
-					RegistryKey key = Registry.LocalMachine.CreateSubKey(values[i][0]);
-					if (saved[i] == null)
-						key.DeleteValue(values[i][1], false);
-					else
-						key.SetValue(values[i][1], saved[i]);
-				}
 			}
 		}
 

@@ -232,14 +232,20 @@ namespace Tests
 	{
 	}
 
+	// Machine settings, each a key and a value name, read now and put back (or deleted, where unset) when disposed.
 	public class MachineSettings : IDisposable
 	{
-		static readonly string[][] settings = { new[] { @"SOFTWARE\RALDEVIO\XDLO", "Store" }, new[] { @"Software\RALDEVIO\Common\apifmt", "Store" },
-			new[] { @"Software\RALDEVIO\Clint\setting", "SCRIPT_PRODUCT" }, new[] { @"Software\RALDEVIO\Clint\setting", "SCRIPT_PATH" } };
+		readonly string[][] settings;
 		readonly object[] saved;
 
-		public MachineSettings()
+		public MachineSettings() : this(new[] { @"SOFTWARE\RALDEVIO\XDLO", "Store" }, new[] { @"Software\RALDEVIO\Common\apifmt", "Store" },
+			new[] { @"Software\RALDEVIO\Clint\setting", "SCRIPT_PRODUCT" }, new[] { @"Software\RALDEVIO\Clint\setting", "SCRIPT_PATH" })
 		{
+		}
+
+		internal MachineSettings(params string[][] settings)
+		{
+			this.settings = settings;
 			saved = settings.Select(s => Registry.LocalMachine.CreateSubKey(s[0]).GetValue(s[1])).ToArray();
 		}
 
