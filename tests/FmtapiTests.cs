@@ -222,13 +222,10 @@ namespace Tests
 		[Fact]
 		public void SettingsAreWrittenAndReadBackThroughTheRegistry()
 		{
-			string[][] values = {
-				new[] { @"Software\RALDEVIO\Clint\setting", "SCRIPT_PRODUCT", "SCRIPT_PATH" },
-				new[] { @"Software\RALDEVIO\Common\apifmt", "DisabledExtensions", "Debug", "DebugClint" },
-				new[] { @"Software\RALDEVIO\DTS", "WebServerWorkGroup" },
-				new[] { @"SOFTWARE\Microsoft\Office\16.0\Access Connectivity Engine\Engines\Text", "Format" } };
-			object[][] saved = values.Select(v => v.Skip(1).Select(name => Registry.LocalMachine.OpenSubKey(v[0]).GetValue(name)).ToArray()).ToArray();
-			try
+			using (new MachineSettings(new[] { @"Software\RALDEVIO\Clint\setting", "SCRIPT_PRODUCT" }, new[] { @"Software\RALDEVIO\Clint\setting", "SCRIPT_PATH" },
+				new[] { @"Software\RALDEVIO\Common\apifmt", "DisabledExtensions" }, new[] { @"Software\RALDEVIO\Common\apifmt", "Debug" },
+				new[] { @"Software\RALDEVIO\Common\apifmt", "DebugClint" }, new[] { @"Software\RALDEVIO\DTS", "WebServerWorkGroup" },
+				new[] { @"SOFTWARE\Microsoft\Office\16.0\Access Connectivity Engine\Engines\Text", "Format" }))
 			{
 				BLEItemFMTAPISetting setting = ble.Setting;
 				setting.UpdateClintSetting("/opt/clint/scripts", "/opt/a;/opt/b");
@@ -244,13 +241,6 @@ namespace Tests
 				Assert.False(setting.IsClintOnDebug);
 				Assert.Equal("Delimited(;)", setting.ODBCSeparator);
 				Assert.Equal("WG1", setting.WebServerWorkGroup);
-			}
-			finally
-			{
-				for (int k = 0; k < values.Length; k++)
-					using (RegistryKey key = Registry.LocalMachine.OpenSubKey(values[k][0], true))
-						for (int n = 1; n < values[k].Length; n++)
-							if (saved[k][n - 1] != null) key.SetValue(values[k][n], saved[k][n - 1]); else key.DeleteValue(values[k][n], false);
 			}
 		}
 	}
