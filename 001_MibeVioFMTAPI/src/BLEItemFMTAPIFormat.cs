@@ -63,12 +63,16 @@ namespace MibeVio.FMTAPI
                     l_clsFmtRun.FMTGetProductDescr(l_nKonnect, (string)product.Name, l_clsProductDescr);
                     ProjectDescr l_clsProjectDescr = new ProjectDescrClass();
                     int l_nProject = l_clsFmtRun.FMTFormatListGetFirstProject(l_nKonnect, (int)id, l_clsProjectDescr);
+                    try
+                    {
                     if (0 < l_nProject)
                     {
                         do
                         {
                             WorkDescr workDescr = new WorkDescrClass();
                             int l_nWork = l_clsFmtRun.FMTListGetFirstWork(l_nKonnect, l_clsProjectDescr.ID, workDescr);
+                            try
+                            {
                             if (0 < l_nWork)
                             {
                                 do
@@ -87,10 +91,18 @@ namespace MibeVio.FMTAPI
                                     }
                                 } while (1 == l_clsFmtRun.FMTListGetNext(l_nWork, workDescr));
                             }
-                            l_clsFmtRun.FMTListClose(l_nWork);
+                            }
+                            finally
+                            {
+                                l_clsFmtRun.FMTListClose(l_nWork);
+                            }
                         } while (1 == l_clsFmtRun.FMTListGetNext(l_nProject, l_clsProjectDescr));
                     }
-                    l_clsFmtRun.FMTListClose(l_nProject);
+                    }
+                    finally
+                    {
+                        l_clsFmtRun.FMTListClose(l_nProject);
+                    }
                 }
                 catch (System.Runtime.InteropServices.COMException comEx)
                 {
