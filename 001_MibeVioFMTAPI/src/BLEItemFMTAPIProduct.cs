@@ -76,10 +76,16 @@ namespace MibeVio.FMTAPI
 
             int l_nKonnect;
             l_nKonnect = l_clsFmtRun.FMTConnect("ADMIN");
-            ProductDescr l_clsProductDescr = new ProductDescrClass();
-            long l_nRet = l_clsFmtRun.FMTGetProductDescr(l_nKonnect, (string)this.Name, l_clsProductDescr);
-            l_nRet = l_clsFmtRun.FMTDelProduct(l_nKonnect, (object)l_clsProductDescr);
-            l_clsFmtRun.FMTDisconnect(l_nKonnect);
+            try
+            {
+                ProductDescr l_clsProductDescr = new ProductDescrClass();
+                long l_nRet = l_clsFmtRun.FMTGetProductDescr(l_nKonnect, (string)this.Name, l_clsProductDescr);
+                l_nRet = l_clsFmtRun.FMTDelProduct(l_nKonnect, (object)l_clsProductDescr);
+            }
+            finally
+            {
+                l_clsFmtRun.FMTDisconnect(l_nKonnect);
+            }
             base.Delete();
         }
 
@@ -122,18 +128,24 @@ namespace MibeVio.FMTAPI
 
             int l_nKonnect;
             l_nKonnect = l_clsFmtRun.FMTConnect("ADMIN");
-            ProductDescr l_clsProductDescr = new ProductDescrClass();
-            long l_nRet = l_clsFmtRun.FMTGetProductDescr(l_nKonnect, (string)this.Name, l_clsProductDescr);
             ProjectDescr l_clsProjectDescr = new ProjectDescrClass();
-            l_clsProjectDescr.Name = name;
-            l_clsProjectDescr.Comment = description;
-            l_clsProjectDescr.FamilyID = familyId;
-            l_clsProjectDescr.FormatID = formatId;
-            l_clsProjectDescr.Type = Convert.ToInt32(projectType);
-            l_clsProjectDescr.OriginID = BLEFMTAPI.GetInstance().DefaultOrigin;
-            l_clsProjectDescr.ProductID = id;
-            l_nRet = l_clsFmtRun.FMTAddProject(l_nKonnect, l_clsProductDescr, l_clsProjectDescr);
-            l_clsFmtRun.FMTDisconnect(l_nKonnect);
+            try
+            {
+                ProductDescr l_clsProductDescr = new ProductDescrClass();
+                long l_nRet = l_clsFmtRun.FMTGetProductDescr(l_nKonnect, (string)this.Name, l_clsProductDescr);
+                l_clsProjectDescr.Name = name;
+                l_clsProjectDescr.Comment = description;
+                l_clsProjectDescr.FamilyID = familyId;
+                l_clsProjectDescr.FormatID = formatId;
+                l_clsProjectDescr.Type = Convert.ToInt32(projectType);
+                l_clsProjectDescr.OriginID = BLEFMTAPI.GetInstance().DefaultOrigin;
+                l_clsProjectDescr.ProductID = id;
+                l_nRet = l_clsFmtRun.FMTAddProject(l_nKonnect, l_clsProductDescr, l_clsProjectDescr);
+            }
+            finally
+            {
+                l_clsFmtRun.FMTDisconnect(l_nKonnect);
+            }
 
             BLEItemFMTAPIProject itemProject = BLEItemFMTAPIProject.GetInstance(l_clsProjectDescr);
 
