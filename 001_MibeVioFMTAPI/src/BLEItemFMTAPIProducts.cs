@@ -83,6 +83,7 @@ namespace MibeVio.FMTAPI
             {
                 if ((string)product.Name == name)
                 {
+                    IFmtRun.FMTDisconnect(hFmtConnect);
                     throw new BLEFMTAPIException("ProductAlreadyExists");
                 }
             }
@@ -93,6 +94,7 @@ namespace MibeVio.FMTAPI
             {
                 // if no exception is thrown the product name is already taken 
                 IFmtRun.FMTGetProductDescr(hFmtConnect, name, descr);
+                IFmtRun.FMTDisconnect(hFmtConnect);
                 throw new BLEFMTAPIException("ProductAlreadyExists");
             }
             catch (System.Runtime.InteropServices.COMException e)
@@ -122,6 +124,7 @@ namespace MibeVio.FMTAPI
             CFFmtRunClass IFmtRun = new CFFmtRunClass();
             int hFmtConnect = IFmtRun.FMTConnect("ADMIN");
             IFmtRun.FMTImport(file, 0);
+            IFmtRun.FMTDisconnect(hFmtConnect);
             BLEFMTAPI BLERoot = null;
             BLERoot = BLEFMTAPI.GetInstance();
             Reload();
@@ -135,6 +138,7 @@ namespace MibeVio.FMTAPI
             CFFmtRunClass IFmtRun = new CFFmtRunClass();
             int hFmtConnect = IFmtRun.FMTConnect("ADMIN");
             IFmtRun.FMTExport(file);
+            IFmtRun.FMTDisconnect(hFmtConnect);
         }
 
         #region IBLEItem method
