@@ -128,18 +128,22 @@ namespace MibeVio.FMTAPI
         [BLEAction(BLEItemFMTAPISetting.ActionFMTAPIUpdateSetting, typeof(ControlRegistryPermission)), UMAPIPermissionAttribute(612)]
         public void UpdateFmtApiSetting(string disabledExtensions, bool fmtapiDebug, bool clintDebug, string ODBCSeparator)
         {
-            this.disabledExtensions = disabledExtensions;
-
             RegistryKey OpenRegKey = Registry.LocalMachine.OpenSubKey(registryFmtApiPath, true);
             if (OpenRegKey != null)
             {
-                OpenRegKey.SetValue(cszDisabledExtensions, this.disabledExtensions);
+                try
+                {
+                    OpenRegKey.SetValue(cszDisabledExtensions, disabledExtensions);
 
-                OpenRegKey.SetValue(cszDebug, fmtapiDebug ? "y": "n");
-                OpenRegKey.SetValue(cszDebugClint, clintDebug ? "y" : "n");
-
-                OpenRegKey.Close();
+                    OpenRegKey.SetValue(cszDebug, fmtapiDebug ? "y": "n");
+                    OpenRegKey.SetValue(cszDebugClint, clintDebug ? "y" : "n");
+                }
+                finally
+                {
+                    OpenRegKey.Close();
+                }
             }
+            this.disabledExtensions = disabledExtensions;
             OpenRegKey = Registry.LocalMachine.OpenSubKey(registryJet, true);
             if (OpenRegKey != null)
             {
@@ -183,7 +187,7 @@ namespace MibeVio.FMTAPI
                 RegistryKey OpenRegKey = Registry.LocalMachine.OpenSubKey(key, false);
                 if (OpenRegKey != null)
                 {
-                    val = OpenRegKey.GetValue(name).ToString();
+                    val = OpenRegKey.GetValue(name, "").ToString();
                     OpenRegKey.Close();
                 }
                 return val;
