@@ -127,6 +127,8 @@ namespace MibeVio.FMTAPI
                 AddItem(BLEItemFMTAPITask.GetInstance(this, t, taskDescr.parameters));
             }
 
+            fmtRun.FMTDisconnect(hFmtConnect);
+
             return true;
         }
 
