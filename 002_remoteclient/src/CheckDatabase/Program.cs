@@ -65,7 +65,7 @@ namespace CheckDatabase
 
                     default:
                         Console.WriteLine(errorMessage);
-                        break;
+                        return;
                 }
             }
 
