@@ -309,11 +309,11 @@ namespace Security.WinTrust
             IntPtr hCertStore;
         }
 
-        [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
+        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
         public class CertInfo
         {
             // DWORD->unsigned int
-            public ulong dwVersion;
+            public uint dwVersion;
             // CRYPT_INTEGER_BLOB
             public CRYPTOAPI_BLOB SerialNumber;
             // CRYPT_ALGORITHM_IDENTIFIER
@@ -453,11 +453,16 @@ namespace Security.WinTrust
                     WinTrustFileInfo fileInfo = new WinTrustFileInfo(_fileName);
                     FileInfoPtr = Marshal.AllocCoTaskMem(Marshal.SizeOf(typeof(WinTrustFileInfo)));
                     Marshal.StructureToPtr(fileInfo, FileInfoPtr, false);
+                    GC.SuppressFinalize(fileInfo);
                 }
             }
 
             ~WinTrustData()
             {
+                if (dwUnionChoice == WinTrustDataChoice.File)
+                {
+                    Marshal.FreeCoTaskMem(Marshal.ReadIntPtr(FileInfoPtr, Marshal.OffsetOf(typeof(WinTrustFileInfo), "pszFilePath").ToInt32()));
+                }
                 Marshal.FreeCoTaskMem(FileInfoPtr);
             }
         }
@@ -592,6 +597,7 @@ namespace Security.WinTrust
                     }
                 }
 
+                Marshal.DestroyStructure(CertPublicKeyInfo, typeof(CertPublicKeyInfo));
                 Marshal.FreeCoTaskMem(CertPublicKeyInfo);
                 Marshal.FreeCoTaskMem(pcbComputedHash);
                 Marshal.FreeCoTaskMem(HashSize);
