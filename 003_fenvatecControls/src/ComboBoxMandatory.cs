@@ -448,6 +448,7 @@ namespace fenvatec.Controls
 			{
 				if (value != null)
 				{
+					base.Font = value;
 					comboBox.Font = value;
 					labelCheck.Font = value;
 				}

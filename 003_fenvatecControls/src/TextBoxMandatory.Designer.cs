@@ -380,7 +380,7 @@ namespace fenvatec.Controls
             }
             if (TextChanged != null)
             {
-                TextChanged(sender, e);
+                TextChanged(this, e);
             }
         }
 
@@ -422,6 +422,7 @@ namespace fenvatec.Controls
             {
                 if (value != null)
                 {
+                    base.Font = value;
                     this.textBox.Font = value;
                     this.labelCheck.Font = value;
                 }
