@@ -64,13 +64,15 @@ namespace Util
             string tmpFile = logPath + ".tmp";
             string tmpFileXml = logPath + ".xml";
             DataTable datatable = null;
+            StreamWriter Stream = null;
+            XmlTextReader xtr = null;
             try
             {
                 // Backup the log file.
                 File.Copy(logPath, tmpFile, true);
 
                 // Surrounds log4net with an xml tag.
-                StreamWriter Stream = new StreamWriter(tmpFileXml, false, System.Text.Encoding.UTF8);
+                Stream = new StreamWriter(tmpFileXml, false, System.Text.Encoding.UTF8);
                 Stream.WriteLine("<?xml version=\"1.0\" encoding=\"UTF-8\"?>");
                 Stream.WriteLine("<log4net:events version=\"1.2\" xmlns:log4net=\"http://logging.apache.org/log4net/schemas/log4net-events-1.2\">");
 
@@ -91,7 +93,7 @@ namespace Util
                 
                 // Deserialize the DataSet from the file.
                 // Read the XML documents into the DataSet.
-                XmlTextReader xtr = new XmlTextReader(tmpFileXml);
+                xtr = new XmlTextReader(tmpFileXml);
                 xtr.XmlResolver = null;
                 XmlValidatingReader xsr = new XmlValidatingReader(xtr);
                 xsr.XmlResolver = null;
@@ -113,6 +115,21 @@ namespace Util
             }
             finally
             {
+                if (Stream != null)
+                {
+                    try { Stream.Close(); }
+                    catch { }
+                }
+                if (xtr != null)
+                {
+                    try { xtr.Close(); }
+                    catch { }
+                }
+                if (File.Exists(tmpFileXml))
+                {
+                    try { File.Delete(tmpFileXml); }
+                    catch { }
+                }
                 if (File.Exists(tmpFile))
                 {
                     try
