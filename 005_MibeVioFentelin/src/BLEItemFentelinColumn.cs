@@ -85,14 +85,20 @@ namespace MibeVio.Fentelin
                     try
                     {
                         System.Data.Common.DbConnection conn = UMAPIConnection.CreateAndOpenDbConnection( "" , "", true );
-                        System.Data.DataTable changes = xcDico.GetChanges();
-                        if (changes != null)
+                        try
                         {
-                            DbDataAdapterXC_DICO xcDicoAdapter = new DbDataAdapterXC_DICO( conn );
-                            xcDicoAdapter.Update(changes);
-                            xcDico.AcceptChanges();
+                            System.Data.DataTable changes = xcDico.GetChanges();
+                            if (changes != null)
+                            {
+                                DbDataAdapterXC_DICO xcDicoAdapter = new DbDataAdapterXC_DICO( conn );
+                                xcDicoAdapter.Update(changes);
+                                xcDico.AcceptChanges();
+                            }
                         }
-                        conn.Close();
+                        finally
+                        {
+                            conn.Close();
+                        }
                         Name.Text = name;
 
                         BLEItemFentelinTable table = TableInfo.Table;
