@@ -160,10 +160,16 @@ namespace MibeVio.Fentelin
 				if ( changes != null )
 				{
 					System.Data.Common.DbConnection sqlConn = UMAPIConnection.CreateAndOpenDbConnection( "" , "", true );
-					DbDataAdapterXC_FENTELIN xcFentelinAdapter = new DbDataAdapterXC_FENTELIN( sqlConn );
-					xcFentelinAdapter.Update(changes);
-					table.AcceptChanges();
-					sqlConn.Close();
+					try
+					{
+						DbDataAdapterXC_FENTELIN xcFentelinAdapter = new DbDataAdapterXC_FENTELIN( sqlConn );
+						xcFentelinAdapter.Update(changes);
+						table.AcceptChanges();
+					}
+					finally
+					{
+						sqlConn.Close();
+					}
 				}
 			} 
 			catch( System.Data.Common.DbException e )
