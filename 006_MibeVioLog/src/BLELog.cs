@@ -48,7 +48,7 @@ namespace MibeVio.Log
 				try
 				{
 					string path = registryCommonPath + (string)this.Name;
-					RegistryKey key = Registry.LocalMachine.OpenSubKey(path, false);
+					using (RegistryKey key = Registry.LocalMachine.OpenSubKey(path, false))
 					if (key != null)
 					{
 						// distinguish if current client side logging occurs
@@ -152,6 +152,7 @@ namespace MibeVio.Log
 		{
 			LogXcs logImpl = new LogXcs(logger, appender);
 			events = logImpl.GetDataTable(file);
+			isInitialized = true;
 			NotifyStateChanged();
 		}
 		[BLEAction(ActionRefresh)]
@@ -207,6 +208,7 @@ namespace MibeVio.Log
 		{
 			LogXcsNet logImpl = new LogXcsNet(logger, appender);
 			events = logImpl.GetDataTable(file);
+			isInitialized = true;
 			NotifyStateChanged();
 		}
 		[BLEAction(ActionRefresh)]
