@@ -31,7 +31,20 @@ namespace Sage.Eb.Dts.Client
         private static Dictionary<string, IEntryFieldInfo> __fieldsDico;
 
 
-        public static Dictionary<string, IEntryFieldInfo> EntryFields { get { return __fieldsDico; } }
+        public static Dictionary<string, IEntryFieldInfo> EntryFields { get { EnsureFieldsDico(); return __fieldsDico; } }
+
+        private static void EnsureFieldsDico()
+        {
+            if (null != __fieldsDico)
+                return;
+            try
+            {
+                __fieldsDico = WebClientHelpers.EntryFields(DtsConvertor.serverAddress + "/entryfields/bs");
+            }
+            catch (Exception)
+            {
+            }
+        }
 
         //****************************************************************
         //***************  Add on Extraction
@@ -39,6 +52,7 @@ namespace Sage.Eb.Dts.Client
 
         public static dynamic ExtractValue(this Dictionary<string, object> jsonDic, string fieldName, ref ErrorManager.ErrorCodeEnum errorCode, ref string errorMessage)
         {
+            EnsureFieldsDico();
             try
             {
                 if ((!jsonDic.ContainsKey(fieldName)) || (null == jsonDic[fieldName]))
