@@ -44,7 +44,8 @@ namespace Sage.Eb.Dts.Client
                 FileStream fs1 = File.Create(completePath, JsonFileLog_content.Length, FileOptions.WriteThrough); //creation du fichier 
 
                 //Write dans le fichier 
-                fs1.Write(JsonFileLog_content.ToByteArray(), 0, JsonFileLog_content.Length);
+                byte[] content = JsonFileLog_content.ToByteArray();
+                fs1.Write(content, 0, content.Length);
                 fs1.Close(); //close file
 
                 return completePath;
@@ -136,7 +137,7 @@ namespace Sage.Eb.Dts.Client
                     {
                         foreach (byte b in bytes)
                         {
-                            writer.Write(Convert.ToChar(b));
+                            writer.Write(b);
                         }
                     }
 
