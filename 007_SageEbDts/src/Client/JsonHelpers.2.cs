@@ -54,6 +54,12 @@ namespace Sage.Eb.Dts.Client
                         statementLinesList.ErrorCode = 0;
                         statementLinesList.ErrorString = string.Empty;
                         statementLinesList.ErrorMessage = string.Empty;
+                        if (csObj_errorCode != ErrorManager.ErrorCodeEnum.Success)
+                        {
+                            statementLinesList.ErrorCode |= (int)csObj_errorCode;
+                            statementLinesList.ErrorMessage +=
+                                "BankStatementEntry( " + csObj_errorMessage + " )" + "\n";
+                        }
 
                         ISet<IBankStatementLineEntry> statementLineSet = null;
                         if (jsonBDictionary.ContainsKey("Entry"))
