@@ -45,7 +45,7 @@ namespace Sage.Eb.Dts.Client
                 CheckError(ref b_err, ref b_errMess, ref csObj_errorCode, ref csObj_errorMessage);
 
             }
-            catch { }
+            catch { CheckError(ref b_err, ref b_errMess, ref csObj_errorCode, ref csObj_errorMessage); }
 
             return entry;
         }
@@ -112,7 +112,7 @@ namespace Sage.Eb.Dts.Client
                 CheckError(ref b_err, ref b_errMess, ref csObj_errorCode, ref csObj_errorMessage);
 
             }
-            catch { }
+            catch { CheckError(ref b_err, ref b_errMess, ref csObj_errorCode, ref csObj_errorMessage); }
 
             return entry;
         }

@@ -101,7 +101,7 @@ namespace Sage.Eb.Dts.Client
             }
             catch
             {
-                // Useless because JSon item is optional
+                CheckError(ref error, ref errorDetails, ref csObj_errorCode, ref csObj_errorMessage);
             }
             return newBankStatementLineEntry;
         }

@@ -125,6 +125,7 @@ namespace Sage.Eb.Dts.Client
             }
             catch
             {
+                CheckError(ref errorCode, ref errorMessage, ref csObj_errorCode, ref csObj_errorMessage);
             }
 
             return entryDetails;
