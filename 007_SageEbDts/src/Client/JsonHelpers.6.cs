@@ -23,7 +23,7 @@ namespace Sage.Eb.Dts.Client
         Done = Convert.ToBoolean(jsonROOT.ExtractValue("Done")),
         NbofStatements = Convert.ToInt64(jsonROOT.ExtractValue("NbofStatements")),
         NbofEntries = Convert.ToInt64(jsonROOT.ExtractValue("NbofEntries")),
-        ElapsedTime = TimeSpan.Parse(jsonROOT.ExtractValue("ElapsedTime")),
+        ElapsedTime = jsonROOT.ExtractValue("ElapsedTime") == null ? TimeSpan.Zero : TimeSpan.Parse(jsonROOT.ExtractValue("ElapsedTime")),
         TimeStampEnd = Convert.ToDateTime(jsonROOT.ExtractValue("TimeStampEnd")),
       };
       return csFileLog;
@@ -56,9 +56,10 @@ namespace Sage.Eb.Dts.Client
     }
     public static string UnzipInFile(this byte[] bytes)
     {
+      string filePath = null;
       try
       {
-        string filePath = Path.GetTempFileName();
+        filePath = Path.GetTempFileName();
         using (var inputStream = new MemoryStream(bytes))
         {
           using (FileStream fileStream = File.Create(filePath))
@@ -71,6 +72,7 @@ namespace Sage.Eb.Dts.Client
       }
       catch (Exception ex)
       {
+        if (filePath != null) File.Delete(filePath);
         ex.Source = "[JsonHelpers/UnzipInFile()]";
         throw ex;
       }
