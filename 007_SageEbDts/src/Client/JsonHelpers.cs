@@ -64,6 +64,10 @@ namespace Sage.Eb.Dts.Client {
 
         FileInfo fi = new System.IO.FileInfo(path);
         length = (int)fi.Length;
+        if (length == 0)
+        {
+          return "";
+        }
 
         using (var mmap = MemoryMappedFile.CreateFromFile(path, FileMode.OpenOrCreate, null, offset + length))
         {
@@ -147,10 +151,10 @@ namespace Sage.Eb.Dts.Client {
     public static FileStream FromJsonFile2FileStream(string filePath)
     {
       FileMode _mode = FileMode.Open;
-      FileStream _resultStream = new FileStream(filePath, _mode);
       FileInfo _fileRead = new FileInfo(filePath);
       _fileRead.Attributes = _fileRead.Attributes = FileAttributes.Normal;
       _fileRead.Refresh();
+      FileStream _resultStream = new FileStream(filePath, _mode);
       return _resultStream;
     }
 
@@ -264,6 +268,11 @@ namespace Sage.Eb.Dts.Client {
             resultBankStatementLineEntry.ErrorCode = 0;
             resultBankStatementLineEntry.ErrorString = String.Empty;
             resultBankStatementLineEntry.ErrorMessage = String.Empty;
+            if (resultingErrorCode != ErrorManager.ErrorCodeEnum.Success)
+            {
+              resultBankStatementLineEntry.ErrorCode |= (int)resultingErrorCode;
+              resultBankStatementLineEntry.ErrorMessage += "GLEntry( " + ErrorMessage + " )\n";
+            }
             HashSet<IGLLineEntry> BankStatementLineEntrys = null;
             if (statementJson.ContainsKey("Entry"))
             {
