@@ -25,7 +25,7 @@ namespace Sage.Eb.Dts.Client
                 }
                 else if (dataIn is FileInfo)
                 {
-                    inputStream = new FileStream((dataIn as FileInfo).FullName, FileMode.Open, FileAccess.ReadWrite);
+                    inputStream = new FileStream((dataIn as FileInfo).FullName, FileMode.Open, FileAccess.Read);
                 }
                 else if (dataIn is Stream)
                 {
