@@ -163,6 +163,7 @@ namespace Sage.DTSServer
             RegistryKey rkSetting = Registry.LocalMachine.OpenSubKey("Software\\XRT\\CLINT\\Setting");
             string strPathClint4 = (string)rkSetting.GetValue("CLINT4_PATH");
             string strPathScripts = (string)rkSetting.GetValue("SCRIPT_PRODUCT");
+            rkSetting.Close();
 
             string strClintExe = strPathClint4 + "clint4.exe";
             string strArgs = "-i\"" + strPathScripts + "Payment\" " + "\"GetClintFile.cli\" " + "\"" + int.Parse(p_strCodeRegime).ToString() + "\"";

@@ -214,6 +214,7 @@ namespace Sage.DTSServer
                 string strPathClint4 = (string)rkSetting.GetValue("CLINT4_PATH");
                 strDebug += " GetValue: SCRIPT_PRODUCT ";
                 string strPathScripts = (string)rkSetting.GetValue("SCRIPT_PRODUCT");
+                rkSetting.Close();
 
                 strDebug += " Format Path ";
                 string strFilPaths = strPathScripts;

@@ -22,7 +22,11 @@ namespace Sage.Eb.Dts.Client
             try
             {
                 string uri = "http://localhost:6969";
-                string v = (string)Registry.LocalMachine.OpenSubKey("Software\\RALDEVIO\\DTS").GetValue("WebServerURL");
+                string v;
+                using (RegistryKey key = Registry.LocalMachine.OpenSubKey("Software\\RALDEVIO\\DTS"))
+                {
+                    v = (string)key.GetValue("WebServerURL");
+                }
                 if (v != null && v != "")
                 {
                     return v;
@@ -44,7 +48,10 @@ namespace Sage.Eb.Dts.Client
             try
             {
                 string datapath = "";
-                datapath = (string)Registry.LocalMachine.OpenSubKey("Software\\RALDEVIO\\DTS").GetValue("DataFilePath");
+                using (RegistryKey key = Registry.LocalMachine.OpenSubKey("Software\\RALDEVIO\\DTS"))
+                {
+                    datapath = (string)key.GetValue("DataFilePath");
+                }
                 if (datapath == null ||datapath == "")
                 {
                     datapath = Path.GetTempPath() + "DTS\\DataFile";
@@ -62,7 +69,10 @@ namespace Sage.Eb.Dts.Client
             try
             {
                 String path = "";
-                path = (String)Registry.LocalMachine.OpenSubKey("Software\\RALDEVIO\\DTS").GetValue("LogFilePath");
+                using (RegistryKey key = Registry.LocalMachine.OpenSubKey("Software\\RALDEVIO\\DTS"))
+                {
+                    path = (String)key.GetValue("LogFilePath");
+                }
                 if (path == null || path == "")
                 {
                     path = Path.GetTempPath() + "DTS\\LogFile";
