@@ -140,7 +140,7 @@ namespace MibeVio.UMAPI
             {
                 if (UmapiEnums.UmapiProfileKindEnum.upkSite == ProfileKind) return 0;
                 
-                for(int i=0;i<255;i++)
+                for(int i=0;i<256;i++)
                     if (string.Format("{0:X2}", i) ==  profile.DefaultLang)
                     {
                         return i;
