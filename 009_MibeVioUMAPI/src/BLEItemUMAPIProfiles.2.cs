@@ -57,6 +57,8 @@ namespace MibeVio.UMAPI
 			blebase			= BLEUMAPI.GetInstance();
 			db				= new UMAPIDatabase();
 			db.Open(blebase.User);
+			try
+			{
 			profiles		= (UMAPIProfiles)db.GetProfilesByKind(profilesKind);
 			l				= profiles.Count;
 			for (i=0;i<l;i++)
@@ -64,7 +66,11 @@ namespace MibeVio.UMAPI
 				profile	= BLEItemUMAPIProfile.GetInstance((UMAPIProfile)profiles[i]);
 				AddItem(profile);
 			}
-			db.Close();
+			}
+			finally
+			{
+				db.Close();
+			}
 		}
 		public static BLEItemUMAPIProfiles GetInstance(string user_code,IBLEItem[] profiles,UmapiEnums.UmapiProfileKindEnum profilesKind)
 		{
@@ -146,6 +152,8 @@ namespace MibeVio.UMAPI
 				blebase	= BLEUMAPI.GetInstance();
 				db		= new UMAPIDatabase();
 				db.Open(blebase.User);
+				try
+				{
 				if (userFilter==null)
 				{
 					profiles = (UMAPIProfiles)db.GetProfilesByKind(this.profilesKind);
@@ -160,6 +168,10 @@ namespace MibeVio.UMAPI
 					if (user != null)
 					{
 						profiles = (UMAPIProfiles)user.GetProfilesByKind(this.profilesKind);
+					}
+					else
+					{
+						throw new BLEUMAPIException("User " + userFilter + " not found");
 					}
 				}
 				if (this.profilesKind == UmapiEnums.UmapiProfileKindEnum.UmapiProfileRoles)
@@ -192,7 +204,11 @@ namespace MibeVio.UMAPI
 					profile.GrantStatusC	= UmapiEnums.UmapiPermissionStatusEnum.UmapiPermissionStatusInherit;
 				}
 				profiles.Add(profile);
-				db.Close();
+				}
+				finally
+				{
+					db.Close();
+				}
 				blei	= BLEItemUMAPIProfile.GetInstance(profile);
 				AddItem(blei);
 				return blei;
@@ -237,6 +253,8 @@ namespace MibeVio.UMAPI
 				blebase	= BLEUMAPI.GetInstance();
 				db		= new UMAPIDatabase();
 				db.Open(blebase.User);
+				try
+				{
 				if (userFilter==null)
 				{
 					profiles	= (UMAPIProfiles)db.GetProfilesByKind(this.profilesKind);
@@ -254,6 +272,10 @@ namespace MibeVio.UMAPI
 					{
 						profiles	= (UMAPIProfiles)user.GetProfilesByKind(this.profilesKind);
 						blei_user	= BLEItemUMAPIUser.GetInstance(user);
+					}
+					else
+					{
+						throw new BLEUMAPIException("User " + userFilter + " not found");
 					}
 				}
 				profiles.Remove((string)profile.Name);
@@ -273,7 +295,11 @@ namespace MibeVio.UMAPI
 						//Profile does not exist in collection
 					}
 				}
-				db.Close();
+				}
+				finally
+				{
+					db.Close();
+				}
 				if (blei_users!=null)
 				{
 					
@@ -346,6 +372,8 @@ namespace MibeVio.UMAPI
 				BLEUMAPI					blebase			= BLEUMAPI.GetInstance();
 				
 				db.Open(blebase.User);
+				try
+				{
 				users.OpenSingleUser(db,blebase.User,userCode);
 				luser	= (UMAPIUser)users[userCode];
 				if (luser != null)
@@ -357,7 +385,11 @@ namespace MibeVio.UMAPI
 						arr.Add(BLEItemUMAPIProfile.GetInstance(profile));
 					}
 				}
-				db.Close();
+				}
+				finally
+				{
+					db.Close();
+				}
 				IBLEItem[]			items;
 				items	= new BLEItemUMAPIProfile[arr.Count];
 				arr.CopyTo(items);
