@@ -87,9 +87,10 @@ namespace MibeVio.UMAPI
         {
             get
             {
+                DbConnection conn = null;
                 try
                 {
-                    DbConnection conn = UMAPIConnection.CreateAndOpenDbConnection(
+                    conn = UMAPIConnection.CreateAndOpenDbConnection(
                         ConnectionString, InitialCatalog, true);
                     DataSet ds = new DataSet("umapi");
                     DbDataAdapter adapter = UMAPIExtensions.CreateDataAdapter(conn,
@@ -106,14 +107,22 @@ namespace MibeVio.UMAPI
                 {
                     throw e;
                 }
+                finally
+                {
+                    if (conn != null && conn.State == ConnectionState.Open)
+                    {
+                        conn.Close();
+                    }
+                }
             }
         }
 
         public int GetCountOlderThan(DateTime date)
         {
+            DbConnection conn = null;
             try
             {
-                DbConnection conn = UMAPIConnection.CreateAndOpenDbConnection(
+                conn = UMAPIConnection.CreateAndOpenDbConnection(
                     ConnectionString, InitialCatalog, true);
                 DataTable dt = new DataTable("dtAudit");
 
@@ -129,13 +138,21 @@ namespace MibeVio.UMAPI
             {
                 throw e;
             }
+            finally
+            {
+                if (conn != null && conn.State == ConnectionState.Open)
+                {
+                    conn.Close();
+                }
+            }
         }
 
         public bool ExportOlderThan(string fileName, DateTime olderThan)
         {
+            DbConnection conn = null;
             try
             {
-                DbConnection conn = UMAPIConnection.CreateAndOpenDbConnection(
+                conn = UMAPIConnection.CreateAndOpenDbConnection(
                     ConnectionString, InitialCatalog, true);
                 DataSet ds = new DataSet(AuditType + "AuditDataSet");
                 DataTable dt = new DataTable(AuditType + "AuditEntry");
@@ -171,13 +188,21 @@ namespace MibeVio.UMAPI
             {
                 throw e;
             }
+            finally
+            {
+                if (conn != null && conn.State == ConnectionState.Open)
+                {
+                    conn.Close();
+                }
+            }
         }
 
         public int DeleteOlderThan(DateTime olderThan)
         {
+            DbConnection conn = null;
             try
             {
-                DbConnection conn = UMAPIConnection.CreateAndOpenDbConnection(
+                conn = UMAPIConnection.CreateAndOpenDbConnection(
                     ConnectionString, InitialCatalog, true);
 
                 string sql = "delete from " + UMAPILib.Schema.TBL_AUDIT_EVENT_DATA.Name
@@ -199,6 +224,13 @@ namespace MibeVio.UMAPI
             catch (Exception e)
             {
                 throw e;
+            }
+            finally
+            {
+                if (conn != null && conn.State == ConnectionState.Open)
+                {
+                    conn.Close();
+                }
             }
         }
 
