@@ -177,7 +177,7 @@ namespace MibeVio.Types
 			{
 				string key	   = de.Key.ToString();
 				IBLEItem item = (IBLEItem) de.Value;
-				if (key.StartsWith(oldKey.ToString()))
+				if (key == oldKey.ToString() || key.StartsWith(oldKey.ToString() + "."))
 				{
 					alItems.Add(de);
 				}
@@ -189,7 +189,7 @@ namespace MibeVio.Types
 				IBLEItem item = (IBLEItem) de.Value;
 				htBleItems.Remove(key);
 
-				key = key.Replace(oldKey.ToString(), newKey.ToString());
+				key = newKey.ToString() + key.Substring(oldKey.ToString().Length);
 				htBleItems[key] = item;
 				
 				item.Key = BLEItem.GetKey(key);
