@@ -31,8 +31,8 @@ namespace MibeVio.Types
 		}
 		public static bool operator ==(BLEItemKey a, BLEItemKey b)
 		{
-			string aa = "";
-			string bb = "";
+			string aa = null;
+			string bb = null;
 			try
 			{
 				aa = a.ToString();
