@@ -29,9 +29,10 @@ namespace Sage.DTSServer
 
         public static string UnzipInFile(this byte[] bytes)
         {
+            string tmpFile = null;
             try
             {
-                string tmpFile = Path.GetTempFileName();
+                tmpFile = Path.GetTempFileName();
 
                 using (var msi = new MemoryStream(bytes))
                 using (FileStream fs = File.Create(tmpFile))
@@ -43,6 +44,11 @@ namespace Sage.DTSServer
             }
             catch (Exception e)
             {
+                if (tmpFile != null)
+                {
+                    try { File.Delete(tmpFile); }
+                    catch (Exception) { }
+                }
                 e.Source = "[JsonHelpers/UnzipInFile()]";
                 throw e;
             }
