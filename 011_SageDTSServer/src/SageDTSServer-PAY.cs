@@ -194,10 +194,21 @@ namespace Sage.DTSServer
             string strResFinalFileName = null;
             string strResLinkFileName = null;
 
-            m_ClintExecutePay(strCset, strEncode, strInputFile, strLinkFile, codeRegime, ref strResFinalFileName, ref strResLinkFileName);
+            try
+            {
+                m_ClintExecutePay(strCset, strEncode, strInputFile, strLinkFile, codeRegime, ref strResFinalFileName, ref strResLinkFileName);
 
-            p_oRPF.file = Convert.ToBase64String(File.ReadAllText(strResFinalFileName).Zip());
-            p_oRPF.linkfile = strResLinkFileName == null ? null : Convert.ToBase64String(File.ReadAllText(strResLinkFileName).Zip());
+                p_oRPF.file = Convert.ToBase64String(File.ReadAllText(strResFinalFileName).Zip());
+                p_oRPF.linkfile = strResLinkFileName == null ? null : Convert.ToBase64String(File.ReadAllText(strResLinkFileName).Zip());
+            }
+            finally
+            {
+                File.Delete(strInputFile);
+                if (strResFinalFileName != null)
+                    File.Delete(strResFinalFileName);
+                if (strResLinkFileName != null)
+                    File.Delete(strResLinkFileName);
+            }
 
             Histo(p_oDPIF);
         }
