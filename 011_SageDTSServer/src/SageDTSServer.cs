@@ -235,8 +235,10 @@ namespace Sage.DTSServer
                 strDebug += " ProcessStartInfo ";
 
                 // lance calcul
-                Process p = Process.Start(new ProcessStartInfo(strClintExe, strArgs) { CreateNoWindow = true, UseShellExecute = true });
-                p.WaitForExit();
+                using (Process p = Process.Start(new ProcessStartInfo(strClintExe, strArgs) { CreateNoWindow = true, UseShellExecute = true }))
+                {
+                    p.WaitForExit();
+                }
             }
             catch (Exception e)
             {
@@ -346,25 +348,30 @@ namespace Sage.DTSServer
                 // supprime le fichier temporaire
                 File.Delete(strInputFile);
 
-                if(ri.error.number == 0)
+                try
                 {
-                    // recupere les fichiers
-                    ri.file = Convert.ToBase64String(File.ReadAllText(strOutputFile).Zip());
-                    ri.filelog = Convert.ToBase64String(File.ReadAllText(strLogFile).Zip());
-
-                    // historise le resultat
-                    ri.error = Histo(di);
-
-                    if(ri.error.number != 0)
+                    if(ri.error.number == 0)
                     {
-                        ri.file = null;
-                        ri.filelog = null;
+                        // recupere les fichiers
+                        ri.file = Convert.ToBase64String(File.ReadAllText(strOutputFile).Zip());
+                        ri.filelog = Convert.ToBase64String(File.ReadAllText(strLogFile).Zip());
+
+                        // historise le resultat
+                        ri.error = Histo(di);
+
+                        if(ri.error.number != 0)
+                        {
+                            ri.file = null;
+                            ri.filelog = null;
+                        }
                     }
                 }
-
-                // supprime les fichiers temporaires
-                File.Delete(strOutputFile);
-                File.Delete(strLogFile);
+                finally
+                {
+                    // supprime les fichiers temporaires
+                    File.Delete(strOutputFile);
+                    File.Delete(strLogFile);
+                }
             }
             catch (Exception e)
             {
