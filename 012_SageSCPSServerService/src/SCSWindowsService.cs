@@ -37,7 +37,16 @@ namespace Sage.SCPSServer.Service
             serviceHostHome = new ServiceHost(typeof(Home));
 
             serviceHostRights.Open();
-            serviceHostHome.Open();
+            try
+            {
+                serviceHostHome.Open();
+            }
+            catch
+            {
+                serviceHostRights.Abort();
+                serviceHostRights = null;
+                throw;
+            }
         }
         protected override void OnStop()
         {
