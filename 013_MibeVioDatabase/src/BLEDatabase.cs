@@ -105,7 +105,8 @@ namespace MibeVio.Database
             string host = new CDComXDLOClass().AdminHost.ToLower();
             if(host == "(local)" || host.Equals(SystemInformation.ComputerName.ToLower()))
             {
-                ServiceController xdloService = new ServiceController();
+                using(ServiceController xdloService = new ServiceController())
+                {
                 xdloService.ServiceName = "XDLO.Service";
                 history.DebugFormat("XDLO.Service status:{0}",	xdloService.Status.ToString());
                 if(xdloService.Status == ServiceControllerStatus.Stopped)
@@ -114,6 +115,7 @@ namespace MibeVio.Database
                     xdloService.Start();
                     xdloService.WaitForStatus(ServiceControllerStatus.Running);
                     history.Info("XDLO.Service started");
+                }
                 }
             }
         }
