@@ -127,9 +127,12 @@ namespace MibeVio.Database
 			{
 				remoteclient.IDataLinks iDataLinks = iDataLinksGroup.GetDataLinks();
 				remoteclient.IDataLink iDataLink = iDataLinks.Find((string) dataLink.Name);
-				remoteclient.IDBAccounts iDBAccounts = iDataLink.GetDBAccounts();
+				if (iDataLink != null)
+				{
+					remoteclient.IDBAccounts iDBAccounts = iDataLink.GetDBAccounts();
 
-				iDBAccounts.Remove((string) this.Name);
+					iDBAccounts.Remove((string) this.Name);
+				}
 
 				Delete();
 			}
@@ -223,7 +226,10 @@ namespace MibeVio.Database
 					this.DataLink.AddDatabaseUser(this, null);
 				}
 			}
-			catch(Exception e) {}
+			catch(Exception e)
+			{
+				BLEDatabase.history.ErrorFormat(e, "The database user for the db account {0} could not be added", (string) this.Name);
+			}
 		}
 
 		public void AddReference(BLEItemNTAccount itemNTAccount)
@@ -269,12 +275,15 @@ namespace MibeVio.Database
 				if (iNTAccount != null)
 				{
 					remoteclient.IDataLink iDataLink = iDataLinks.Find((string) dataLink.Name);
-					remoteclient.IDBAccount iDBAccount = iDataLink.GetDBAccounts().Find((string) this.Name);
+					remoteclient.IDBAccount iDBAccount = iDataLink == null ? null : iDataLink.GetDBAccounts().Find((string) this.Name);
 
-					BLEDatabase.history.InfoFormat("The nt account {0} will use the db account {1}", (string) itemNTAccount.Name, (string) this.Name);
-					iDBAccount.AddNewRef(iNTAccount);
-					AddItem(BLEItemReference.GetInstance(this, iNTAccount));
-					itemNTAccount.AddReference(this, iNTAccount);
+					if (iDBAccount != null)
+					{
+						BLEDatabase.history.InfoFormat("The nt account {0} will use the db account {1}", (string) itemNTAccount.Name, (string) this.Name);
+						iDBAccount.AddNewRef(iNTAccount);
+						AddItem(BLEItemReference.GetInstance(this, iNTAccount));
+						itemNTAccount.AddReference(this, iNTAccount);
+					}
 				}
 			}
 
@@ -292,7 +301,10 @@ namespace MibeVio.Database
 					this.DataLink.AddDatabaseUser(this, itemNTAccount);
 				}
 			}
-			catch(Exception e) {}
+			catch(Exception e)
+			{
+				BLEDatabase.history.ErrorFormat(e, "The database user for the nt account {0} could not be added", (string) itemNTAccount.Name);
+			}
 		}
 
 		protected override bool InitializeCollection()
@@ -314,7 +326,7 @@ namespace MibeVio.Database
 						if (iDBAccounts != null)
 						{
 							remoteclient.IDBAccount iDBAccount = iDBAccounts.Find((string) this.Name);
-							remoteclient.IReferences iReferences = iDBAccount.GetReferences();
+							remoteclient.IReferences iReferences = iDBAccount == null ? null : iDBAccount.GetReferences();
 							if (iReferences != null)
 							{
 								for (int i=1; i<=iReferences.Count; i++)

@@ -229,7 +229,8 @@ namespace MibeVio.Database {
 				if (dbAccount.AuthorizationType == enAuthorizationType.DBMS && "dba" != name && "dbo" != name && "users" != name) {
 					AddDatabaseUser(dbaccount, null);
 				}
-			} catch (Exception) {
+			} catch (Exception e) {
+				BLEDatabase.history.ErrorFormat(e, "The database user for the db account {0} could not be added", name);
 			}
 			return dbaccount;
 		}
