@@ -153,7 +153,7 @@ namespace MibeVio.Database
 
             BLEDatabase database = BLEDatabase.GetInstance();            
             CheckIsCollectionInitialized();
-            if (database.Contains(BLEItem.GetKey(dataLinksGroup, product.Name)))
+            if (database.Contains(BLEItem.GetKey(this, product.Name)))
             {
                 throw new BLEDatabaseException(__BLEDatabaseExceptions._DataLinkAlreadyExists);
             }
