@@ -85,6 +85,7 @@ namespace MibeVio.Database
 		{
 			Util.Log log = new Util.LogXcsNet(logger, appender);
 			events = log.GetDataTable(file);
+			isInitialized = true;
 			NotifyStateChanged();
 		}
 
