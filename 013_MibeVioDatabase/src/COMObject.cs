@@ -12,7 +12,10 @@ namespace MibeVio.Database
         /// <returns></returns>
         public static COMObject CreateObject(string progid)
         {
-            object obj = Activator.CreateInstance(Type.GetTypeFromProgID(progid));
+            Type progType = Type.GetTypeFromProgID(progid);
+            if (progType == null) return null;
+
+            object obj = Activator.CreateInstance(progType);
 
             if (obj != null)
             {
