@@ -49,6 +49,7 @@ namespace MibeVio.Database
                 else
                 {
                     BLEDatabase.history.WarnFormat("SQLDMO is not installed on this machine");
+                    isFactoryAvailable = false;
                 }
             }
             if (isFactoryAvailable == true)
@@ -410,6 +411,7 @@ namespace MibeVio.Database
             ArrayList databases = new ArrayList(Databases);
             if (databases.Contains(databaseProperties.InitialCatalog) == true)
             {
+                Close();
                 throw new BLEDatabaseException(__BLEDatabaseExceptions._DatabaseAlreadyExists);
             }
             try
@@ -464,6 +466,7 @@ namespace MibeVio.Database
             catch (COMException ex)
             {
                 BLEDatabase.history.ErrorFormat(ex, "Exception in CreateDatabase:{0}", ex.Message);
+                Close();
                 throw new Exception(ex.Message);
             }
         }
