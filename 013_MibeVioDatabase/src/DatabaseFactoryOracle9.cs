@@ -211,7 +211,7 @@ namespace MibeVio.Database
           {
             if (extract.IndexOf("=") < extract.IndexOf("(") || extract.IndexOf("(") < 0)
             {
-              if (leftBracket == rightBracket)
+              if (leftBracket == rightBracket && extract.IndexOf("=") >= 0)
               {
                 alBases.Add(extract.Substring(0, extract.IndexOf("=")).Trim());
 
@@ -649,7 +649,7 @@ namespace MibeVio.Database
 
           if (rk != null)
           {
-            result = rk.GetValue(DISABLE_ORACLE_DBA_TEST).ToString();
+            result = Convert.ToString(rk.GetValue(DISABLE_ORACLE_DBA_TEST));
             rk.Close();
           }
 
@@ -838,10 +838,11 @@ namespace MibeVio.Database
     public override DatabaseProperties CheckDefaultDatabaseProperties(string connectionString, 
       DatabaseProperties databaseProperties)
     {
+      DbConnection oCnx = null;
       try
       {
         // ouvrir la connection
-        DbConnection oCnx=UMAPIConnection.CreateAndOpenDbConnection(connectionString, "");
+        oCnx=UMAPIConnection.CreateAndOpenDbConnection(connectionString, "");
 
         // exécuter les requêtes
         DbDataReader drIndex = oCnx.CreateCommand(
@@ -892,6 +893,11 @@ namespace MibeVio.Database
       catch (Exception exc)
       {
         BLEDatabase.history.ErrorFormat(exc, "{0}: {1}", exc.GetType().FullName, exc.Message);
+      }
+      finally
+      {
+        if (oCnx != null)
+          oCnx.Close();
       }
       return databaseProperties;
     }
