@@ -67,10 +67,16 @@ namespace MibeVio.Database
       try
       {
         databaseFactory.Connect(databaseProperties, databaseProperties.DBO);
-        IsDbOwner = databaseFactory.IsDbOwner(databaseProperties.InitialCatalog, databaseProperties.DBO.Name);
+        try
+        {
+          IsDbOwner = databaseFactory.IsDbOwner(databaseProperties.InitialCatalog, databaseProperties.DBO.Name);
 
-        databaseFactory.CreateLogicalUnits(databaseProperties);
-        databaseFactory.Close();
+          databaseFactory.CreateLogicalUnits(databaseProperties);
+        }
+        finally
+        {
+          databaseFactory.Close();
+        }
       }
       catch
       { 
