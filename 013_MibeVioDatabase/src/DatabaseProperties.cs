@@ -298,7 +298,7 @@ namespace MibeVio.Database
                 {
                     if ((this.physicalName == null) || ("" == this.physicalName))
                     {
-                        if (this.databaseProperties.InitialCatalog.Trim().Length > 0) this.physicalName = this.databaseProperties.GetDefaultPhysicalName(this);
+                        if (this.databaseProperties.InitialCatalog != null && this.databaseProperties.InitialCatalog.Trim().Length > 0) this.physicalName = this.databaseProperties.GetDefaultPhysicalName(this);
                     }
                     return this.physicalName;
                 }
