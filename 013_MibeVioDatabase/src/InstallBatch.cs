@@ -32,7 +32,11 @@ namespace MibeVio.Database
 						System.IO.File.Copy(executableScriptPath, destFileName);
 						break;
 					}
-					catch{}
+					catch (System.IO.IOException)
+					{
+						if (!System.IO.File.Exists(this.path + "\\" + executableScriptFileName))
+							throw;
+					}
 					extension = i.ToString() + System.IO.Path.GetExtension(executableScriptFileName);
 				}
 
