@@ -33,6 +33,8 @@ namespace MibeVio.Database
         	log.Debug("Execute");
         	
         	InstallBatch installBatch = new InstallBatch(BLEDatabase.PackagePath);
+			try
+			{
 			installBatch.WriteLine("rem");
 		
         	foreach (Script script in this.ScriptsToExecute)
@@ -45,7 +47,11 @@ namespace MibeVio.Database
                     installBatch.AddScript( scriptInterpreter, System.IO.Path.GetFileName( checkedOutScript.Path), checkedOutScript.Path, databaseProperties, new MibeVio.Database.DBAccount("DBA_LOGIN", "DBA_PASSWORD", remoteclient.enAuthorizationType.clSQLServer));
                 }
         	}
-			installBatch.Close();
+			}
+			finally
+			{
+				installBatch.Close();
+			}
 
         }
 
