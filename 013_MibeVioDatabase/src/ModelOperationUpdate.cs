@@ -60,11 +60,17 @@ namespace MibeVio.Database
 		public override bool IsUserAuthorized(DatabaseProperties databaseProperties, DBAccount dbAccount)
 		{
 			databaseFactory.Connect(databaseProperties, dbAccount, false);
-			bool isAuthorized = databaseFactory.IsDbOwner(
-				databaseProperties.InitialCatalog, 
-				dbAccount.LoginSecure?BLEDatabase.LoggedUserNTAccount:dbAccount.Name);
-			databaseFactory.Close();
-			return isAuthorized;
+			try
+			{
+				bool isAuthorized = databaseFactory.IsDbOwner(
+					databaseProperties.InitialCatalog, 
+					dbAccount.LoginSecure?BLEDatabase.LoggedUserNTAccount:dbAccount.Name);
+				return isAuthorized;
+			}
+			finally
+			{
+				databaseFactory.Close();
+			}
 		}
 
 		public override bool IsOperationAvailable
