@@ -48,6 +48,8 @@ namespace MibeVio.Database
 			#endregion
 		}
 		private ProductData[] arProductData;
+		private string productDataDirectory;
+		private DelegateNewProductDataScript productDataDelegate;
 		private string text = "";
 		private string name = "";
 		private string modelPrefix = "";
@@ -178,9 +180,12 @@ namespace MibeVio.Database
 
 		private ProductData[] GetAvailableProductData(ModelOperation modelOperation, string type, DelegateNewProductDataScript delegateNewProductDataScript)
 		{
-			if (arProductData == null && type != null)
+			string scriptsDirectory = type == null ? null : BLEDatabase.DBMSPath + "\\" + modelOperation.DatabaseFactory.ScriptsFolder + "\\" + type + "database\\Datas";
+			if (type != null && (arProductData == null || scriptsDirectory != productDataDirectory || !delegateNewProductDataScript.Equals(productDataDelegate)))
 			{
-				string scriptsDirectory = BLEDatabase.DBMSPath + "\\" + modelOperation.DatabaseFactory.ScriptsFolder + "\\" + type + "database\\Datas";
+				arProductData = null;
+				productDataDirectory = scriptsDirectory;
+				productDataDelegate = delegateNewProductDataScript;
 				if (!Directory.Exists(scriptsDirectory))
 					return null;
 				string[] subDirectoriesPath = Directory.GetDirectories(scriptsDirectory, "*");
@@ -286,11 +291,17 @@ namespace MibeVio.Database
             BLEDatabase.history.DebugFormat("Get version of:{0}", this.modelPrefix);
 
             DbDataReader dataReader = UMAPIConnection.CreateAndOpenDbConnection(connectionString, initialCatalog, true).CreateCommand(sSQL).ExecuteReader(CommandBehavior.CloseConnection);
-            if (dataReader.Read())
+            try
             {
-                version = dataReader.GetString(0);
+                if (dataReader.Read())
+                {
+                    version = dataReader.GetString(0);
+                }
             }
-            dataReader.Close();
+            finally
+            {
+                dataReader.Close();
+            }
             return version;
         }
 
