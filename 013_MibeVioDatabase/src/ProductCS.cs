@@ -20,6 +20,7 @@ namespace MibeVio.Database
         }
         delegate ProductDataCS DelegateNewProductCSDataScript(Product product, string subDirectoryName);
         private ProductData[] arProductData;
+        private ProductCS.DelegateNewProductCSDataScript productDataDelegate;
         public ProductCS(): base(FCS_NAME, FCS_MODEL_PREFIX, string.Empty)
         {
         }
@@ -60,7 +61,7 @@ namespace MibeVio.Database
 
         private ProductData[]   GetAvailableProductData(ModelOperation modelOperation, ProductCS.DelegateNewProductCSDataScript delegateNewProductDataScript)
         {
-            if (arProductData == null)
+            if (arProductData == null || !Equals(productDataDelegate, delegateNewProductDataScript))
             {
                 if (!Directory.Exists(ProductDataCS.ImportDirectory))
                     return null;
@@ -74,6 +75,7 @@ namespace MibeVio.Database
                     string language = subDirectories[indexDirectory].Substring(index, subDirectories[indexDirectory].Length - index);
                     arProductData[indexDirectory] = delegateNewProductDataScript(this, language);
                 }
+                productDataDelegate = delegateNewProductDataScript;
             }
             return arProductData;
         }
