@@ -54,7 +54,9 @@ namespace MibeVio.Database
 			}
 			catch (Exception)
 			{
-				
+				streamWriter.Close();
+				installBatch.Close();
+				throw;
 			}
 			// close files
 			streamWriter.Close();
