@@ -18,14 +18,19 @@ namespace MibeVio.Database
 				databaseProperties.DBO,
 				typeof(ScriptData));
 			
-			foreach (ScriptData script in scripts)
+			try
 			{
-				Script prepared = scriptInterpreter.Prepare(script, null, databaseProperties, databaseProperties.DBO, transaction);
+				foreach (ScriptData script in scripts)
+				{
+					Script prepared = scriptInterpreter.Prepare(script, null, databaseProperties, databaseProperties.DBO, transaction);
 
-				installBatch.AddScript(scriptInterpreter, Path.GetFileName(prepared.Path), prepared.Path, databaseProperties, databaseProperties.DBO);
+					installBatch.AddScript(scriptInterpreter, Path.GetFileName(prepared.Path), prepared.Path, databaseProperties, databaseProperties.DBO);
+				}
 			}
-
-			installBatch.Close();
+			finally
+			{
+				installBatch.Close();
+			}
 		}
 	}
 }
