@@ -48,9 +48,12 @@ namespace MibeVio.Database
 				batch.WriteLine("echo Import of XCS data");
 				batch.WriteLine("cscript.exe {0}", scriptFile);
 			} 
-			catch(Exception){}
-			sw.Close();
-			batch.Close();
+			catch(Exception){ throw; }
+			finally
+			{
+				sw.Close();
+				batch.Close();
+			}
 		}
 	}
 }
