@@ -99,11 +99,17 @@ namespace MibeVio.Database
                 try
                 {
                     DbDataReader dataReader = UMAPIConnection.CreateAndOpenDbConnection(connectionString, initialCatalog, true).CreateCommand("SELECT COUNT(*) FROM UM_PROD_FUNCTION").ExecuteReader(CommandBehavior.CloseConnection);
-                    if (dataReader.Read())
+                    try
                     {
-                        version = "00.00.01.09";
+                        if (dataReader.Read())
+                        {
+                            version = "00.00.01.09";
+                        }
                     }
-                    dataReader.Close();
+                    finally
+                    {
+                        dataReader.Close();
+                    }
                 }
                 catch
                 {

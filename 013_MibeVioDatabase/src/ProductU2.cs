@@ -21,6 +21,7 @@ namespace MibeVio.Database
 
         delegate ProductDataU2 DelegateNewProductU2DataScript(Product product, string subDirectoryName);
         private ProductData[] arProductData;
+        private DelegateNewProductU2DataScript arProductDataDelegate;
         public ProductU2(): base(U2_NAME, U2_MODEL_PREFIX, string.Empty)
         {
         }
@@ -45,11 +46,17 @@ namespace MibeVio.Database
             catch
             {
                 DbDataReader dataReader = UMAPIConnection.CreateAndOpenDbConnection(connectionString, initialCatalog, true).CreateCommand("SELECT VERSION FROM DB_VERSION").ExecuteReader(CommandBehavior.CloseConnection);
-                if (dataReader.Read())
+                try
                 {
-                    version = dataReader.GetString(0);
+                    if (dataReader.Read())
+                    {
+                        version = dataReader.GetString(0);
+                    }
                 }
-                dataReader.Close();
+                finally
+                {
+                    dataReader.Close();
+                }
 
                 int[] arInt = new int[4];
 
@@ -109,10 +116,11 @@ namespace MibeVio.Database
 
         private ProductData[] GetAvailableProductData(ModelOperation modelOperation, ProductU2.DelegateNewProductU2DataScript delegateNewProductDataScript)
         {
-            if (arProductData == null)
+            if (arProductData == null || !delegateNewProductDataScript.Equals(arProductDataDelegate))
             {
                 if (!Directory.Exists(ProductDataU2.ImportDirectory))
                     return null;
+                arProductDataDelegate = delegateNewProductDataScript;
                 string[] subDirectories = Directory.GetFiles(ProductDataU2.ImportDirectory, "UN2_umapi37.xml");
                 arProductData = new ProductData[subDirectories.GetLength(0)];
                 for (int indexDirectory = 0; indexDirectory < subDirectories.GetLength(0); indexDirectory++)
