@@ -46,11 +46,18 @@ namespace MibeVio.Database
 			if (dbAccount.LoginSecure)
 				completeConnectionString = String.Format("{0}Integrated Security=SSPI;", connectionString);
 			else
-				completeConnectionString = String.Format("{0}user id={1};password={2};", connectionString, dbAccount.Name, dbAccount.Password);
+				completeConnectionString = String.Format("{0}user id={1};password={2};", connectionString, QuoteValue(dbAccount.Name), QuoteValue(dbAccount.Password));
 
 			if (!String.IsNullOrEmpty(databaseProperties.ExtraParameters))
 				return String.Format("{0}{1};", completeConnectionString, databaseProperties.ExtraParameters);
 			return completeConnectionString;
+		}
+
+		private static string QuoteValue(string value)
+		{
+			if (String.IsNullOrEmpty(value) || (value.IndexOfAny(new char[] { ';', '=', '\'', '"' }) < 0 && value.Trim() == value))
+				return value;
+			return "\"" + value.Replace("\"", "\"\"") + "\"";
 		}
 
 		public override DatabaseProperties NewDatabaseProperties
