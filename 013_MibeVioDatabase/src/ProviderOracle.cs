@@ -31,9 +31,9 @@ namespace MibeVio.Database
 			string connectionString   = string.Format 
 				("Provider={0};Data Source={1};user id={2};password={3};",
 				Name,
-				databaseProperties.Datasource, 
-				dbAccount.Name,
-				dbAccount.Password);
+				QuoteValue(databaseProperties.Datasource), 
+				QuoteValue(dbAccount.Name),
+				QuoteValue(dbAccount.Password));
 
 			if (new CaseInsensitiveComparer().Compare(dbAccount.Name, "sys") == 0)
 				connectionString += "DBA Privilege=SYSDBA;";
@@ -44,6 +44,13 @@ namespace MibeVio.Database
 					connectionString, 
 					databaseProperties.ExtraParameters);
 			return connectionString;
+		}
+
+		private static string QuoteValue(string value)
+		{
+			if (value == null || (value.IndexOfAny(new char[] { ';', '=', '\'', '"' }) < 0 && value.Trim() == value))
+				return value;
+			return "\"" + value.Replace("\"", "\"\"") + "\"";
 		}
 
 		public override DatabaseProperties NewDatabaseProperties
