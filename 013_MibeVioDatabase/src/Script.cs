@@ -361,10 +361,10 @@ namespace MibeVio.Database
                 while ((line = reader.ReadLine()) != null)
                 {
                     string l = line.Trim();
-                    if (l.StartsWith("<%"))
+                    if (l.StartsWith("<%") && !l.StartsWith("<%="))
                     {
                         inScriptJS = true;
-                        line = line.Substring(2, line.Length - 2);
+                        line = line.Substring(line.IndexOf("<%") + 2);
                         scriptWriter.WriteLine(line);
                     }
                     else if (l.StartsWith("%>"))
@@ -441,8 +441,9 @@ namespace MibeVio.Database
                     }
 
 
-                    if (NumberOfLinesPerFunction * ((++numOfLinesPerFunction) % NumberOfLinesPerFunction) == 0)
+                    if ((++numOfLinesPerFunction) >= NumberOfLinesPerFunction && !inScriptJS)
                     {
+                        numOfLinesPerFunction = 0;
                         EndFunction(scriptWriter);
                         StartFunction(scriptWriter, numOfFunctInScript++);
                     }
