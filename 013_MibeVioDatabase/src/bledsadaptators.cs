@@ -149,7 +149,7 @@ namespace MibeVio.Database
 			string line = "";
 			while((line = sr.ReadLine()) !=null)
 			{
-				if (line.Trim().ToUpper().EndsWith("GO"))
+				if (line.Trim().ToUpper() == "GO")
 				{
 					AddControl(writer);
 				}
