@@ -239,11 +239,11 @@ namespace Sage.SCASServer
             foreach (string parameter in post.Split('&'))
             {
                 if (parameter.IndexOf('=') > -1) {
-                    var split = parameter.Split('=');
-                    posted.Add(split[0], split[1]);
+                    var split = parameter.Split(new[] { '=' }, 2);
+                    posted.Add(WebUtility.UrlDecode(split[0]), WebUtility.UrlDecode(split[1]));
                 }
                 else {
-                    posted.Add(parameter, String.Empty);
+                    posted.Add(WebUtility.UrlDecode(parameter), String.Empty);
                 }
             }
 
