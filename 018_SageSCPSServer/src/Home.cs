@@ -21,8 +21,8 @@ namespace Sage.SCPSServer
             {
                 if (sNvVal[i].IndexOf('=') > -1)
                 {
-                    string[] s = sNvVal[i].Split('=');
-                    nvHeaderResp.Add(s[0], s[1]);
+                    string[] s = sNvVal[i].Split(new[] { '=' }, 2);
+                    nvHeaderResp.Add(s[0], WebUtility.UrlDecode(s[1]));
                 }
                 else
                 {
