@@ -230,8 +230,10 @@ namespace Sage.SCPSServer
                 us_curr.Code = m_strWebUser;
 
                 GetUserList(us_curr, ref retour.users);
-                GetProfileList(us_curr, ref retour.profiles);
-                GetSiteList(us_curr, ref retour.sites);
+                if (data_in == null || data_in.bGetProfileList)
+                    GetProfileList(us_curr, ref retour.profiles);
+                if (data_in == null || data_in.bGetSiteList)
+                    GetSiteList(us_curr, ref retour.sites);
             }
             catch (Exception e)
             {
@@ -367,7 +369,10 @@ namespace Sage.SCPSServer
             {
                 data_in.user_password = PasswordPolicy.AccountsDefaultPassword;
             }
-            user.m_Password = new CPassword(data_in.user_password, true);
+            if (data_in.user_isdefaultpassword || !data_in.update || !string.IsNullOrEmpty(data_in.user_password))
+            {
+                user.m_Password = new CPassword(data_in.user_password, true);
+            }
         }
         public RetourUserUpdate UserUpdate(DataUserUpdate data_in)
         {            
