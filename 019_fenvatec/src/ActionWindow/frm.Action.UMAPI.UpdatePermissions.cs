@@ -381,7 +381,8 @@ namespace fenvatec.ActionWindow
 			}
 
 			ResourceManager resources = new ResourceManager();
-			string auditMessage = string.Format(resources.GetString(string.Format("{0}.{1}", type, action.Key)), permissionName);
+			string auditFormat = resources.GetString(string.Format("{0}.{1}", type, action.Key));
+			string auditMessage = string.Format(auditFormat != null ? auditFormat : "[" + action.Key + "]", permissionName);
 			try
 			{
 				this.Cursor = Cursors.WaitCursor;
@@ -392,6 +393,7 @@ namespace fenvatec.ActionWindow
 			}
 			catch (System.Reflection.TargetInvocationException e)
 			{
+				this.Cursor = Cursors.Arrow;
 				LoggedUser.GetInstance().User.SystemAudit.AddSystemErrorLog(string.Format("{0}: {1}", auditMessage, e.Message));
 				System.Windows.Forms.MessageBox.Show(this, e.Message, e.Source, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
 			}
@@ -440,8 +442,12 @@ namespace fenvatec.ActionWindow
 						if (tabPage.Controls[j].Name.StartsWith(permissionType))
 						{
 							tabPage.SuspendLayout();
+							Control removed = tabPage.Controls[j];
 							tabPage.Controls.RemoveAt(j);
 							tabPage.ResumeLayout();
+							System.Drawing.Font removedFont = removed.Font;
+							removed.Dispose();
+							removedFont.Dispose();
 							finished = false;
 							break;
 						}
