@@ -554,13 +554,11 @@ namespace fenvatec.ActionWindow
 				{
 					m_txtDboLogin.Enabled = false;
 					m_txtDboPwd.Enabled = false;
-					m_dataLinkSelected.databaseProperties.DBO.AuthorizationType = enAuthorizationType.TRUST;
 				}
 				else
 				{
 					m_txtDboLogin.Enabled = true;
 					m_txtDboPwd.Enabled = true;
-					m_dataLinkSelected.databaseProperties.DBO.AuthorizationType = enAuthorizationType.SECURED;
 				}
 			};
 
@@ -667,12 +665,12 @@ namespace fenvatec.ActionWindow
 					else
 					{
 						if (strADOConnectionString.Contains("User ID="))
-							strADOConnectionString = Regex.Replace(strADOConnectionString, @"User ID=[^;]*;", "User ID=" + m_txtDboLogin.Text + ";");
+							strADOConnectionString = Regex.Replace(strADOConnectionString, @"User ID=[^;]*;", "User ID=" + m_txtDboLogin.Text.Replace("$", "$$") + ";");
 						else
 							strADOConnectionString = strADOConnectionString + "User ID=" + m_txtDboLogin.Text + ";";
 
 						if (strADOConnectionString.Contains("Password="))
-							strADOConnectionString = Regex.Replace(strADOConnectionString, @"Password="".*""", "Password=\"" + m_txtDboPwd.Text + "\"");
+							strADOConnectionString = Regex.Replace(strADOConnectionString, @"Password="".*""", "Password=\"" + m_txtDboPwd.Text.Replace("$", "$$") + "\"");
 						else
 							strADOConnectionString = strADOConnectionString + "Password=\"" + m_txtDboPwd.Text + "\"";
 
@@ -686,8 +684,8 @@ namespace fenvatec.ActionWindow
 				{
 					strADOConnectionString = Regex.Replace(strADOConnectionString, @"Provider=[^;]*;", "Provider=" + ((ComboboxItem)m_listProvider.SelectedItem).Value + ";");
 					strADOConnectionString = Regex.Replace(strADOConnectionString, @"Data Source=[^;]*;", "Data Source=" + m_txtServer.Text + ";");
-					strADOConnectionString = Regex.Replace(strADOConnectionString, @"User ID=[^;]*;", "User ID=" + m_txtDboLogin.Text + ";");
-					strADOConnectionString = Regex.Replace(strADOConnectionString, @"Password="".*""", "Password=\"" + m_txtDboPwd.Text + "\"");
+					strADOConnectionString = Regex.Replace(strADOConnectionString, @"User ID=[^;]*;", "User ID=" + m_txtDboLogin.Text.Replace("$", "$$") + ";");
+					strADOConnectionString = Regex.Replace(strADOConnectionString, @"Password="".*""", "Password=\"" + m_txtDboPwd.Text.Replace("$", "$$") + "\"");
 
 					m_txtCatalog.Text = m_txtDboLogin.Text;
 
@@ -715,6 +713,7 @@ namespace fenvatec.ActionWindow
                     m_DatabaseVersion = 1;
 				}
 				// Test connexion
+				m_blnSaveResult = false;
 				ADODB.Connection oADODBConnection= new ADODB.Connection();
 				ADODB.Command oADODBCommand= new ADODB.Command();
 				object oRecordsAffected = System.Type.Missing;
@@ -734,6 +733,8 @@ namespace fenvatec.ActionWindow
 					else
 					{
 						textADOConnectionString.Text = m_BlindPassword(strADOConnectionString);
+						if (oMSSQL != null)
+							m_dataLinkSelected.databaseProperties.DBO.AuthorizationType = checkBoxDBOTrustedConnection.Checked ? enAuthorizationType.TRUST : enAuthorizationType.SECURED;
 						m_blnSaveResult=true;
 					}
 					oRecordset.Close();
