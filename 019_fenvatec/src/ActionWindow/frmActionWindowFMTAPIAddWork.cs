@@ -513,7 +513,8 @@ namespace fenvatec.ActionWindow
 
 			foreach(ListViewItem lvi in listViewTasks.Items)
 			{
-				newItemWork.AddTask(lvi.Text);
+				if(lvi.Text.Length > 0)
+					newItemWork.AddTask(lvi.Text);
 			}
 
 			UserPreferences up = new UserPreferences();

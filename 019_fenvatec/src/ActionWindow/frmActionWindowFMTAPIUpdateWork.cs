@@ -541,7 +541,8 @@ namespace fenvatec.ActionWindow
 			work.ClearTaskList();
 			foreach(ListViewItem listViewItem in this.listViewTasks.Items)
 			{
-				work.AddTask(listViewItem.Text);
+				if(listViewItem.Text.Length > 0)
+					work.AddTask(listViewItem.Text);
 			}
 			
 			// Indicate to the owner that he can proceed with the action 
