@@ -15,6 +15,7 @@ namespace fenvatec.ActionWindow
 	public class frmActionWindowFMTAPIExecuteWorkConversionExt : frmActionWindowFMTAPIExecuteWorkConversion
 	{
 		protected System.Windows.Forms.Panel panelExt;
+		private bool extHidden = false;
 
 		protected string ConnStr 
 		{
@@ -141,11 +142,12 @@ namespace fenvatec.ActionWindow
 		{
 			base.OnSelectItem(currentItem);
 			
-			if (this.GetType() == typeof(frmActionWindowFMTAPIExecuteWorkConversionExt))
+			if (this.GetType() == typeof(frmActionWindowFMTAPIExecuteWorkConversionExt) && !extHidden)
 			{
 				this.panelExt.Visible = false;
 				this.panelFileOut.Top -= this.panelExt.Height;
 				this.Height -= this.panelExt.Height;
+				extHidden = true;
 			}
 			
 			BLEItemFMTAPIWork work = (BLEItemFMTAPIWork)currentItem;

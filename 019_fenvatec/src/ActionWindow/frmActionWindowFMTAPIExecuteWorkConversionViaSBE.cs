@@ -42,6 +42,7 @@ namespace fenvatec.ActionWindow
 		private const string sbeTable = "SRVC";
 		private const string sbeColumn = "VXNAME";
 
+		private bool finalityHidden = false;
 		private Label labelFinality;
 		private Controls.ComboBoxMandatory comboBoxMandatoryFinality;
 		private Label labelSBEService;
@@ -205,8 +206,18 @@ namespace fenvatec.ActionWindow
 			{
 				this.comboBoxMandatoryFinality.Items.Clear();
 				this.comboBoxMandatoryFinality.Items.AddRange(finalities);
+				if (finalityHidden)
+				{
+					this.labelFinality.Visible = true;
+					this.comboBoxMandatoryFinality.Visible = true;
+					// Show Finality field and update form height
+					this.panelExt.Height += this.comboBoxMandatoryFinality.Height;
+					this.panelFileOut.Top += this.comboBoxMandatoryFinality.Height;
+					this.Height += this.comboBoxMandatoryFinality.Height;
+					finalityHidden = false;
+				}
 			}
-			else
+			else if (!finalityHidden)
 			{
 				this.labelFinality.Visible = false;
 				this.comboBoxMandatoryFinality.Visible = false;
@@ -214,6 +225,7 @@ namespace fenvatec.ActionWindow
 				this.panelExt.Height -= this.comboBoxMandatoryFinality.Height;
 				this.panelFileOut.Top -= this.comboBoxMandatoryFinality.Height;
 				this.Height -= this.comboBoxMandatoryFinality.Height;
+				finalityHidden = true;
 			}
 			this.comboBoxMandatoryFinality.Text = "";
 		}
