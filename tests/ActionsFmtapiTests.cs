@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using fenvatec.ActionWindow;
 using MibeVio.FMTAPI;
@@ -42,7 +43,7 @@ namespace Tests
 				new object[] { "FMTAPIExecuteWorkVisualization", "ACTPRD", "VISU", 32, none, string.Format(visu, "V") },
 				new object[] { "FMTAPIExecuteWorkPrint", "ACTPRD", "VISU", 32, none, string.Format(visu, "I") },
 				new object[] { "FMTAPIExecuteWorkRemittanceSlip", "ACTPRD", "REMITTANCESLIP", 0, none, "" },
-				new object[] { "FMTAPIExecuteWorkPrepa", "ACTPRD", "Prepa", 0, none, "\"" + input + "\" \"" + tmp + "file\" \"Y\"" },
+				new object[] { "FMTAPIExecuteWorkPrepa", "ACTPRD", "Prepa", 0, none, "\"" + input + "\" \"" + tmp + "file*\" \"Y\"" },
 				new object[] { "FMTAPIExecuteWorkDelRejet", "ACTPRD", "DelRejet", 0, reject, "\"" + input + "\" \"" + tmp + "file.out\" \"" + tmp + "norejection.txt\" \"Y\"" },
 				new object[] { "FMTAPIExecuteWorkDelSigne", "ACTPRD", "DelSigne", 0, reject, "\"" + input + "\" \"" + tmp + "file.out\" \"" + tmp + "norejection.txt\" \"Y\"" },
 				new object[] { "FMTAPIExecuteWorkBcpGenCerg", "ACTPRD", "BCP_GEN_CERG", 0, none, "\"" + input + "\" \"" + tmp + "file.out\"" },
@@ -89,7 +90,7 @@ namespace Tests
 					Ok(key, work, f => { fill(f); Set(f, "textBoxFile", input); });
 					string trace = (string)Registry.CurrentUser.OpenSubKey(settings).GetValue("textBoxTrace");
 					if ((string)row[5] != "")
-						Assert.True(trace.Contains("arguments " + row[5]), key + ": " + trace);
+						Assert.Matches("arguments " + Regex.Escape((string)row[5]).Replace(@"\*", "[0-9a-f]{32}"), trace);
 				}
 				Assert.True(File.Exists(tmp + "csv.H00"));
 				Assert.Contains(input, File.ReadAllLines(edited));

@@ -27,7 +27,24 @@ namespace fenvatec.ActionWindow
         
         ~frmActionWindowFMTAPIExecuteWorkPrepa()
         {
-            CleanPrepaFiles();
+            TryCleanPrepaFiles();
+        }
+
+        /// <summary>
+        /// Supprime les fichiers temporaires sans propager les erreurs d'accès
+        /// </summary>
+        private void TryCleanPrepaFiles()
+        {
+            try
+            {
+                CleanPrepaFiles();
+            }
+            catch (System.IO.IOException)
+            {
+            }
+            catch (System.UnauthorizedAccessException)
+            {
+            }
         }
         
         /// <summary>
@@ -74,6 +91,7 @@ namespace fenvatec.ActionWindow
                 {
                     components.Dispose();
                 }
+                TryCleanPrepaFiles();
             }
             base.Dispose( disposing );
         }
@@ -541,11 +559,12 @@ namespace fenvatec.ActionWindow
             builder.AppendFormat(format, path);
             return builder.ToString();
         }
+        private string fileLocation = System.IO.Path.GetTempPath() + "file" + System.Guid.NewGuid().ToString("N");
         private string FileLocation
         {
             get
             {
-                return System.IO.Path.GetTempPath() + "file";
+                return fileLocation;
             }
         }
         protected override bool OnAction(MibeVio.Types.IBLEItem item)
@@ -557,6 +576,8 @@ namespace fenvatec.ActionWindow
 
             fenvatec.utils.OdbcSeparator SEP = new fenvatec.utils.OdbcSeparator();
             this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
+            try
+            {
     		long NR = WORK.ExecutePrepa( this.textBoxFile.Text, SEP.Value, FileLocation );
 
             DisplayTrace(WORK, NR );
@@ -575,17 +596,22 @@ namespace fenvatec.ActionWindow
                 this.labelFileBP.Text = FormatLabelPath(labelFileBPFormat, FileLocation + ".BP");
                 this.labelFileERR.Text = FormatLabelPath(labelFileERRFormat, FileLocation + ".ERR");
             }
-            this.Cursor = System.Windows.Forms.Cursors.Arrow;
+            }
+            finally
+            {
+                this.Cursor = System.Windows.Forms.Cursors.Arrow;
+            }
             return base.OnAction (item);
         }
         private void ViewFile( string file )
         {
-            fenvatec.utils.dlgViewCsvFile EDF = new fenvatec.utils.dlgViewCsvFile();
-
-            if ( new System.IO.FileInfo(file).Exists )
+            using (fenvatec.utils.dlgViewCsvFile EDF = new fenvatec.utils.dlgViewCsvFile())
             {
-                EDF.Show( file );
-                EDF.ShowDialog();
+                if ( new System.IO.FileInfo(file).Exists )
+                {
+                    EDF.Show( file );
+                    EDF.ShowDialog();
+                }
             }
         }
         private void linkLabelFileHP_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
