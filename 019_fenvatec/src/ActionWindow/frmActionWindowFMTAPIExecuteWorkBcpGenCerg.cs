@@ -261,6 +261,8 @@ namespace fenvatec.ActionWindow
 			textBoxTrace.Clear();
             BLEItemFMTAPIWork p = (BLEItemFMTAPIWork)item;
 			Cursor = Cursors.WaitCursor;
+			try
+			{
 			string sFileOutTemp = System.IO.Path.GetTempPath() + "file.out";
 			linkLabelFileOut.Text = sFileOutTemp;
 			long nResult = p.ExecuteBcpGenCerg(textBoxFile.Text, sFileOutTemp);
@@ -274,7 +276,11 @@ namespace fenvatec.ActionWindow
 			{
 				linkLabelFileOut.Text = "";
 			}
-			Cursor = Cursors.Arrow;
+			}
+			finally
+			{
+				Cursor = Cursors.Arrow;
+			}
 			return base.OnAction (item);
 		}
 

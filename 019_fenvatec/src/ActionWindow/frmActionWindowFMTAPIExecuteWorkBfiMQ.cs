@@ -339,14 +339,18 @@ namespace fenvatec.ActionWindow
             BLEItemFMTAPIWork apiFMT = (BLEItemFMTAPIWork)item;
 
             this.Cursor = Cursors.WaitCursor;
-
+            try
+            {
             long status = apiFMT.ExecuteBfiMq(textBoxFile.Text,
                                               textBoxMandatoryQueue.Text,
                                               textBoxMandatoryBank.Text);
 
             DisplayTrace(apiFMT, status);
-
-            this.Cursor = Cursors.Arrow;
+            }
+            finally
+            {
+                this.Cursor = Cursors.Arrow;
+            }
 
             return base.OnAction(item);
         }

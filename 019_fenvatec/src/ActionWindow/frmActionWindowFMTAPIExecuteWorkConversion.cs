@@ -208,12 +208,16 @@ namespace fenvatec.ActionWindow
             BLEItemFMTAPIWork apiFMT = (BLEItemFMTAPIWork)item;
 
             this.Cursor = Cursors.WaitCursor;
-
+            try
+            {
             long status = apiFMT.ExecuteConvertToFormat(GetParameters());
 
             DisplayTrace(apiFMT, status);
-
-            this.Cursor = Cursors.Arrow;
+            }
+            finally
+            {
+                this.Cursor = Cursors.Arrow;
+            }
 
             return base.OnAction(item);
         }

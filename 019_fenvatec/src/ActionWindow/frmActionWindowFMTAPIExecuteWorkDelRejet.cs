@@ -277,7 +277,8 @@ namespace fenvatec.ActionWindow
             OdbcSeparator vodbcSeparator = new OdbcSeparator();
 
 			this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
-
+            try
+            {
             // Every run passes this same temp path as the output file, whichever job Execute runs.
             string vfile = System.IO.Path.GetTempPath() + "file.out";
             // The output path is shown before the job runs and is cleared again below if the job
@@ -306,7 +307,11 @@ namespace fenvatec.ActionWindow
             }
             else
                 this.linkLabelFileOut.Text = "";
-            this.Cursor = System.Windows.Forms.Cursors.Arrow;
+            }
+            finally
+            {
+                this.Cursor = System.Windows.Forms.Cursors.Arrow;
+            }
 			return base.OnAction(item);
 		}
 

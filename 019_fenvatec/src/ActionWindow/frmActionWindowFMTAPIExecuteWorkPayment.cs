@@ -265,7 +265,8 @@ namespace fenvatec.ActionWindow
 			BLEItemFMTAPIWork work = (BLEItemFMTAPIWork) item;
 
 			this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
-
+			try
+			{
 			// Starts empty and is set by ExecutePayment through the ref parameter.
 			string fileOut = "";
 			long ret = work.ExecutePayment
@@ -285,8 +286,11 @@ namespace fenvatec.ActionWindow
                     this.linkLabelFileOut.LinkArea = new LinkArea(0, fileOut.Length);
                 }
             }
-            
-			this.Cursor = System.Windows.Forms.Cursors.Arrow;
+			}
+			finally
+			{
+				this.Cursor = System.Windows.Forms.Cursors.Arrow;
+			}
 			return base.OnAction(item);
 		}
 

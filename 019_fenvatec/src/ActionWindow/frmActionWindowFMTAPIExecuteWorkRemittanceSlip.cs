@@ -119,10 +119,16 @@ namespace fenvatec.ActionWindow
 			BLEItemFMTAPIWork work = (BLEItemFMTAPIWork)item;
 
 			this.Cursor = Cursors.WaitCursor;
-			// If this call throws, neither the cursor reset nor the base OnAction runs.
-			long trace = work.ExecuteRemittanceSlip(this.textBoxFile.Text, rsComFiles.TableLocation);
-			this.DisplayTrace(work, trace);
-			this.Cursor = Cursors.Arrow;
+			try
+			{
+				// If this call throws, the base OnAction does not run.
+				long trace = work.ExecuteRemittanceSlip(this.textBoxFile.Text, rsComFiles.TableLocation);
+				this.DisplayTrace(work, trace);
+			}
+			finally
+			{
+				this.Cursor = Cursors.Arrow;
+			}
 			return base.OnAction (item);
 		}
 	}
