@@ -156,9 +156,15 @@ namespace fenvatec.ActionWindow
 			try
 			{
 				ICSCache oCache = new remoteclient.CCSCacheClass();
-				this.ConnStr = oCache.GetEx("", sProduct, enRetValueType.ConnStr);
-				this.InitialCatalog = oCache.GetEx("", sProduct, enRetValueType.DatabaseName);
-				oCache.Close();
+				try
+				{
+					this.ConnStr = oCache.GetEx("", sProduct, enRetValueType.ConnStr);
+					this.InitialCatalog = oCache.GetEx("", sProduct, enRetValueType.DatabaseName);
+				}
+				finally
+				{
+					oCache.Close();
+				}
 			}
 			catch (System.Exception e)
 			{

@@ -178,11 +178,17 @@ namespace fenvatec.ActionWindow
 			BLEItemFMTAPIWork work = (BLEItemFMTAPIWork)item;
 
 			this.Cursor = Cursors.WaitCursor;
-			// The wait cursor is restored only if this call returns; an exception also skips the
+			// The wait cursor is always restored; an exception from this call skips the
 			// base OnAction.
-			long trace = work.ExecuteVisualization(this.GetParameters());
-			this.DisplayTrace(work, trace);
-			this.Cursor = Cursors.Arrow;
+			try
+			{
+				long trace = work.ExecuteVisualization(this.GetParameters());
+				this.DisplayTrace(work, trace);
+			}
+			finally
+			{
+				this.Cursor = Cursors.Arrow;
+			}
 			return base.OnAction (item);
 		}
 	}
@@ -376,9 +382,15 @@ namespace fenvatec.ActionWindow
 			try
 			{
 				remoteclient.CCSCache connWeb = new remoteclient.CCSCache();
-				connectionString = connWeb.GetEx("", productType, remoteclient.enRetValueType.RET);
-                customElement = connWeb.GetEx("", productType, remoteclient.enRetValueType.CUSTOM1);
-				connWeb.Close();
+				try
+				{
+					connectionString = connWeb.GetEx("", productType, remoteclient.enRetValueType.RET);
+					customElement = connWeb.GetEx("", productType, remoteclient.enRetValueType.CUSTOM1);
+				}
+				finally
+				{
+					connWeb.Close();
+				}
 			}
 			catch(System.Exception error)
 			{ 
