@@ -198,9 +198,15 @@ namespace fenvatec.ActionWindow
 		{
 			Cursor cursorSav = this.Cursor;
 			this.Cursor = Cursors.WaitCursor;
-			BLEItemFMTAPIProducts it = (BLEItemFMTAPIProducts) item;
-			it.Export(this.textBoxMandatoryFile.Text);
-			this.Cursor = cursorSav;
+			try
+			{
+				BLEItemFMTAPIProducts it = (BLEItemFMTAPIProducts) item;
+				it.Export(this.textBoxMandatoryFile.Text);
+			}
+			finally
+			{
+				this.Cursor = cursorSav;
+			}
 			return false;
 		}
 
