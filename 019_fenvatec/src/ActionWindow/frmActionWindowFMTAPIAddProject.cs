@@ -68,6 +68,7 @@ namespace fenvatec.ActionWindow
 
 			if ( bleFMTAPI.Families != null )
 			{
+				comboBoxFamily.Items.Clear();
 				int i = 0;
 				foreach(BLEItemFMTAPIFamily itemFamily in bleFMTAPI.Families)
 				{
@@ -84,6 +85,7 @@ namespace fenvatec.ActionWindow
 
 			if ( bleFMTAPI.Formats != null )
 			{
+				comboBoxFormats.Items.Clear();
 				int i = 0;
 				foreach(BLEItemFMTAPIFormat itemFormat in bleFMTAPI.Formats)
 				{

@@ -118,6 +118,7 @@ namespace fenvatec.ActionWindow
 			} // if (BLE.Families != null)
 			if (BLE.Formats != null)
 			{
+				comboBoxFormats.Items.Clear();
 				int i = 0;
 				int ItemSelected = 0;
 				foreach (BLEItemFMTAPIFormat format in BLE.Formats)
