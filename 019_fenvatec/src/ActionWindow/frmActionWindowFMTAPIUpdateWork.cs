@@ -581,7 +581,7 @@ namespace fenvatec.ActionWindow
 			this.listViewTasks.Width=this.pictureBoxTasks.Width;
 
 			int	hMargin=5;
-			if(this.linkLabelOK.Top>=this.listViewTasks.Top+this.listViewTasks.Height+hMargin)
+			if(this.linkLabelOK.Top>=this.listViewTasks.Top+hMargin)
 			{
 				this.listViewTasks.Height=this.linkLabelOK.Top-this.listViewTasks.Top-hMargin;
 			}
