@@ -3,7 +3,7 @@
  * OnSelectItem builds one label and one input box per column inside clientZone and grows the
  * window to fit. OnAction later reads those boxes back into fields and passes them to the table's
  * AddMapping. Each input box keeps its column in Tag, which is how values regain their column name
- * and type without a separate list. The boxes are built only on the first selection, so OnAction
+ * and type without a separate list. The boxes are rebuilt only when the selected table changes, so OnAction
  * depends on OnSelectItem having run first.
  */
 namespace fenvatec.ActionWindow
@@ -31,10 +31,12 @@ namespace fenvatec.ActionWindow
 		/// </summary>
 		private System.ComponentModel.IContainer components;
         /// <summary>
-        /// Set false by the first CreateControls call; later selections keep the rows built for the
-        /// first table.
+        /// Set false once CreateControls has built the rows; selecting a different table rebuilds
+        /// them.
         /// </summary>
         bool firstItem = true;
+        BLEItemFentelinTableInfo builtTable;
+        int baseHeight;
 		public frmActionWindowFentelinAddMapping()
 		{
 			//
@@ -112,9 +114,20 @@ namespace fenvatec.ActionWindow
 
 		protected void CreateControls(BLEItemFentelinTableInfo tableInfo)
 		{
+            if (firstItem == false && builtTable != tableInfo)
+            {
+                while (clientZone.Controls.Count > 0)
+                {
+                    clientZone.Controls[0].Dispose();
+                }
+                this.Height = baseHeight;
+                firstItem = true;
+            }
             if (firstItem == true)
 			{
                 firstItem = false;
+                builtTable = tableInfo;
+                baseHeight = this.Height;
                 SuspendLayout();
                 int top = 10;
                 int labelWidth = 150;
@@ -200,7 +213,7 @@ namespace fenvatec.ActionWindow
                 }
                 else
                 {
-                    this.Height = this.Height + buttonsTop;
+                    this.Height = this.Height - buttonsTop;
                 }
 
                 ResumeLayout(false);
