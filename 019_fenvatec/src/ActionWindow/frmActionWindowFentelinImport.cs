@@ -194,9 +194,14 @@ namespace fenvatec.ActionWindow
 			Cursor current_cursor = this.Cursor;
 			this.Cursor = Cursors.WaitCursor;
 
-			cFentelinTable.Import( this.textBoxMandatoryFile.Text );
-
-			this.Cursor = current_cursor;
+			try
+			{
+				cFentelinTable.Import( this.textBoxMandatoryFile.Text );
+			}
+			finally
+			{
+				this.Cursor = current_cursor;
+			}
 
 			return true;
 		}
