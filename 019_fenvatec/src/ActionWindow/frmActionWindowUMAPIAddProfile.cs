@@ -318,6 +318,7 @@ namespace fenvatec.ActionWindow
             labelDefaultLanguage.Tag = labelDefaultLanguage.Text;
             labelSecurityLevel.Tag = labelSecurityLevel.Text;
 			comboBoxLang.Lang = 9;
+			new UserPreferences().Load(comboBoxLang);
 
 			MibeVio.UMAPI.BLEItemUMAPIProfiles coll = (MibeVio.UMAPI.BLEItemUMAPIProfiles) item;
 
@@ -540,7 +541,7 @@ namespace fenvatec.ActionWindow
                                             // Refreshreference
                                             virtualUser = (MibeVio.UMAPI.BLEItemUMAPIUser)ble.Users[key];
                                         }
-									    catch (Exception){}									
+									    catch (Exception){ throw; }									
 									}
 									// Add virtual users to actions audit
 									else if (oProfile.ProfileKind == UMAPILib.UmapiEnums.UmapiProfileKindEnum.ntgroup) 
