@@ -25,6 +25,7 @@ namespace fenvatec.ActionWindow
 
         protected System.Windows.Forms.ListView listViewProfiles;
         protected System.Windows.Forms.ColumnHeader columnHeader1;
+        private string columnHeader1Format;
         /// <summary>
         /// Required designer variable.
         /// </summary>
@@ -99,6 +100,7 @@ namespace fenvatec.ActionWindow
         public frmActionWindowUMAPICopyProfilePermissions()
         {
             InitializeComponent();
+            columnHeader1Format = columnHeader1.Text;
         }
         #endregion
 
@@ -110,7 +112,7 @@ namespace fenvatec.ActionWindow
 
             // The header text loaded from resources is used as a format string, and {0} becomes
             // the source profile's name.
-            columnHeader1.Text = String.Format(columnHeader1.Text, profile.Name);
+            columnHeader1.Text = String.Format(columnHeader1Format, profile.Name);
             listViewProfiles.Items.Clear();
             foreach (BLEItemUMAPIProfile pro in profiles)
             {
