@@ -155,7 +155,11 @@ namespace fenvatec.ActionWindow
         {
             _item = (BLEItemUMAPIAudit)item;
             // Setting Value raises ValueChanged now that _item is set, which refreshes the count
-            // label. If the picker already shows today, no event fires.
+            // label. If the picker already shows today, no event fires, so the count is refreshed directly.
+            if (dateTimePickerDeleteOlderThan.Value == DateTime.Today)
+            {
+                dateTimePickerDeleteOlderThan_ValueChanged(dateTimePickerDeleteOlderThan, EventArgs.Empty);
+            }
             dateTimePickerDeleteOlderThan.Value = DateTime.Today;
             groupBoxEraseOldAudit.Text = string.Format(resources.GetString("groupBoxEraseOldAudit.Text"), _item.AuditType);
             Text = string.Format(resources.GetString("$this.Text"), _item.AuditType);
