@@ -109,6 +109,7 @@ namespace fenvatec.ActionWindow
 						{
 							listViewUsers.Visible = false;
 							labelUsers.Visible = false;
+							listViewUsers.Items.Clear();
 							return;
 						}
 						foreach (ListViewItem lvi in listViewUsers.Items)
@@ -130,7 +131,8 @@ namespace fenvatec.ActionWindow
 				else
 				{
 					foreach (BLEItemUMAPIUser listBoxUser in profile)
-						((ListViewItem)htUsers[listBoxUser.Name]).Checked = true;
+						if (htUsers[listBoxUser.Name] != null)
+							((ListViewItem)htUsers[listBoxUser.Name]).Checked = true;
 				}
 			}
 			else
