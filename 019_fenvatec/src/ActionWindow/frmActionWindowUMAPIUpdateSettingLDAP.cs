@@ -400,7 +400,7 @@ namespace fenvatec.ActionWindow
             this.numericUpDownPort2.Enabled = false;
             this.numericUpDownPort2.Location = new System.Drawing.Point(694, 78);
             this.numericUpDownPort2.Maximum = new decimal(new int[] {
-            65536,
+            65535,
             0,
             0,
             0});
@@ -705,7 +705,7 @@ namespace fenvatec.ActionWindow
             this.numericUpDownPort.Enabled = false;
             this.numericUpDownPort.Location = new System.Drawing.Point(269, 78);
             this.numericUpDownPort.Maximum = new decimal(new int[] {
-            65536,
+            65535,
             0,
             0,
             0});
@@ -863,7 +863,7 @@ namespace fenvatec.ActionWindow
             textBoxHost2.Text = SecondaryLDAPServerHost;
 
             CustomLDAPServerPort = UMAPILib.CNTSecurity.CustomLDAPServerPort;
-            if ((CustomLDAPServerPort >= 0 && CustomLDAPServerPort <= 65536))
+            if ((CustomLDAPServerPort >= 0 && CustomLDAPServerPort <= 65535))
             {
                 numericUpDownPort.Value = CustomLDAPServerPort;
             }
@@ -873,7 +873,7 @@ namespace fenvatec.ActionWindow
             }
 
             SecondaryLDAPServerPort = UMAPILib.CNTSecurity.SecondaryLDAPServerPort;
-            if ((SecondaryLDAPServerPort >= 0 && SecondaryLDAPServerPort <= 65536))
+            if ((SecondaryLDAPServerPort >= 0 && SecondaryLDAPServerPort <= 65535))
             {
                 numericUpDownPort2.Value = SecondaryLDAPServerPort;
             }
@@ -1340,12 +1340,20 @@ namespace fenvatec.ActionWindow
         {
             this.Cursor = Cursors.WaitCursor;
 
-            SaveChanges();
-
             ResourceManager resourceManager = new ResourceManager();
 
             string output = "";
-            bool result = UMAPILib.CNTSecurity.TestLDAPConnection(ref output);
+            bool result;
+            try
+            {
+                SaveChanges();
+                result = UMAPILib.CNTSecurity.TestLDAPConnection(ref output);
+            }
+            catch (System.Exception ex)
+            {
+                result = false;
+                output = ex.Message;
+            }
             this.Cursor = Cursors.Arrow;
 
             if (result)
@@ -1445,12 +1453,20 @@ namespace fenvatec.ActionWindow
         {
             this.Cursor = Cursors.WaitCursor;
 
-            SaveChanges();
-
             ResourceManager resourceManager = new ResourceManager();
 
             string output = "";
-            bool result = UMAPILib.CNTSecurity.TestSecondaryLDAPConnection(ref output);
+            bool result;
+            try
+            {
+                SaveChanges();
+                result = UMAPILib.CNTSecurity.TestSecondaryLDAPConnection(ref output);
+            }
+            catch (System.Exception ex)
+            {
+                result = false;
+                output = ex.Message;
+            }
             this.Cursor = Cursors.Arrow;
 
             if (result)
@@ -1471,7 +1487,7 @@ namespace fenvatec.ActionWindow
                 CheckedChangedProcessing2 = true;
                 radioButtonUsingNTUser2.Checked = !radioButtonAnonymous2.Checked;
                 radioButtonUsingBindDN2.Checked = !radioButtonAnonymous2.Checked;
-                EnableControls2(true);
+                EnableControls2(radioButtonUseLDAP.Checked);
                 CheckedChangedProcessing2 = false;
             }
         }
@@ -1483,7 +1499,7 @@ namespace fenvatec.ActionWindow
                 CheckedChangedProcessing2 = true;
                 radioButtonUsingBindDN2.Checked = !radioButtonUsingNTUser2.Checked;
                 radioButtonAnonymous2.Checked = !radioButtonUsingNTUser2.Checked;
-                EnableControls2(true);
+                EnableControls2(radioButtonUseLDAP.Checked);
                 CheckedChangedProcessing2 = false;
             }
         }
@@ -1495,7 +1511,7 @@ namespace fenvatec.ActionWindow
                 CheckedChangedProcessing2 = true;
                 radioButtonUsingNTUser2.Checked = !radioButtonUsingBindDN2.Checked;
                 radioButtonAnonymous2.Checked = !radioButtonUsingBindDN2.Checked;
-                EnableControls2(true);
+                EnableControls2(radioButtonUseLDAP.Checked);
                 CheckedChangedProcessing2 = false;
             }
         }
@@ -1526,7 +1542,7 @@ namespace fenvatec.ActionWindow
 
         private void checkBoxUseSecondaryLDAPServer_CheckedChanged(object sender, EventArgs e)
         {
-            EnableControls2(checkBoxUseSecondaryLDAPServer.Checked);
+            EnableControls2(radioButtonUseLDAP.Checked);
         }
     }
 }
