@@ -48,7 +48,8 @@ namespace fenvatec.ActionWindows
         /// </summary>
         public static bool Execute(DBAccount dbAccount)
         {
-            frmActionWindowDatabaseNewDBUser newDBUser = new frmActionWindowDatabaseNewDBUser();
+            using (frmActionWindowDatabaseNewDBUser newDBUser = new frmActionWindowDatabaseNewDBUser())
+            {
             newDBUser.linkLabelApply.Visible = false;
             newDBUser.textBoxMandatoryLogin.Text = dbAccount.Name;
             newDBUser.textBoxMandatoryPassword.Text = dbAccount.Password;
@@ -71,6 +72,7 @@ namespace fenvatec.ActionWindows
             }
             else
                 return false;
+            }
         }
 
 
