@@ -124,7 +124,14 @@ namespace AlreLix.Net.DsObjectPickerWrapper
 			initInfo.apwzAttributeNames = System.IntPtr.Zero;
 
 			// The picker must be initialized before the caller invokes its dialog.
-			Picker.Initialize(ref initInfo);
+			try
+			{
+				Picker.Initialize(ref initInfo);
+			}
+			finally
+			{
+				Marshal.FreeHGlobal(infos);
+			}
             return Picker;
         }
 
@@ -175,7 +182,14 @@ namespace AlreLix.Net.DsObjectPickerWrapper
             initInfo.cAttributesToFetch = 0;
             initInfo.apwzAttributeNames = System.IntPtr.Zero;
 
-            Picker.Initialize(ref initInfo);
+            try
+            {
+                Picker.Initialize(ref initInfo);
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(infos);
+            }
             return Picker;
         }
 
@@ -324,8 +338,9 @@ namespace AlreLix.Net.DsObjectPickerWrapper
             }
             finally
             {
-                // Unlock global memory pointer
-                PInvoke.GlobalUnlock(ptrGlobalMem);
+                // Unlock global memory handle and release the storage medium
+                PInvoke.GlobalUnlock(stgMedium.hGlobal);
+                ReleaseStgMedium(ref stgMedium);
             }
 
             return results;
@@ -378,6 +393,9 @@ namespace AlreLix.Net.DsObjectPickerWrapper
             }
             return retValue;
         }
+
+        [DllImport("ole32.dll")]
+        private static extern void ReleaseStgMedium(ref STGMEDIUM pmedium);
     }
 
     /// <summary> PInvoke class provides unsafe functionality for interoperability.
