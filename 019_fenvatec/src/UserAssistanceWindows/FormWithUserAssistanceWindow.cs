@@ -251,7 +251,11 @@ namespace fenvatec.UserAssistanceWindows
 					uaw.Validated -= new ValidatedHandler(UserAssistanceWindowValidated);
 				}
 			this.SuspendLayout();
+			Control[] removedControls = new Control[this.userAssistanceWindow.Controls.Count];
+			this.userAssistanceWindow.Controls.CopyTo(removedControls, 0);
 			this.userAssistanceWindow.Controls.Clear();
+			foreach (Control removedControl in removedControls)
+				removedControl.Dispose();
 			this.ResumeLayout();
 
 			ToggleUserAssistanceWindow(false);
