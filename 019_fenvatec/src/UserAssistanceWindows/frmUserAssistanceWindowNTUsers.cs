@@ -359,6 +359,7 @@ namespace fenvatec.UserAssistanceWindows
             if (Height > m_UAWMargin + this.listViewUsers.Top)
             {
                 this.listViewUsers.Height = Height - m_UAWMargin - this.listViewUsers.Top;
+                this.listViewUsers.Visible = true;
             }
             else
             {
