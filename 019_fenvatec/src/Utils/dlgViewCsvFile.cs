@@ -193,7 +193,7 @@ namespace fenvatec.utils
 						{
 							listViewCsv.Columns.Add(new ColumnHeader());
 							if (! Convert.IsDBNull (firstRow[col]))
-								listViewCsv.Columns[column++].Text = (string)firstRow[col];
+								listViewCsv.Columns[column++].Text = Convert.ToString(firstRow[col]);
 							else
 								listViewCsv.Columns[column++].Text = "";
 						}
@@ -205,11 +205,11 @@ namespace fenvatec.utils
 					DataRow tableRow =  table.Rows[row];
 					// Column 0 becomes the item text and the other columns become subitems, with
 					// DBNull shown as "".
-					ListViewItem listViewItem = new ListViewItem((string)tableRow[0]);
+					ListViewItem listViewItem = new ListViewItem(Convert.ToString(tableRow[0]));
 					for(int column = 1 ; column < table.Columns.Count ; column++)
 					{
 						if (! Convert.IsDBNull (tableRow[column]))
-							listViewItem.SubItems.Add((string)tableRow[column]);
+							listViewItem.SubItems.Add(Convert.ToString(tableRow[column]));
 						else
 							listViewItem.SubItems.Add("");
 					}
@@ -246,6 +246,8 @@ namespace fenvatec.utils
 				string strSeparator = ";";
 				RegistryKey key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Office\16.0\Access Connectivity Engine\Engines\Text", false);
 				string strFormat = key != null ? (string)key.GetValue("Format") : null;
+				if (key != null)
+					key.Close();
 
 				if (strFormat == null)
 					return strSeparator;
