@@ -260,7 +260,8 @@ namespace fenvatec.Wizards
 							if (logicalUnitInGrid != null)
 							{
 								DatabaseProperties.LogicalUnit logicalUnit = datalink_.databaseProperties.GetLogicalUnitByType(logicalUnitInGrid.Type, logicalUnitInGrid.Name);
-								logicalUnit.Updatable = logicalUnitInGrid.Updatable; // XCS-1115
+								if (logicalUnit != null)
+									logicalUnit.Updatable = logicalUnitInGrid.Updatable; // XCS-1115
 								// Only units marked Updatable receive grid values in this branch;
 								// others keep their loaded values.
 								if (logicalUnitInGrid.Updatable && logicalUnit != null)
@@ -523,9 +524,9 @@ namespace fenvatec.Wizards
 									if (v != null)
 									{
 										// to avoid the "Failed to get Physical Name of diskgroup" exception due to registry keys absent during CREATE DATABASE wizard for Oracle ASM instance
-										if (path2 == "Physical_Name" && databaseFactory is DatabaseFactoryOracle9)
+										if (path2 == "Physical_Name" && databaseFactory2 is DatabaseFactoryOracle9)
 										{
-											((DatabaseFactoryOracle9)databaseFactory2).DatabaseProperties = (DatabasePropertiesOracle)this.databaseProperties;
+											((DatabaseFactoryOracle9)databaseFactory2).DatabaseProperties = (DatabasePropertiesOracle)databaseProperties;
 											// On an ASM instance the Physical_Name row is left out
 											// of the grid.
 											if (((DatabaseFactoryOracle9)databaseFactory2).IsInstanceASM)
@@ -559,9 +560,9 @@ namespace fenvatec.Wizards
 										// instead of falling back to v.
 										if (path2 == "Location")
 										{
-											if (databaseFactory is DatabaseFactoryOracle9)
+											if (databaseFactory2 is DatabaseFactoryOracle9)
 											{
-												((DatabaseFactoryOracle9)databaseFactory2).DatabaseProperties = (DatabasePropertiesOracle)this.databaseProperties; // XCSDBTOOL-1645 IsInstanceASM has to use the DatabaseProperties instance from grid, otherwise error "You must specify a valid ASM instance connection string." occurs in IsInstanceASM method
+												((DatabaseFactoryOracle9)databaseFactory2).DatabaseProperties = (DatabasePropertiesOracle)databaseProperties; // XCSDBTOOL-1645 IsInstanceASM has to use the DatabaseProperties instance from grid, otherwise error "You must specify a valid ASM instance connection string." occurs in IsInstanceASM method
 												if (((DatabaseFactoryOracle9)databaseFactory2).IsInstanceASM)
 												{
 													valueSet = true;
@@ -571,7 +572,7 @@ namespace fenvatec.Wizards
 													// HideTextEditor stops free typing, so only listed
 													// diskgroups can be chosen.
 													comboBox.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.HideTextEditor;
-													foreach (string diskgroupName in ((DatabaseFactoryOracle9)databaseFactory2).ListDiskgroupsASM(this.databaseProperties, this.databaseProperties.DBA))
+													foreach (string diskgroupName in ((DatabaseFactoryOracle9)databaseFactory2).ListDiskgroupsASM(databaseProperties, databaseProperties.DBA))
 														comboBox.Items.Add(diskgroupName);
 													editorRow.Properties.RowEdit = comboBox; // add combo box
 													if (comboBox.Items.Count > 0)
@@ -1057,17 +1058,22 @@ namespace fenvatec.Wizards
 
 								// To get factory specific to DBO's connection
 								databaseFactory.Connect(link.databaseProperties, link.databaseProperties.DBO, false);
-
-								// Ownership is checked by the DBO name against the initial
-								// catalog; if it fails, the "dbo.revoked" message is selected.
-								if (!databaseFactory.IsDbOwner(link.databaseProperties.InitialCatalog, link.databaseProperties.DBO.Name))
+								try
 								{
-									iconType = MessageBoxIcon.Error;
-									textId = "wizard.database.dbo.revoked";
-									succeeded = false;
-									result = false;
+									// Ownership is checked by the DBO name against the initial
+									// catalog; if it fails, the "dbo.revoked" message is selected.
+									if (!databaseFactory.IsDbOwner(link.databaseProperties.InitialCatalog, link.databaseProperties.DBO.Name))
+									{
+										iconType = MessageBoxIcon.Error;
+										textId = "wizard.database.dbo.revoked";
+										succeeded = false;
+										result = false;
+									}
 								}
-								databaseFactory.Close();
+								finally
+								{
+									databaseFactory.Close();
+								}
 							}
 							else
 							{
