@@ -1271,16 +1271,22 @@ namespace fenvatec.Wizards
 		private void CreateListAvailableServices(IList list)
 		{
 			this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
-			list.Clear();
-			string[] services = this.databaseFactory.ListAvailableServices();
-			if (services != null && services.GetLength(0) > 0)
+			try
 			{
-				foreach (string service in services)
+				list.Clear();
+				string[] services = this.databaseFactory.ListAvailableServices();
+				if (services != null && services.GetLength(0) > 0)
 				{
-					list.Add(service);
+					foreach (string service in services)
+					{
+						list.Add(service);
+					}
 				}
 			}
-			this.Cursor = System.Windows.Forms.Cursors.Hand;
+			finally
+			{
+				this.Cursor = System.Windows.Forms.Cursors.Default;
+			}
 		}
 
 		/// <summary>
@@ -1367,7 +1373,7 @@ namespace fenvatec.Wizards
                 }
             }
 
-            this.Cursor = System.Windows.Forms.Cursors.Hand;
+            this.Cursor = System.Windows.Forms.Cursors.Default;
         }
 
 		private void comboBoxMandatorySQLDatabase_DropDown(object sender, EventArgs e)
@@ -1420,8 +1426,8 @@ namespace fenvatec.Wizards
 			}
 			else
 			{
+				this.comboBoxMandatoryMSSQLDBOName.SelectedIndex = this.comboBoxMandatoryMSSQLDBOName.Items.IndexOf(this.m_strMemDboName);
 				this.comboBoxMandatoryMSSQLDBOName.Text = this.m_strMemDboName;
-				this.comboBoxMandatoryMSSQLDBOName.SelectedIndex = 0;
 			}
 		}
 		
@@ -1447,8 +1453,8 @@ namespace fenvatec.Wizards
 			}
 			else
 			{
+				this.comboBoxMandatoryMSSQLUserName.SelectedIndex = this.comboBoxMandatoryMSSQLUserName.Items.IndexOf(this.m_strMemUserName);
 				this.comboBoxMandatoryMSSQLUserName.Text = this.m_strMemUserName;
-				this.comboBoxMandatoryMSSQLUserName.SelectedIndex = 0;
 			}
 		}
 
@@ -1626,7 +1632,6 @@ namespace fenvatec.Wizards
 						resourceKey = "wizard.database.issysadmin.false";
 						condition = false;
 					}
-					this.DatabaseOperation.DatabaseFactory.Close();
 				}
 				catch (DbException)
 				{
@@ -1640,6 +1645,10 @@ namespace fenvatec.Wizards
 					resourceKey = "wizard.database.issysadmin.failed";
 					additionalConnectionInfo = ex.Message;
 					condition = false;
+				}
+				finally
+				{
+					this.DatabaseOperation.DatabaseFactory.Close();
 				}
 			}
 
@@ -1751,9 +1760,15 @@ namespace fenvatec.Wizards
 				DatabaseFactoryMSSQL2000 databaseFactoryMSSQL = (DatabaseFactoryMSSQL2000)this.databaseFactory;
 				DatabasePropertiesMSSQL databaseProperties = (DatabasePropertiesMSSQL)this.databaseUI.DatabaseProperties;
 				databaseFactoryMSSQL.Connect(databaseProperties, databaseProperties.DBA, false);
-				this.comboBoxMSSQLCollationStrings.Items.AddRange(databaseFactoryMSSQL.ListCollations);
-				this.comboBoxMSSQLCollationStrings.Text = databaseFactoryMSSQL.Collation;
-				databaseFactoryMSSQL.Close();
+				try
+				{
+					this.comboBoxMSSQLCollationStrings.Items.AddRange(databaseFactoryMSSQL.ListCollations);
+					this.comboBoxMSSQLCollationStrings.Text = databaseFactoryMSSQL.Collation;
+				}
+				finally
+				{
+					databaseFactoryMSSQL.Close();
+				}
 			}
 			catch { };
 		}
@@ -1767,6 +1782,8 @@ namespace fenvatec.Wizards
 					DatabaseFactoryMSSQL2000 databaseFactoryMSSQL = (DatabaseFactoryMSSQL2000)this.databaseFactory;
 					DatabasePropertiesMSSQL databaseProperties = (DatabasePropertiesMSSQL)this.databaseUI.DatabaseProperties;
 					databaseFactoryMSSQL.Connect(databaseProperties, databaseProperties.DBA, false);
+					try
+					{
 					if (this.radioButtonMSSQLSelectDatabase.Checked)
 					{
 						this.comboBoxMSSQLCollationStrings.Text = databaseFactoryMSSQL.GetDatabaseCollation(
@@ -1778,7 +1795,11 @@ namespace fenvatec.Wizards
 						this.comboBoxMSSQLCollationStrings.Text = databaseFactoryMSSQL.Collation;
 						this.comboBoxMSSQLCollationStrings.Enabled = true;
 					}
-					databaseFactoryMSSQL.Close();
+					}
+					finally
+					{
+						databaseFactoryMSSQL.Close();
+					}
 				}
 				catch
 				{
@@ -1866,6 +1887,8 @@ namespace fenvatec.Wizards
 				{
 				DatabasePropertiesMSSQL databaseProperties = (DatabasePropertiesMSSQL)this.databaseUI.DatabaseProperties;
 				databaseFactoryMSSQL.Connect(databaseProperties, databaseProperties.DBA, false);
+				try
+				{
 
 				// Database owners list
 				this.comboBoxMandatoryMSSQLDBOName.Items.Clear();
@@ -1882,7 +1905,11 @@ namespace fenvatec.Wizards
 					this.textBoxMandatoryMSSQLDBOPassword.Text = "";
 				}
 
-				databaseFactoryMSSQL.Close();
+				}
+				finally
+				{
+					databaseFactoryMSSQL.Close();
+				}
 				}
 				catch {};
 			}
@@ -1897,6 +1924,8 @@ namespace fenvatec.Wizards
 				{
 					DatabasePropertiesMSSQL databaseProperties = (DatabasePropertiesMSSQL)this.databaseUI.DatabaseProperties;
 					databaseFactoryMSSQL.Connect(databaseProperties, databaseProperties.DBA, false);
+					try
+					{
 					// Database users list
 					this.comboBoxMandatoryMSSQLUserName.Items.Clear();
 
@@ -1912,7 +1941,11 @@ namespace fenvatec.Wizards
 						this.textBoxMandatoryMSSQLUserPassword.Text = "";
 					}
 
-					databaseFactoryMSSQL.Close();
+					}
+					finally
+					{
+						databaseFactoryMSSQL.Close();
+					}
 				}
 				catch { };
 			}
