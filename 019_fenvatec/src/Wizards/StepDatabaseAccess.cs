@@ -594,7 +594,7 @@ namespace fenvatec.Wizards
 			
 			try 
 			{
-				selectedDBA = (BLEItemDBAccount)comboBoxMandatoryName.SelectedItem;
+				selectedDBA = dataLink.Find(comboBoxMandatoryName.Text);
 			}
 			catch
 			{
@@ -623,7 +623,7 @@ namespace fenvatec.Wizards
 						selectIndex = moveIndex;
 					}
 				}
-				else if (item == null) 
+				if (item == null) 
 				{
 					if (dba == selectedDBA)
 					{
@@ -755,7 +755,7 @@ namespace fenvatec.Wizards
 				}
 				else
 				{
-					return textBoxMandatoryPassword.Text;
+					return checkBoxEmptyPassword.Checked ? "" : textBoxMandatoryPassword.Text;
 				}
 			}
 		}
