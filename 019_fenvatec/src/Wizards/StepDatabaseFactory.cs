@@ -81,9 +81,14 @@ namespace fenvatec.Wizards
 				}
 
 				// Selecting index 0 raises the selection-change handler, so the warnings match the
-				// first provider. With an empty list, the warnings keep their last visibility.
+				// first provider. With an empty list, the warnings are hidden.
 				if (listBoxProviders.Items.Count > 0)
 					listBoxProviders.SelectedIndex = 0;
+				else
+				{
+					labelWarningUpdate.Visible = false;
+					labelWarningCreation.Visible = false;
+				}
 			}
 		}
 
