@@ -264,6 +264,10 @@ namespace fenvatec.Wizards
 			e.Graphics.DrawRectangle(
 				gainsboroPen2,
 				rectangle);
+
+			lightYellowPen.Dispose();
+			gainsboroPen.Dispose();
+			gainsboroPen2.Dispose();
 		}
 
 		/// <summary>
