@@ -286,6 +286,7 @@ namespace fenvatec.Wizards
                 parent.labelModelInvalid.Text = description.ToString();
 
                 // No product data available.
+                parent.listBoxProductData.Items.Clear();
                 parent.panelProductData.Visible = false;
 
                 // Disable the 'create target folder' text box.
