@@ -67,8 +67,7 @@ namespace fenvatec.Wizards
 
 				if (0 == intStatus && IntPtr.Zero != intPtr)
 				{
-					if (2 == joinStatus ||
-						3 == joinStatus)
+					if (3 == joinStatus)
 					{
 						string strDomainName = Marshal.PtrToStringUni(intPtr);
 
