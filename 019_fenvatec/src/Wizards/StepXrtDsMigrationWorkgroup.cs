@@ -195,7 +195,7 @@ namespace fenvatec.Wizards
           foreach (XrtDsIniConnectionString xrtDsIniConnectionString in this.xrtDsIni.ConnectionStrings)
           {
             String product = (xrtDsIniConnectionString.Product != null) ? xrtDsIniConnectionString.Product.ToString() : "?";
-            String label = xrtDsIniConnectionString.Product + ":" + product;
+            String label = xrtDsIniConnectionString.Name + ":" + product;
             this.listBoxConnectionStrings.Items.Add(label);
               
             String friendlyName = (xrtDsIniConnectionString.DatabaseFactory != null) ? xrtDsIniConnectionString.DatabaseFactory.FriendlyName : "?";

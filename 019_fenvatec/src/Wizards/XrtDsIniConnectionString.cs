@@ -18,12 +18,14 @@ namespace fenvatec
 {
 	public class XrtDsIniConnectionString
 	{
+		private string name;
 		private Hashtable values;
 		private Product product;
 		private DatabaseFactory databaseFactory;
 
 		public XrtDsIniConnectionString(string productName, Hashtable values)
 		{
+			this.name = productName;
 			this.values = values;
 			this.product = (Product)BLEItemCollection.Find(BLEItemDataLinks.Products, new FindByName(productName));
 			if (this.product != null && this["Provider"] != null)
@@ -36,6 +38,8 @@ namespace fenvatec
 		{
 			get { return (string)values[key.ToUpper()]; }
 		}
+
+		public string Name { get { return name; } }
 
 		public Product Product { get { return product; } }
 
