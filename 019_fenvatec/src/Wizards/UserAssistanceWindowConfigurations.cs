@@ -205,7 +205,7 @@ namespace fenvatec.Wizards
                     node_factory.Nodes.Add (node_factory_model_creation);
 
                     TreeNode node_factory_model_update = new TreeNode (String.Format(resources.GetString ("UserAssistanceWindowConfigurations.ModelUpdate.Available")
-                        , (factory.ModelCreation.IsOperationAvailable) ? available : not_available));
+                        , (factory.ModelUpdate.IsOperationAvailable) ? available : not_available));
                     node_factory.Nodes.Add (node_factory_model_update);
                 }
             }
