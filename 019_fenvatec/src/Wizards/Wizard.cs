@@ -642,6 +642,7 @@ namespace fenvatec.Wizards
             ResumeLayout();
 
             indexCurrentStep = 0;
+            firstStep = 0;
 
             linkButtonValidate.Visible = false;
 
@@ -1058,6 +1059,7 @@ namespace fenvatec.Wizards
 
                 Cursor = currentCursor;
 
+                firstStep = 0;
 
                 // show the completion panel
                 panelCompleted.BringToFront();
@@ -1271,7 +1273,15 @@ namespace fenvatec.Wizards
         {
             SuspendLayout();
 
+            Control[] oldActions = new Control[panelStepActions.Controls.Count];
+            panelStepActions.Controls.CopyTo(oldActions, 0);
             panelStepActions.Controls.Clear();
+            foreach (Control oldAction in oldActions)
+            {
+                Font oldFont = oldAction.Font;
+                oldAction.Dispose();
+                oldFont.Dispose();
+            }
             countStepActions = 0;
 
             // Size of the "Step action" panel => original size 
