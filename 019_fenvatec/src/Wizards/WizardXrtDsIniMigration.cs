@@ -371,15 +371,21 @@ namespace fenvatec.Wizards
             {
                 this.ShowProgressMessage(stepModels.ModelOperation);
                 this.bleItemDataLink.Message += new MessageHandler(Database_Message);
-                this.bleItemDataLink.Execute(stepModels.ModelOperation, stepModels.Transaction);
-                if (stepModels.ProductData != null)
+                try
                 {
-                    this.ShowProgressMessage(stepModels.ProductData);
-                    this.bleItemDataLink.ImportProductData(stepModels.ProductData, stepModels.Transaction);
+                    this.bleItemDataLink.Execute(stepModels.ModelOperation, stepModels.Transaction);
+                    if (stepModels.ProductData != null)
+                    {
+                        this.ShowProgressMessage(stepModels.ProductData);
+                        this.bleItemDataLink.ImportProductData(stepModels.ProductData, stepModels.Transaction);
+                    }
                 }
-                // A new delegate removes the earlier one because delegates compare equal by target
-                // and method.
-                this.bleItemDataLink.Message -= new MessageHandler(Database_Message);
+                finally
+                {
+                    // A new delegate removes the earlier one because delegates compare equal by target
+                    // and method.
+                    this.bleItemDataLink.Message -= new MessageHandler(Database_Message);
+                }
             }
         }
 
