@@ -169,7 +169,7 @@ namespace fenvatec.Wizards
 
         private void GetModelVersion()
         {
-            string modelVersion = "?";
+            string modelVersion = string.Empty;
             try
             {
                 modelVersion = databaseFactory.GetModelVersion(databaseProperties, databaseProperties.DBO);
