@@ -244,7 +244,7 @@ namespace fenvatec.WorkingWindow
 			if (selectedItems != null)
 			{
 				int size = selectedItems.GetLength(0);
-				if (size > 1)
+				if (size > 0)
 				{
 					size--;
 
