@@ -784,7 +784,13 @@ namespace fenvatec.WorkingWindow
 
         public void NTAccounts_ItemAdded(IBLEItem owner, IBLEItem item)
 		{
-			AddNTAccount(item as BLEItemNTAccount);
+			BLEItemNTAccount ntAccount = item as BLEItemNTAccount;
+			// Outside admin mode, only accounts of the logged-in user's group are listed.
+			if (!ble.isDBAdminMode && ntAccount.DataLinksGroup != ble.DataLinksGroups.GetLoggedUserDataLinksGroup())
+			{
+				return;
+			}
+			AddNTAccount(ntAccount);
 		} 
 
 
@@ -1038,9 +1044,9 @@ namespace fenvatec.WorkingWindow
             {
                 DevExpress.Utils.DXMouseEventArgs ea = (DevExpress.Utils.DXMouseEventArgs) e;
                 DevExpress.XtraGrid.Views.Grid.ViewInfo.GridHitInfo info = gridView1.CalcHitInfo(new System.Drawing.Point(ea.X, ea.Y));
-                // Requires a hit on a column with a row handle other than -1, and that column must
-                // be Message. Clicks on other columns or outside the rows do nothing.
-                if((null != info.Column) && (-1 != info.RowHandle) && (info.Column == this.gridColumnMessage))
+                // Requires a hit on a column in a data row, and that column must be Message.
+                // Clicks on other columns or outside the data rows do nothing.
+                if((null != info.Column) && this.gridView1.IsDataRow(info.RowHandle) && (info.Column == this.gridColumnMessage))
                 {
 			        // Takes the cell's display text, so the viewer shows what the grid displays
 			        // for that cell.
