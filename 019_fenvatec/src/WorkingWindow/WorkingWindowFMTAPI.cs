@@ -1472,7 +1472,10 @@ namespace fenvatec.WorkingWindow
                         // Assigning LinkArea replaces every existing link with one covering the
                         // first path, so repeated calls do not leave old links behind.
                         linkLabel.LinkArea = new LinkArea(0, szPathOne.Length);
-                        linkLabel.Links[0].LinkData = szPathOne;
+                        if (linkLabel.Links.Count > 0)
+                        {
+                            linkLabel.Links[0].LinkData = szPathOne;
+                        }
                     }
                     else
                     {
