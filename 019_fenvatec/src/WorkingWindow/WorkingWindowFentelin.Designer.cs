@@ -159,6 +159,11 @@ namespace fenvatec.WorkingWindow
 				}
 			}
 			base.Dispose( disposing );
+			if( disposing )
+			{
+				fontName.Dispose();
+				fontAttribute.Dispose();
+			}
 		}
 
 		#region Código generado por el Diseñador de Windows Forms
