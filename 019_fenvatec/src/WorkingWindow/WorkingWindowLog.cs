@@ -161,6 +161,8 @@ namespace fenvatec.WorkingWindow
 				{
 					components.Dispose();
 				}
+				fontName.Dispose();
+				fontAttribut.Dispose();
 			}
 			base.Dispose( disposing );
 		}
@@ -321,6 +323,7 @@ namespace fenvatec.WorkingWindow
 			this.parent = parent;
 			this.name = name;
 			this.page = new TabControlPage();
+			this.page.Disposed += new EventHandler(page_Disposed);
 			// Uses WorkingWindowLog's resources, so every page shares one resource set. Keys are
 			// either common, like "tabControlLog.*", or per page, like name + ".Caption".
 			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(WorkingWindowLog));
@@ -568,6 +571,14 @@ namespace fenvatec.WorkingWindow
 		{
             gridControl.DataSource = this.bleItem.Events;
 		}
+
+		/// <summary>
+		/// Detaches this page from its log item when the tab page is disposed.
+		/// </summary>
+		private void page_Disposed(object sender, System.EventArgs e)
+		{
+			this.bleItem.StateChanged -= new StateChangedHandler(bleItem_StateChanged);
+		}
   
 		/// <summary>
 		/// Opens the message text of the cell under the mouse in the editor.
@@ -581,9 +592,9 @@ namespace fenvatec.WorkingWindow
 				DXMouseEventArgs mouseEvent = (DXMouseEventArgs) e;
 				DevExpress.XtraGrid.Views.Grid.ViewInfo.GridHitInfo info;
 				info = gridView.CalcHitInfo(new System.Drawing.Point(mouseEvent.X, mouseEvent.Y));
-				// The editor opens only for a real column, a row handle other than -1, and the
+				// The editor opens only for a real column, a data row handle, and the
 				// message column. Double-clicks on other columns do nothing.
-				if(info.Column != null && info.RowHandle != -1 && info.Column.Name == cszGridColumnMessage)
+				if(info.Column != null && info.RowHandle >= 0 && info.Column.Name == cszGridColumnMessage)
 				{
 					// Takes the displayed text of the cell, so the editor shows what the grid
 					// shows. A new Notepad object is created for every double-click.
