@@ -263,7 +263,7 @@ namespace fenvatec.WorkingWindow
 							{
 								if (dict["PROVIDER"].Contains("ORACLE"))
 								{
-									shtb.SetSyntax(fenvatec.Controls.SyntaxHighlightingTextBox.SyntaxEnum.TSQL_MSSQL);
+									shtb.SetSyntax(fenvatec.Controls.SyntaxHighlightingTextBox.SyntaxEnum.SQL_ORACLE);
 								}
 								else
 								{
@@ -340,9 +340,9 @@ namespace fenvatec.WorkingWindow
 			ble.Sites.StateChanged += new StateChangedHandler(ProfileChanged);
 
 			sitesTreeView.Nodes.Columns.Name = cszProfilesColumns;
-			sitesTreeView.Nodes.Columns.Add(new fenvatec.xcsmcControls.BLEItemTreeNodeColumnHeader(profilesTreeView.Nodes.Columns, cszPropertyName, this.fontName, 300));
-			sitesTreeView.Nodes.Columns.Add(new fenvatec.xcsmcControls.BLEItemTreeNodeColumnHeader(profilesTreeView.Nodes.Columns, cszPropertyDescription, this.fontAttribut, 350));
-			sitesTreeView.Nodes.Columns.Add(new fenvatec.xcsmcControls.BLEItemTreeNodeColumnHeader(profilesTreeView.Nodes.Columns, cszPropertyIsNtGroup, this.fontAttribut, 350));
+			sitesTreeView.Nodes.Columns.Add(new fenvatec.xcsmcControls.BLEItemTreeNodeColumnHeader(sitesTreeView.Nodes.Columns, cszPropertyName, this.fontName, 300));
+			sitesTreeView.Nodes.Columns.Add(new fenvatec.xcsmcControls.BLEItemTreeNodeColumnHeader(sitesTreeView.Nodes.Columns, cszPropertyDescription, this.fontAttribut, 350));
+			sitesTreeView.Nodes.Columns.Add(new fenvatec.xcsmcControls.BLEItemTreeNodeColumnHeader(sitesTreeView.Nodes.Columns, cszPropertyIsNtGroup, this.fontAttribut, 350));
 			sitesTreeView.Nodes.Columns.Show();
 
 			foreach (BLEItemUMAPIProfile profile in this.ble.Sites) 
@@ -623,7 +623,7 @@ namespace fenvatec.WorkingWindow
 							break;
 						}
 					}
-					if (undefined == false)
+					if (undefined)
 					{
 						foreach (IBLEItem site in this.ble.Sites)
 						{
