@@ -327,6 +327,18 @@ namespace fenvatec.WorkingWindow
 				{
 					components.Dispose();
 				}
+				if(loggedUser != null)
+				{
+					loggedUser.CultureInfoChanged -= new GarteRia.CultureInfoChangedHandler(loggedUser_CultureInfoChanged);
+				}
+				if(fontName != null)
+				{
+					fontName.Dispose();
+				}
+				if(fontAttribut != null)
+				{
+					fontAttribut.Dispose();
+				}
 			}
 			base.Dispose( disposing );
 		}
