@@ -1150,6 +1150,7 @@ namespace fenvatec
         {
         }
       }
+      views.Clear();
       LoadMibeVio();
     }
     
@@ -1304,10 +1305,12 @@ namespace fenvatec
     private void panelNavigationBar_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
     {
       String date_long = System.DateTime.Now.ToLongDateString() ;
-      System.Drawing.Font text_Font = new System.Drawing.Font("Verdana", 8.25f);
-      System.Drawing.SolidBrush text_Brush = new System.Drawing.SolidBrush(System.Drawing.Color.Black);
-      System.Drawing.PointF text_point = new System.Drawing.PointF(pictureBoxNavigationFace.Width, 15);
-      e.Graphics.DrawString(date_long, text_Font, text_Brush, text_point);
+      using (System.Drawing.Font text_Font = new System.Drawing.Font("Verdana", 8.25f))
+      using (System.Drawing.SolidBrush text_Brush = new System.Drawing.SolidBrush(System.Drawing.Color.Black))
+      {
+        System.Drawing.PointF text_point = new System.Drawing.PointF(pictureBoxNavigationFace.Width, 15);
+        e.Graphics.DrawString(date_long, text_Font, text_Brush, text_point);
+      }
     }                  
     #endregion
 
