@@ -101,6 +101,11 @@ namespace fenvatec
 				{
 					whitePen.Dispose();
 				}
+
+				if(loggedUser != null)
+				{
+					loggedUser.CultureInfoChanged -= new CultureInfoChangedHandler(loggedUser_CultureInfoChanged);
+				}
 			}
 			base.Dispose( disposing );
 		}
@@ -362,6 +367,7 @@ namespace fenvatec
 		{
 			SolidBrush drawBrush = new SolidBrush(BackColor);		
 			e.Graphics.FillRectangle(drawBrush, 0, 0, Width, Height);
+			drawBrush.Dispose();
 			
 			int linewidth = 1;
 			frame.X = this.panelClientRectangle.Left - linewidth;
@@ -499,8 +505,10 @@ namespace fenvatec
 								BLEShortcut aPanelShortcut = (BLEShortcut)aPanel.Tag;
 								if (aPanelShortcut.Key == shortcut.Key){
 									SuspendLayout();
+									DisposeLinkPanelChildren(aPanel);
 									aPanel.Controls.Clear();
 									controlCollection.RemoveAt(i);
+									aPanel.Dispose();
 									ResumeLayout();
 									this.Height = this.Height - menuHeight;
 									maxHeight = maxHeight - menuHeight;
@@ -519,10 +527,21 @@ namespace fenvatec
 							if (control.Tag != null && control.Tag.GetType().Equals(typeof(BLEShortcut))){
 								control.Top = menuTop;
 								menuTop = menuTop + menuHeight;
+								maxHeight = menuTop + menuHeight + margin;
 							}
 						}										
 					}
 				}
+			}
+		}
+
+		private void DisposeLinkPanelChildren(Panel aPanel)
+		{
+			for (int j = aPanel.Controls.Count - 1; j >= 0; j--){
+				Control child = aPanel.Controls[j];
+				Font childFont = (child is LinkLabel) ? child.Font : null;
+				child.Dispose();
+				if (childFont != null) childFont.Dispose();
 			}
 		}
 
@@ -537,8 +556,10 @@ namespace fenvatec
 					if (cc[i].GetType().Equals(typeof(Panel))){
 						Panel aPanel = (Panel)cc[i];
 						if (aPanel.Tag != null && aPanel.Tag.GetType().Equals(typeof(BLEShortcut))){
+							DisposeLinkPanelChildren(aPanel);
 							aPanel.Controls.Clear();
 							cc.RemoveAt(i);
+							aPanel.Dispose();
 							clearing = true;
 							break;
 						}
@@ -569,7 +590,7 @@ namespace fenvatec
 						Control aControl = (Control)aPanel.Controls[j];
 						if(aControl.GetType().Equals(typeof(LinkLabel))){						
 							LinkLabel aLink = (LinkLabel)aControl;
-							if (aLink.Tag != null && aLink.Tag.GetType().Equals(typeof(BLEShortcut)))
+							if (aLink.Tag != null && aLink.Tag.GetType().Equals(typeof(BLEShortcut)) && GetString(((BLEShortcut)aLink.Tag).Key) != null)
 							{
 								BLEShortcut aPanelShortcut = (BLEShortcut)aLink.Tag;
 								aLink.Text = GetString(aPanelShortcut.Key);																															
@@ -636,6 +657,7 @@ namespace fenvatec
 			int y = (this.panelArrow.Height - image.Height) / 2;
 			this.pictureLocation = new System.Drawing.Rectangle(x, y, imageWidth, imageHeight );
 			e.Graphics.DrawImage(image, pictureLocation, 0, 0, imageWidth, imageHeight, GraphicsUnit.Pixel, imageAttributes);		
+			imageAttributes.Dispose();
 		}
 
 		private void panelArrow_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
