@@ -94,14 +94,14 @@ namespace fenvatec.seltatraControls
 			// The width fits the widest link measured above plus the margin on both sides.
 			this.Width = maxWidth + 2 * margin;
 
-			foreach (Control c in this.Controls)
+			foreach (Control c in panelLinks.Controls)
 			{
 				if (c.GetType ().Equals (typeof (LinkLabel)))
 				{
 					LinkLabel ll = (LinkLabel) c;
 					ll.AutoSize  = false;
 					ll.Height = linkHeight;
-					ll.Width = panelLinks.Width;
+					ll.Width = this.Width - 2 * margin;
 				}
 			}
 			this.ResumeLayout ();
