@@ -304,6 +304,11 @@ namespace fenvatec.xcsmcControls
 			if (item != null)
 			{
 				item.StateChanged -= new StateChangedHandler(Item_StateChanged);
+				item.Deleted -= new DeletedHandler(Item_Deleted);
+				if (item is IBLEItemCollection)
+				{
+					((IBLEItemCollection) item).ItemAdded -= new ItemAddedHandler(itemCollection_ItemAdded);
+				}
 			}
 		}
 
