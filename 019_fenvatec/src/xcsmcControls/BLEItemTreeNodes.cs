@@ -163,6 +163,8 @@ namespace fenvatec.xcsmcControls
 				// Unsubscribing stops the LoggedUser instance from calling the caption refresh on
 				// a disposed control.
 				loggedUser.CultureInfoChanged -= new CultureInfoChangedHandler(loggedUser_CultureInfoChanged);
+				if(this.nodeParent != null && this.nodeParent.Item is IBLEItemCollection)
+					((IBLEItemCollection)this.nodeParent.Item).ItemRemoved -= new ItemRemovedHandler(itemCollection_ItemRemoved);
 				if(components != null)
 				{
 					components.Dispose();
@@ -292,6 +294,8 @@ namespace fenvatec.xcsmcControls
 		{
 			pageNodesControlVisible = false;
 			pageNodes.Visible = false;
+			RefreshPage();
+			RelocateControls();
 		}
 
 		/// <summary>
@@ -413,6 +417,8 @@ namespace fenvatec.xcsmcControls
 			if(RemoveNodeFromArray(nodeToRemove, nodes))
 			{
 				RemoveNodeFromArray(nodeToRemove, seekedNodes);
+				pageNodes.NumItems = seekedNodes.Count;
+				RefreshPage();
 			
 				nodeToRemove.Delete();
 
@@ -437,6 +443,11 @@ namespace fenvatec.xcsmcControls
 		public void RemoveAll()
 		{
 			nodes.Clear();
+			seekedNodes.Clear();
+			panelNodes.Controls.Clear();
+			pageNodes.NumItems = 0;
+			panelNodes.Height = 0;
+			AdjustHeight();
 		}
 
 		/// <summary>
@@ -634,22 +645,27 @@ namespace fenvatec.xcsmcControls
 			if((MouseButtons.Left == e.Button) && (isLButtonPressed))
 			{
 				isLButtonPressed = false;
-				// e.X is relative to the separator label, so it equals the drag distance; moves
-				// under 10 pixels in either direction are ignored.
-				if(Math.Abs(e.X) >= 10)
+				// e.X is relative to the separator label, so the drag distance is measured from
+				// the press point; moves under 10 pixels in either direction are ignored.
+				int delta = e.X - mousePoint.X;
+				if(Math.Abs(delta) >= 10)
 				{
 					BLEItemTreeNodeColumnHeader columnHeader = (BLEItemTreeNodeColumnHeader)((Label)sender).Tag;
 					int minWidth = 10;
-					// The dragged column changes by e.X with a floor of 10, and the next column
-					// changes by the opposite amount. For example, a width of 100 dragged by +30
-					// becomes 130, and its right neighbour loses 30.
-					int newWidth = columnHeader.Width + e.X;
+					// The dragged column changes by the drag distance with a floor of 10, limited so
+					// the next column keeps at least 10, and the next column changes by the opposite
+					// of the applied amount. For example, a width of 100 dragged by +30 becomes 130,
+					// and its right neighbour loses 30.
+					int newWidth = columnHeader.Width + delta;
+					if(columnHeader.Position + 1 < this.Columns.Count && newWidth > columnHeader.Width + this.Columns[columnHeader.Position + 1].Width - minWidth)
+						newWidth = columnHeader.Width + this.Columns[columnHeader.Position + 1].Width - minWidth;
 					if(newWidth < minWidth)
 						newWidth = minWidth;
+					int change = newWidth - columnHeader.Width;
 					columnHeader.Width = newWidth;
 					if(columnHeader.Position + 1 < this.Columns.Count)
 					{
-						this.Columns[columnHeader.Position + 1].Width -= e.X;
+						this.Columns[columnHeader.Position + 1].Width -= change;
 					}
 					// Columns are laid end to end from the first header's left edge. Each link
 					// label takes its column's width minus the separator width, and the separator
