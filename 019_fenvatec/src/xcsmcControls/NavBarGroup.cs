@@ -162,7 +162,10 @@ namespace fenvatec.xcsmcControls
             }
             public void Hide()
             {
-                this.count--;
+                if (this.count > 0)
+                {
+                    this.count--;
+                }
                 // The link is hidden only when the count lands exactly on 0.
                 if (this.count == 0)
                 {
