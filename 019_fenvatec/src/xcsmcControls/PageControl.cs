@@ -161,7 +161,7 @@ namespace fenvatec.xcsmcControls
 				ChangePage(index);
 				this.linksLabel.Links[this.linksLabel.Links.IndexOf(e.Link)].Visited = true;
 			}
-			catch
+			catch (System.FormatException)
 			{
 				if (linkData == ">>")
 				{
