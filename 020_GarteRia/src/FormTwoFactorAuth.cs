@@ -152,8 +152,9 @@ namespace GarteRia
                 byte[] bytes = Convert.FromBase64String(m_secretqrcode.Substring(m_secretqrcode.IndexOf(',') + 1));
 
                 using (MemoryStream ms = new MemoryStream(bytes, 0, bytes.Length))
+                using (System.Drawing.Image qrImage = System.Drawing.Image.FromStream(ms, true))
                 {
-                    pictureQrCode.Image = System.Drawing.Image.FromStream(ms, true);
+                    pictureQrCode.Image = new System.Drawing.Bitmap(qrImage);
                 }
 
             }
