@@ -27,6 +27,7 @@ namespace GarteRia
 	public class Log
 	{
 		private static bool isConfigured = false;
+		private static readonly object configureLock = new object();
 
 		private static void Configure()
 		{
@@ -40,7 +41,7 @@ namespace GarteRia
 			catch {}
 			try
 			{
-				if (fileConfig.Exists)	// Géré à l'aide d'un fichier de configuration
+				if (fileConfig != null && fileConfig.Exists)	// Géré à l'aide d'un fichier de configuration
 				{
 					XmlConfigurator.Configure(fileConfig);
 				}
@@ -102,8 +103,11 @@ namespace GarteRia
 
 		public static ILog GetLogger(System.Type _type)
 		{
-			if (!isConfigured)
-				Configure();
+			lock (configureLock)
+			{
+				if (!isConfigured)
+					Configure();
+			}
 			return LogManager.GetLogger(_type);
 		}
 
