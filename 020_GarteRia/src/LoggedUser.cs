@@ -394,7 +394,7 @@ namespace GarteRia
 		{
 			// A member with no permission attribute is allowed. A failing UMAPIPermissionAttribute
 			// ends the scan with false, while an XDLOPermissionAttribute replaces the result with
-			// the account-status check. So a passing UMAPI attribute followed by an XDLO one lets
+			// the account-status check and ends the scan when that check fails. So a passing UMAPI attribute followed by an XDLO one lets
 			// the XDLO check decide. GetType().Equals matches exact types only, so subclasses of
 			// these attributes are ignored.
 			bool allowed = true;
@@ -414,6 +414,7 @@ namespace GarteRia
 					if (attr.GetType().Equals(typeof(XDLOPermissionAttribute)))
 					{
 						allowed = (NTAccountStatus == enNTAccountStatus.clientIsRelatedToConfigurationLogin);
+						if (!allowed) break;
 					}
 				}
 			}
@@ -575,6 +576,8 @@ namespace GarteRia
 				// that event has listeners does it log off and log in again with empty
 				// credentials. A first assignment or the same name raises WorkgroupNameChanged
 				// instead. value must not be null.
+				if (dataLinksGroup != null)
+					dataLinksGroup.Name.PropertyChanged -= new PropertyChangedHandler(this.Name_PropertyChanged);
 				if ((dataLinksGroup != null) && (dataLinksGroup.Name != value.Name))
 				{
 					dataLinksGroup = value;
@@ -595,6 +598,7 @@ namespace GarteRia
 				}
 				// Later renames of the new group reach Name_PropertyChanged, which forwards them
 				// as WorkgroupNameChanged.
+				dataLinksGroup.Name.PropertyChanged -= new PropertyChangedHandler(this.Name_PropertyChanged);
 				dataLinksGroup.Name.PropertyChanged +=new PropertyChangedHandler(this.Name_PropertyChanged);
 			}
 		}
