@@ -306,7 +306,10 @@ namespace GarteRia
 				m_WorkGroup = null;
 				m_Site = null;
 				m_ConnectionString = null;
+				m_ODBCConnectionString = null;
+				m_ODBCDSN = null;
 			}
+			dlg.Dispose();
 			dlg = null;
 			return m_IsLogged;
 		}
@@ -327,6 +330,8 @@ namespace GarteRia
 			m_WorkGroup = null;
 			m_Site = null;
 			m_ConnectionString = null;
+			m_ODBCConnectionString = null;
+			m_ODBCDSN = null;
 		}
 
 		/// <summary>
@@ -455,8 +460,10 @@ namespace GarteRia
 			{
 				m_SelectedWorkgroup = dlg.SelectedWorkgroup;
 				m_SelectedUsers = dlg.SelectedUsers;
+				dlg.Dispose();
 				return true;
 			}
+			dlg.Dispose();
 			return false;
 		}
 		
