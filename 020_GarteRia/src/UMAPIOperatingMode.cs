@@ -32,6 +32,7 @@ namespace GarteRia
                 // On demande à l'utilisateur de saisir l'architecture ss laquelle fonctionne 
                 rtMode.ShowDialog();
                 countSecurityLevel = rtMode.CountSecurityLevel;
+                rtMode.Dispose();
                 int i = (int)countSecurityLevel;
                 config.set_Property(cszCountSecurityLevel, i.ToString());
                 config.set_Property(cszSA, "");

@@ -1067,6 +1067,7 @@ namespace GarteRia
                             BLEUMAPI.GetInstance().SetLoggedInUser(user.User, user.CountSecurityLevel);
 
                             DialogResult dlgRes = dlg.ShowDialog();
+                            dlg.Dispose();
                             if(DialogResult.OK == dlgRes)
                             {
                                 // After a successful change the session is logged off. The new
