@@ -35,15 +35,20 @@ namespace fenvatec
 			key = Registry.CurrentUser.OpenSubKey("Software\\RALDEVIO\\GarteRia", isWritable);
 			if ( (key == null) && (isWritable == true) )
 			{
-				RegistryKey returnKey = Registry.CurrentUser.OpenSubKey("Software", true);
-				try
+				using (RegistryKey returnKey = Registry.CurrentUser.OpenSubKey("Software", true))
 				{
-					returnKey.CreateSubKey("RALDEVIO");
+					try
+					{
+						returnKey.CreateSubKey("RALDEVIO").Close();
+					}
+					catch{}
+					// CreateSubKey opens the subkey if it already exists, so repeated saves reuse the
+					// same key.
+					using (RegistryKey parentKey = returnKey.OpenSubKey("RALDEVIO", true))
+					{
+						key = parentKey.CreateSubKey("GarteRia");
+					}
 				}
-				catch{}
-				// CreateSubKey opens the subkey if it already exists, so repeated saves reuse the
-				// same key.
-				key = returnKey.OpenSubKey("RALDEVIO", true).CreateSubKey("GarteRia");
 			}
 			return key;
 		}
