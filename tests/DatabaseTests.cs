@@ -137,6 +137,8 @@ namespace Tests
 			properties.Datasource = "(local)";
 			properties.InitialCatalog = "fvt_accounts";
 			BLEItemDataLink link = group.DataLinks.Add(new ProductCS(), provider, properties);
+			BLEDatabaseException again = Assert.Throws<BLEDatabaseException>(() => group.DataLinks.Add(new ProductCS(), provider, properties));
+			Assert.Equal("This data link already exists.", again.Message);
 
 			BLEItemDBAccount account = link.Add("custom", new DBAccount("fvt_custom", "pwd", enAuthorizationType.DBMS));
 			account.AddReference(ntAccount);
@@ -166,6 +168,11 @@ namespace Tests
 			DatabaseProperties properties = new ProviderSQLServer2008Native().NewDatabaseProperties;
 			properties.Datasource = "(local)";
 			properties.InitialCatalog = "fvt_errors";
+			// A model script passes a line that ends in GO as it is: only a GO line ends a batch.
+			string model = Path.Combine(Path.GetTempPath(), "FVT_new_01_00_00_00_model.sql");
+			File.WriteAllText(model, "CREATE TABLE FLAMINGO\n(X INT);\nGO\n");
+			new ScriptInterpreterSqlCmd().PrepareAndExecute(new ScriptModel(model), null, properties, properties.DBA, false);
+			Assert.Equal(1L, Convert.ToInt64(Query("", "SELECT COUNT(*) FROM information_schema.TABLES WHERE TABLE_SCHEMA = 'fvt_errors' AND TABLE_NAME = 'FLAMINGO'")));
 
 			ScriptInterpreterException error = Assert.Throws<ScriptInterpreterException>(() => new ScriptInterpreterSqlCmd().PrepareAndExecute(script, null, properties, properties.DBA, false));
 

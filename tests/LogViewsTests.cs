@@ -80,6 +80,14 @@ namespace Tests
 				Assert.True(notified);
 				Assert.Equal("started " + loggers[next] + run, Run(sources[i].Events, run)[0]["message"]);
 			}
+
+			// A source opened before its first read shows the opened file, not its own.
+			BLELog.DeleteInstance();
+			foreach (BLEItemLog source in new[] { BLELog.GetInstance().FENVATECLog, BLELog.GetInstance().XRTLIBLog })
+			{
+				source.OpenFile(((FileAppender)Util.Appender.GetLog4NetAppenderByName("UMAPIAppender")).File);
+				Assert.Equal("started UMAPILib.Tracer" + run, Run(source.Events, run)[0]["message"]);
+			}
 		}
 	}
 }

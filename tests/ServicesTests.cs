@@ -238,6 +238,10 @@ namespace Tests
 			Assert.StartsWith("http://localhost/SCAS/index.html#/?data=", location);
 			string data = Encoding.UTF8.GetString(Convert.FromBase64String(WebUtility.UrlDecode(location.Substring(location.IndexOf("data=") + 5))));
 			Assert.Equal("{\"workgroup\":\"WG\",\"product\":\"CS\",\"url\":\"\", \"strongauth\":\"\"}", data);
+			// Form values come URL-encoded, an = inside them included.
+			location = Post(hosts.Scas + "loginpage", "workgroup=WG&product=CS&url=http%3A%2F%2Fh%2Fp%3Fa%3Db&strongauth", contentType: "application/x-www-form-urlencoded").Headers["Location"];
+			data = Encoding.UTF8.GetString(Convert.FromBase64String(WebUtility.UrlDecode(location.Substring(location.IndexOf("data=") + 5))));
+			Assert.Contains("\"url\":\"http://h/p?a=b\"", data);
 
 			Reply home = Post(hosts.Scps + "Home/homepage", "redirectusr=WEBADMIN&redirectwkgrp=WG&redirectauth=S1", contentType: "application/x-www-form-urlencoded");
 			Assert.Equal(HttpStatusCode.Found, home.Status);
@@ -245,6 +249,7 @@ namespace Tests
 			Assert.Equal("WEBADMIN", home.Headers["SageUser"]);
 			Assert.Equal("WG", home.Headers["SageWkGrp"]);
 			Assert.Equal("S1", home.Headers["SageAuth"]);
+			Assert.Equal("MY WG", Post(hosts.Scps + "Home/homepage", "redirectusr=WEBADMIN&redirectwkgrp=MY%20WG&redirectauth=S1", contentType: "application/x-www-form-urlencoded").Headers["SageWkGrp"]);
 		}
 
 		[Fact]

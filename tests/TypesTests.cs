@@ -52,6 +52,21 @@ namespace Tests
 			Assert.False(ble.Contains(item.Key));
 		}
 
+		// A changed key (a renamed workgroup) moves its item and the items under it, by the key's start only.
+		[Fact]
+		public void ChangedKeyMovesTheItemsUnderItOnly()
+		{
+			BLE ble = new BLE();
+			Item a = new Item("a"), ab = new Item("ab"), item = new Item("item");
+			foreach (Item registered in new[] { a, ab, item })
+				ble.Register(registered);
+			ble.ChangeKey(BLEItem.GetKey("item.a"), BLEItem.GetKey("item.z"));
+			Assert.Same(a, ble.GetItem(BLEItem.GetKey("item.z")));
+			Assert.Same(ab, ble.GetItem(BLEItem.GetKey("item.ab")));
+			ble.ChangeKey(BLEItem.GetKey("item"), BLEItem.GetKey("thing"));
+			Assert.Same(item, ble.GetItem(BLEItem.GetKey("thing.item")));
+		}
+
 		[Fact]
 		public void CollectionIsSortedFoundByNameAndRaisesAddRemove()
 		{
