@@ -1,5 +1,5 @@
 /*
- * Fourth piece of the UMAPI window: the setup, audit and account pages, the access check run by
+ * Pages of the UMAPI window: the setup, audit and account pages, the access check run by
  * GetInstance, the node handlers of the profile and user trees, and the refresh of the audits.
  */
 using System;
