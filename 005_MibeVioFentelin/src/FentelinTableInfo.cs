@@ -213,18 +213,18 @@ namespace MibeVio.Fentelin
 
 			try
 			{
-				DbConnection fentelin2 = UMAPIConnection.CreateAndOpenDbConnection();
+				DbConnection connection = UMAPIConnection.CreateAndOpenDbConnection();
 				{
-					DbTransaction transaction = fentelin2.BeginTransaction();
+					DbTransaction transaction = connection.BeginTransaction();
 
 					try
 					{
 						DataTable changesTable = dicoTable.GetChanges();
 						if (changesTable != null)
 						{
-							DbDataAdapter addDicoTableAdapter = fentelin2.CreateDataAdapter();
+							DbDataAdapter addDicoTableAdapter = connection.CreateDataAdapter();
 
-							DbCommand insertDicoAdapter = fentelin2.CreateCommand();
+							DbCommand insertDicoAdapter = connection.CreateCommand();
 							insertDicoAdapter.ParametersAdd(Schema.DbParameter_COL_ID_TABLE);
 							insertDicoAdapter.ParametersAdd(Schema.DbParameter_COL_ID_COL);
 							insertDicoAdapter.ParametersAdd(Schema.DbParameter_COL_NAME_COL);
@@ -239,8 +239,8 @@ namespace MibeVio.Fentelin
 						changesTable = tablesTable.GetChanges();
 						if (changesTable != null)
 						{
-							DbDataAdapter tableTableAdapter = fentelin2.CreateDataAdapter();
-							DbCommand updateCmd = fentelin2.CreateCommand();
+							DbDataAdapter tableTableAdapter = connection.CreateDataAdapter();
+							DbCommand updateCmd = connection.CreateCommand();
 							updateCmd.ParametersAdd(Schema.DbParameter_COL_NB_COLS);
 							updateCmd.ParametersAdd(Schema.DbParameter_COL_ID_TABLE);
 							updateCmd.SetCommandText(string.Format("UPDATE {0} SET {1} = ? WHERE {2} = ?", Schema.TableXC_TABLES, Schema.XC_TABLESColumns.NB_COLS, Schema.XC_TABLESColumns.ID_TABLE));
@@ -253,8 +253,8 @@ namespace MibeVio.Fentelin
 						changesTable = fentelinTable.GetChanges();
 						if (changesTable != null)
 						{
-							DbDataAdapter fentelinTableAdapter = fentelin2.CreateDataAdapter();
-							DbCommand updateCmd = fentelin2.CreateCommand();
+							DbDataAdapter fentelinTableAdapter = connection.CreateDataAdapter();
+							DbCommand updateCmd = connection.CreateCommand();
 							updateCmd.ParametersAdd(Schema.DbParameter_COL_OUTPUT);
 							updateCmd.ParametersAdd(Schema.DbParameter_COL_ID_TABLE);
 							updateCmd.ParametersAdd(Schema.DbParameter_COL_INPUT);
@@ -262,14 +262,14 @@ namespace MibeVio.Fentelin
 							updateCmd.Transaction = transaction;
 							fentelinTableAdapter.UpdateCommand = updateCmd;
 
-							DbCommand deleteCommand = fentelin2.CreateCommand();
+							DbCommand deleteCommand = connection.CreateCommand();
 							deleteCommand.ParametersAdd(Schema.DbParameter_COL_ID_TABLE);
 							deleteCommand.ParametersAdd(Schema.DbParameter_COL_INPUT);
 							deleteCommand.SetCommandText(string.Format("DELETE {0} WHERE {1}=? AND {2}=?", Schema.TableXC_FENTELIN, Schema.XC_FENTELINColumns.ID_TABLE, Schema.XC_FENTELINColumns.INPUT));
 							deleteCommand.Transaction = transaction;
 							fentelinTableAdapter.DeleteCommand = deleteCommand;
 
-							DbCommand insertCommand = fentelin2.CreateCommand();
+							DbCommand insertCommand = connection.CreateCommand();
 
 							insertCommand.ParametersAdd(Schema.DbParameter_COL_ID_TABLE);
 							insertCommand.ParametersAdd(Schema.DbParameter_COL_INPUT);
@@ -306,7 +306,7 @@ namespace MibeVio.Fentelin
 					}
 				}
 
-				fentelin2.Close();
+				connection.Close();
 			}
 			catch (DbException o)
 			{
@@ -457,17 +457,17 @@ namespace MibeVio.Fentelin
 
 			try
 			{
-				DbConnection fentelin2 = UMAPIConnection.CreateAndOpenDbConnection();
+				DbConnection connection = UMAPIConnection.CreateAndOpenDbConnection();
 				{       
-					DbTransaction transaction = fentelin2.BeginTransaction();
+					DbTransaction transaction = connection.BeginTransaction();
 
 					try
 					{
 						DataTable changesTable = fentelinTable.GetChanges();
 						if (changesTable != null)
 						{
-							DbDataAdapter fentelinTableAdapter = fentelin2.CreateDataAdapter();
-							DbCommand updateCommand = fentelin2.CreateCommand();
+							DbDataAdapter fentelinTableAdapter = connection.CreateDataAdapter();
+							DbCommand updateCommand = connection.CreateCommand();
 							updateCommand.ParametersAdd(Schema.DbParameter_COL_OUTPUT);
 							updateCommand.ParametersAdd(Schema.DbParameter_COL_ID_TABLE);
 							updateCommand.ParametersAdd(Schema.DbParameter_COL_INPUT);
@@ -475,14 +475,14 @@ namespace MibeVio.Fentelin
 							updateCommand.Transaction = transaction;
 							fentelinTableAdapter.UpdateCommand = updateCommand;
 
-							DbCommand deleteCommand = fentelin2.CreateCommand();
+							DbCommand deleteCommand = connection.CreateCommand();
 							deleteCommand.ParametersAdd(Schema.DbParameter_COL_ID_TABLE);
 							deleteCommand.ParametersAdd(Schema.DbParameter_COL_INPUT);
 							deleteCommand.SetCommandText(string.Format("DELETE {0} WHERE {1}=? AND {2}=?", Schema.TableXC_FENTELIN, Schema.XC_FENTELINColumns.ID_TABLE, Schema.XC_FENTELINColumns.INPUT));
 							deleteCommand.Transaction = transaction;
 							fentelinTableAdapter.DeleteCommand = deleteCommand;
 
-							DbCommand insertCommand = fentelin2.CreateCommand();
+							DbCommand insertCommand = connection.CreateCommand();
 
 							insertCommand.ParametersAdd(Schema.DbParameter_COL_ID_TABLE);
 							insertCommand.ParametersAdd(Schema.DbParameter_COL_INPUT);
@@ -498,13 +498,13 @@ namespace MibeVio.Fentelin
 						changesTable = dicoTable.GetChanges();
 						if (changesTable != null)
 						{
-							DbCommand deleteCommand = fentelin2.CreateCommand();
+							DbCommand deleteCommand = connection.CreateCommand();
 							deleteCommand.ParametersAdd(Schema.DbParameter_COL_ID_TABLE);
 							deleteCommand.ParametersAdd(Schema.DbParameter_COL_ID_COL);
 							deleteCommand.SetCommandText(string.Format("DELETE {0} WHERE {1}=? AND {2}=?", Schema.TableXC_DICO, Schema.XC_DICOColumns.ID_TABLE, Schema.XC_DICOColumns.ID_COL));
 							deleteCommand.Transaction = transaction;
 
-							DbDataAdapter dicoTableAdapter = fentelin2.CreateDataAdapter();
+							DbDataAdapter dicoTableAdapter = connection.CreateDataAdapter();
 							dicoTableAdapter.DeleteCommand = deleteCommand;
 
 							dicoTableAdapter.Update(changesTable);
@@ -513,8 +513,8 @@ namespace MibeVio.Fentelin
 						changesTable = tablesTable.GetChanges();
 						if (changesTable != null)
 						{
-							DbDataAdapter tableTableAdapter = fentelin2.CreateDataAdapter();
-							DbCommand updateCmd = fentelin2.CreateCommand();
+							DbDataAdapter tableTableAdapter = connection.CreateDataAdapter();
+							DbCommand updateCmd = connection.CreateCommand();
 							updateCmd.ParametersAdd(Schema.DbParameter_COL_NB_COLS);
 							updateCmd.ParametersAdd(Schema.DbParameter_COL_ID_TABLE);
 							updateCmd.SetCommandText(string.Format("UPDATE {0} SET {1} = ? WHERE {2} = ?", Schema.TableXC_TABLES, Schema.XC_TABLESColumns.NB_COLS, Schema.XC_TABLESColumns.ID_TABLE));
@@ -542,7 +542,7 @@ namespace MibeVio.Fentelin
 					}
 				}
 
-				fentelin2.Close();
+				connection.Close();
 			}
 			catch (DbException o)
 			{

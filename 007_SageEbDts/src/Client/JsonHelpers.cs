@@ -104,8 +104,8 @@ namespace Sage.Eb.Dts.Client {
     //
     public static String FromJsonFile2String_3(string path)
     {
-      int lint_1 = 0;
-      int lint_2 = 0;
+      int bytesRead = 0;
+      int bufferCount = 0;
 
       StringBuilder strBuilder = new StringBuilder(20480);
       try
@@ -115,18 +115,18 @@ namespace Sage.Eb.Dts.Client {
           byte[] bytes = new byte[2048];
           Decoder decoder = Encoding.UTF8.GetDecoder();
 
-          int lint_3 = (int)strFileStream.Length;
-          if (lint_3 > 0)
+          int fileLength = (int)strFileStream.Length;
+          if (fileLength > 0)
           {
-            for (lint_1 = 1; lint_1 <= lint_3; lint_1++)
+            for (bytesRead = 1; bytesRead <= fileLength; bytesRead++)
             {
-              bytes[lint_2++] = (byte)strFileStream.ReadByte();
-              if ((lint_2 == 2048 - 1) || (lint_1 == lint_3))
+              bytes[bufferCount++] = (byte)strFileStream.ReadByte();
+              if ((bufferCount == 2048 - 1) || (bytesRead == fileLength))
               {
-                char[] chars = new char[Encoding.UTF8.GetMaxCharCount(lint_2)];
-                int charCount = decoder.GetChars(bytes, 0, lint_2, chars, 0, lint_1 == lint_3);
+                char[] chars = new char[Encoding.UTF8.GetMaxCharCount(bufferCount)];
+                int charCount = decoder.GetChars(bytes, 0, bufferCount, chars, 0, bytesRead == fileLength);
                 strBuilder.Append(chars, 0, charCount);
-                lint_2 = 0;
+                bufferCount = 0;
               }
             }
 

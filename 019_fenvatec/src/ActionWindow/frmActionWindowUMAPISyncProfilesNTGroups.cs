@@ -148,16 +148,16 @@ namespace fenvatec.ActionWindow
                     BLEItemUMAPIProfile profile = (BLEItemUMAPIProfile)viewItem.Tag;
                     profile.SyncronizeNTGroup();
 
-                    List<String> cbtuser;
+                    List<String> groupUsers;
                     // The second argument is true only for Originate profiles. A null result leads
                     // to the warning below.
-                    cbtuser = CNTSecurity.GroupUsers(profile.Name, (profile.ProfileType == UmapiUserProfileTypeEnum.UmapiUserProfileTypeOriginate));
+                    groupUsers = CNTSecurity.GroupUsers(profile.Name, (profile.ProfileType == UmapiUserProfileTypeEnum.UmapiUserProfileTypeOriginate));
 
-                    if (cbtuser == null)
+                    if (groupUsers == null)
                     {
                         String message = String.Format(manager.GetString("UMAPISyncProfilesNTGroupsRetrievingGroupFailed").Replace("\\n", "\n"), profile.Name);
                         // Answering No skips this profile entirely. Answering Yes continues with
-                        // cbtuser still null, so every user of the profile is removed and none is
+                        // groupUsers still null, so every user of the profile is removed and none is
                         // added.
                         if (DialogResult.No == MessageBox.Show(null, message, this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Warning))
                             continue;
@@ -169,7 +169,7 @@ namespace fenvatec.ActionWindow
                     {
                         BLEItemUMAPIUser user = (BLEItemUMAPIUser)profile.Users[i];
                         // Names are compared upper-cased, as the users made from the group below are.
-                        if ((cbtuser == null) || (!cbtuser.Exists(member => member.ToUpper() == user.Name.ToString().ToUpper())))
+                        if ((groupUsers == null) || (!groupUsers.Exists(member => member.ToUpper() == user.Name.ToString().ToUpper())))
                         {
                             //     Remove if NOT a member of the NT group and retain if IS a member
                             profile.RemoveUser(user);
@@ -187,9 +187,9 @@ namespace fenvatec.ActionWindow
                     UmapiSecurityLevelEnum seclevels = UmapiSecurityLevelEnum.UmapiSecurityLevelRegular;
                     
                     // attempt to add only if group was recovered
-                    if (cbtuser != null)
+                    if (groupUsers != null)
                     { 
-                     foreach (String username in cbtuser)
+                     foreach (String username in groupUsers)
                     {
                         // The name is upper-cased before the key is built, so the site lookup, the
                         // new user and the profile check all use the upper-case form; for example,

@@ -317,7 +317,7 @@ namespace fenvatec.ActionWindow
 			BLEItemUMAPIProfile profile = (BLEItemUMAPIProfile)item;
 
 			ResourceManager resourceManager = new ResourceManager();
-			string ullog = String.Format("{0} '{1}' ({2})",
+			string auditText = String.Format("{0} '{1}' ({2})",
 				resourceManager.GetString("UMAPIUpdateProfile"), profile.Name, profile.ProfileKind.ToString());
 
 			try
@@ -337,7 +337,7 @@ namespace fenvatec.ActionWindow
 					prefs.Save(comboBoxLang);
 				}
 
-				LoggedUser.GetInstance().User.SystemAudit.AddSystemInfoLog(ullog);
+				LoggedUser.GetInstance().User.SystemAudit.AddSystemInfoLog(auditText);
 				
 				if ((profile.ProfileType == UmapiUserProfileTypeEnum.Users) && (ble!=null))
 				{
@@ -351,18 +351,18 @@ namespace fenvatec.ActionWindow
 							{
 								if (user.GetProfileLinkStatus(profile.Name, profile.ProfileKind) == UmapiUserProfileLinkStatusEnum.Detached)
 								{
-									ullog = String.Format(resourceManager.GetString("Audit.UMAPIValidateUserToProfile"), user.Name, profile.Name + " -> " + profile.ProfileKind.ToString());
+									auditText = String.Format(resourceManager.GetString("Audit.UMAPIValidateUserToProfile"), user.Name, profile.Name + " -> " + profile.ProfileKind.ToString());
 									profile.AddUser(user);
-									LoggedUser.GetInstance().User.SystemAudit.AddSystemInfoLog(ullog);
+									LoggedUser.GetInstance().User.SystemAudit.AddSystemInfoLog(auditText);
 								}
 							}
 							else
 							{
 								if (!profile.Contains(user.Key))
 								{
-									ullog = String.Format(resourceManager.GetString("Audit.UMAPIAddUserToProfile"), user.Name, profile.Name + " -> " + profile.ProfileKind.ToString());
+									auditText = String.Format(resourceManager.GetString("Audit.UMAPIAddUserToProfile"), user.Name, profile.Name + " -> " + profile.ProfileKind.ToString());
 									profile.AddUser(user);
-									LoggedUser.GetInstance().User.SystemAudit.AddSystemInfoLog(ullog);
+									LoggedUser.GetInstance().User.SystemAudit.AddSystemInfoLog(auditText);
 								}
 							}
 						}
@@ -370,14 +370,14 @@ namespace fenvatec.ActionWindow
 						{
 							if ((ble.CountSecurityLevel == UmapiSecurityLevelEnum.Admin2) && (ble.User.SecurityLevel == UmapiSecurityLevelEnum.Admin2))
 							{
-								ullog = String.Format(resourceManager.GetString("Audit.UMAPIRevokeUserFromProfile"), user.Name, profile.Name + " -> " + profile.ProfileKind.ToString());
+								auditText = String.Format(resourceManager.GetString("Audit.UMAPIRevokeUserFromProfile"), user.Name, profile.Name + " -> " + profile.ProfileKind.ToString());
 							}
 							else
 							{
-								ullog = String.Format(resourceManager.GetString("Audit.UMAPIDeleteUserFromProfile"), user.Name, profile.Name + " -> " + profile.ProfileKind.ToString());
+								auditText = String.Format(resourceManager.GetString("Audit.UMAPIDeleteUserFromProfile"), user.Name, profile.Name + " -> " + profile.ProfileKind.ToString());
 							}
 							profile.RemoveUser(user);
-							LoggedUser.GetInstance().User.SystemAudit.AddSystemInfoLog(ullog);
+							LoggedUser.GetInstance().User.SystemAudit.AddSystemInfoLog(auditText);
 						}
 					}
 				}
@@ -385,7 +385,7 @@ namespace fenvatec.ActionWindow
 			catch (Exception e)
 			{
 				LoggedUser.GetInstance().User.SystemAudit.AddSystemErrorLog(
-					String.Format("{0}: {1}", ullog, e.Message));
+					String.Format("{0}: {1}", auditText, e.Message));
 				throw e;
 			}
 			return true;
