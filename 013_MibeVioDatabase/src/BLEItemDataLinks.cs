@@ -197,8 +197,7 @@ namespace MibeVio.Database
         public BLEItemDataLink Find(string name)
         {
             BLEItemKey iKey = BLEItem.GetKey(this,name);
-            BLEItemDataLink toRet = (BLEItemDataLink)GetItem(iKey);
-            return toRet;
+            return (BLEItemDataLink)GetItem(iKey);
         }
     }
 }

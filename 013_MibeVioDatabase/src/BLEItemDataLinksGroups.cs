@@ -25,8 +25,7 @@ namespace MibeVio.Database
         ///</summary>
         public bool Check(IBLEItem item)
         {
-            bool ret = BLEDatabase.GetInstance().isDBAdminMode;
-            return ret;
+            return BLEDatabase.GetInstance().isDBAdminMode;
         }
     }
 

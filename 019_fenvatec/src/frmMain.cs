@@ -668,11 +668,11 @@ namespace fenvatec
         log.DebugFormat("Documents And Settings:'{0}'", documentsAndSettingsPath);
         // Every settings file found under the common profile root is passed to the migration
         // wizard; an empty result skips the wizard.
-        XrtDsIni[] excs = XrtDsIni.Enum(documentsAndSettingsPath);
-        if (excs.Length!=0)
+        XrtDsIni[] xrtDsInis = XrtDsIni.Enum(documentsAndSettingsPath);
+        if (xrtDsInis.Length!=0)
         {
           Wizards.WizardXrtDsIniMigration wiz = new fenvatec.Wizards.WizardXrtDsIniMigration();
-          wiz.XrtDsInis = excs;
+          wiz.XrtDsInis = xrtDsInis;
           wiz.ShowWizard();
         }        
 
@@ -1068,9 +1068,6 @@ namespace fenvatec
     /// </summary>
     private void ToggleUserAssistanceWindow(bool visible)
     { 
-      int uswwidth = userAssistanceWindow.Width;
-      int suwwidth = splitterUserAssistanceWindow.Width;
-
       if (visible)
       {
         splitterUserAssistanceWindow.Visible = true;
