@@ -418,7 +418,11 @@ namespace MibeVio.Database
 			DatabasePropertiesMSSQL databasePropertiesMSSQL = (DatabasePropertiesMSSQL) databaseProperties;	// Has potential collation
 
 			if (sqlServer2005.Databases.Contains(databaseProperties.InitialCatalog))
+			{
+				if(opened)
+					Close();
 				throw new BLEDatabaseException(__BLEDatabaseExceptions._DatabaseAlreadyExists);
+			}
 
 			try
 			{
@@ -479,6 +483,8 @@ namespace MibeVio.Database
 			catch (System.Runtime.InteropServices.COMException comException)
 			{
 				BLEDatabase.history.ErrorFormat(comException, "Exception in CreateDatabase:{0}", comException.Message);
+				if(opened)
+					Close();
 				throw new Exception(comException.Message);
 			}
 		}
