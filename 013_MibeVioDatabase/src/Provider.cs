@@ -57,6 +57,16 @@ namespace MibeVio.Database
 			return null;
 		}
 
+		/// <summary>
+		/// A value of a connection string, quoted when it holds a separator, a quote or outer blanks.
+		/// </summary>
+		protected static string QuoteValue(string value)
+		{
+			if (String.IsNullOrEmpty(value) || (value.IndexOfAny(new char[] { ';', '=', '\'', '"' }) < 0 && value.Trim() == value))
+				return value;
+			return "\"" + value.Replace("\"", "\"\"") + "\"";
+		}
+
 
 		public virtual DatabaseProperties NewDatabaseProperties
 		{

@@ -53,13 +53,6 @@ namespace MibeVio.Database
 			return completeConnectionString;
 		}
 
-		private static string QuoteValue(string value)
-		{
-			if (String.IsNullOrEmpty(value) || (value.IndexOfAny(new char[] { ';', '=', '\'', '"' }) < 0 && value.Trim() == value))
-				return value;
-			return "\"" + value.Replace("\"", "\"\"") + "\"";
-		}
-
 		public override DatabaseProperties NewDatabaseProperties
 		{
 			get

@@ -46,13 +46,6 @@ namespace MibeVio.Database
 			return connectionString;
 		}
 
-		private static string QuoteValue(string value)
-		{
-			if (value == null || (value.IndexOfAny(new char[] { ';', '=', '\'', '"' }) < 0 && value.Trim() == value))
-				return value;
-			return "\"" + value.Replace("\"", "\"\"") + "\"";
-		}
-
 		public override DatabaseProperties NewDatabaseProperties
 		{
 			get
