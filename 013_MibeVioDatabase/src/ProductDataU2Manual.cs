@@ -48,7 +48,6 @@ namespace MibeVio.Database
 				batch.WriteLine("echo Import of XCS data");
 				batch.WriteLine("cscript.exe {0}", scriptFile);
 			} 
-			catch(Exception){ throw; }
 			finally
 			{
 				sw.Close();

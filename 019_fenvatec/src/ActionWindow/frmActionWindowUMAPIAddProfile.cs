@@ -530,18 +530,14 @@ namespace fenvatec.ActionWindow
                                     // Create virtual user
 									if (null == virtualUser) 
 									{
-                                        try
-                                        {
-                                            // A virtual user has always  a date of undef and a default lang of undef
-                                            // (needs call UMAPILib.GroupInUserMode.Logon).
-                                            ble.Users.AddUser(user, DateTime.MinValue, nVirtualUserSecurityLevel, nAuthenticationType, false /*bForceDateUndef*/, "", false, "", "", UMAPILib.Schema.TBL_UMAPI_USERS.COL_LANG_VALUES.LANG_UNDEFINED, true /*bNotify*/, "0");
+                                        // A virtual user has always  a date of undef and a default lang of undef
+                                        // (needs call UMAPILib.GroupInUserMode.Logon).
+                                        ble.Users.AddUser(user, DateTime.MinValue, nVirtualUserSecurityLevel, nAuthenticationType, false /*bForceDateUndef*/, "", false, "", "", UMAPILib.Schema.TBL_UMAPI_USERS.COL_LANG_VALUES.LANG_UNDEFINED, true /*bNotify*/, "0");
 
-                                            GarteRia.LoggedUser.GetInstance().User.SystemAudit.AddSystemInfoLog(msg_);
+                                        GarteRia.LoggedUser.GetInstance().User.SystemAudit.AddSystemInfoLog(msg_);
 
-                                            // Refreshreference
-                                            virtualUser = (MibeVio.UMAPI.BLEItemUMAPIUser)ble.Users[key];
-                                        }
-									    catch (Exception){ throw; }									
+                                        // Refreshreference
+                                        virtualUser = (MibeVio.UMAPI.BLEItemUMAPIUser)ble.Users[key];
 									}
 									// Add virtual users to actions audit
 									else if (oProfile.ProfileKind == UMAPILib.UmapiEnums.UmapiProfileKindEnum.ntgroup) 
