@@ -346,12 +346,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 			return new GridHitInfo { Column = column, RowHandle = hit.Type == DataGridViewHitTestType.Cell ? hit.RowIndex : -1 };
 		}
 
-		/// <summary>True for a row of the data source: not -1, nor the grid's new row.</summary>
-		public bool IsDataRow(int rowHandle)
-		{
-			return grid != null && rowHandle >= 0 && rowHandle < grid.Rows.Count && !grid.Rows[rowHandle].IsNewRow;
-		}
-
 		public string GetRowCellDisplayText(int rowHandle, GridColumn column)
 		{
 			return column == null ? "" : column.DisplayFormat.GetDisplayText(GetRowCellValue(rowHandle, column));

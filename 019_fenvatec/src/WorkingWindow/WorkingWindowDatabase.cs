@@ -1046,7 +1046,7 @@ namespace fenvatec.WorkingWindow
                 DevExpress.XtraGrid.Views.Grid.ViewInfo.GridHitInfo info = gridView1.CalcHitInfo(new System.Drawing.Point(ea.X, ea.Y));
                 // Requires a hit on a column in a data row, and that column must be Message.
                 // Clicks on other columns or outside the data rows do nothing.
-                if((null != info.Column) && this.gridView1.IsDataRow(info.RowHandle) && (info.Column == this.gridColumnMessage))
+                if((null != info.Column) && info.RowHandle >= 0 && (info.Column == this.gridColumnMessage))
                 {
 			        // Takes the cell's display text, so the viewer shows what the grid displays
 			        // for that cell.
