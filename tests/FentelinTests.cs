@@ -46,6 +46,9 @@ namespace Tests
 		{
 			UmapiDatabase.Create();
 			int id = AddCurrencies().ID;
+			// A name the database already holds is refused, and the next table is added all the same.
+			Assert.ThrowsAny<System.Exception>(() => BLEFentelin.GetInstance().Design.AddTable("RIBs", ""));
+			Assert.NotNull(BLEFentelin.GetInstance().Design.AddTable("Rates", ""));
 			BLEItemFentelinTableInfo table = Find(Reload(), "Currencies");
 			Assert.Equal("CODE:in NAME:out", Columns(table));
 			BLEItemFentelinMapping mapping = (BLEItemFentelinMapping)BLEFentelin.GetInstance().Open.GetTable(id)[0];

@@ -378,8 +378,12 @@ namespace MibeVio.Fentelin
                 {
                     trans.Rollback();
                     DSFentelin.RejectChanges();
+                    throw;
                 }
-                conn.Close();
+                finally
+                {
+                    conn.Close();
+                }
             }
         }
 

@@ -303,10 +303,14 @@ namespace MibeVio.Fentelin
 					catch (DbException)
 					{
 						transaction.Rollback();
+						fentelin.DSFentelin.RejectChanges();
+						throw;
+					}
+					finally
+					{
+						connection.Close();
 					}
 				}
-
-				connection.Close();
 			}
 			catch (DbException o)
 			{
@@ -539,10 +543,14 @@ namespace MibeVio.Fentelin
 					catch (DbException)
 					{
 						transaction.Rollback();
+						fentelin.DSFentelin.RejectChanges();
+						throw;
+					}
+					finally
+					{
+						connection.Close();
 					}
 				}
-
-				connection.Close();
 			}
 			catch (DbException o)
 			{
@@ -639,15 +647,12 @@ namespace MibeVio.Fentelin
 			DataTable changes = tablesTable.GetChanges();
 			if (changes != null)
 			{
+				DbConnection connection = UMAPIConnection.CreateAndOpenDbConnection();
 				try
 				{
-					DbConnection connection = UMAPIConnection.CreateAndOpenDbConnection();
-
 					new DbDataAdapterXC_TABLES(connection).Update(changes);
 
 					tablesTable.AcceptChanges();
-
-					connection.Close();
 
 					tableInfo = BLEItemFentelinTableInfo.GetInstance(id, name, description);
 					AddItem(tableInfo);
@@ -656,6 +661,7 @@ namespace MibeVio.Fentelin
 				}
 				catch (DbException o)
 				{
+					tablesTable.RejectChanges();
 					if (o.ErrorCode == -2147217873)
 					{
 						throw new BLEFentelinException("TableAlreadyExists");
@@ -664,6 +670,10 @@ namespace MibeVio.Fentelin
 					{
 						throw o;
 					}
+				}
+				finally
+				{
+					connection.Close();
 				}
 			}
 
@@ -728,9 +738,12 @@ namespace MibeVio.Fentelin
 				{
 					transaction.Rollback();
 					fentelin.DSFentelin.RejectChanges();
+					throw;
 				}
-
-				connection.Close();
+				finally
+				{
+					connection.Close();
+				}
 			}
 			catch (DbException o)
 			{
