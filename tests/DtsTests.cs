@@ -70,10 +70,11 @@ namespace Tests
 			}
 		}
 
+		// The bytes as they are, one character each.
 		private static string Unzip(object base64)
 		{
 			using (GZipStream gzip = new GZipStream(new MemoryStream(Convert.FromBase64String((string)base64)), CompressionMode.Decompress))
-				return new StreamReader(gzip).ReadToEnd();
+				return new StreamReader(gzip, Encoding.GetEncoding("ISO-8859-1"), false).ReadToEnd();
 		}
 
 		[Fact]
@@ -115,12 +116,13 @@ namespace Tests
 		public void PayFileIsMadeFromTheRecordsAfterTheRegimeThenMetered()
 		{
 			Dictionary<string, object> result = service.Post("payfile", new JavaScriptSerializer().Serialize(new Dictionary<string, string> {
-				{ "sageid", "" }, { "file", Zip("000002 TRANSFERS\nPAYMENT 1 10.00\nPAYMENT 2 20.00\n") }, { "cset", "ISO-8859-1" }, { "encodage", "UTF8" }, { "linkfile", "links.lin" } }));
+				{ "sageid", "" }, { "file", Zip("000002 TRANSFERS\nPAYMENT 1 10.00 \u00E9\nPAYMENT 2 20.00\n") }, { "cset", "ISO-8859-1" }, { "encodage", "UTF8" }, { "linkfile", "links.lin" } }));
 
 			Dictionary<string, object> error = (Dictionary<string, object>)result["error"];
 			Assert.Equal(10, error["number"]);
 			Assert.Equal("OleDb is not implemented.", error["description"]);
-			Assert.Equal("PAYMENT 1 10.00\nPAYMENT 2 20.00\n", Unzip(result["file"]));
+			// the UTF-8 mark written for "UTF8", then the converter's ISO-8859-1 byte for byte
+			Assert.Equal("\u00EF\u00BB\u00BFPAYMENT 1 10.00 \u00E9\nPAYMENT 2 20.00\n", Unzip(result["file"]));
 			Assert.Equal("1;2\n2;3\n", Unzip(result["linkfile"]));
 		}
 

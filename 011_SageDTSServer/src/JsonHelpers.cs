@@ -17,7 +17,12 @@ namespace Sage.DTSServer
     {
         public static byte[] Zip(this string str)
         {
-            using (var msi = new MemoryStream(Encoding.UTF8.GetBytes(str)))
+            return Encoding.UTF8.GetBytes(str).Zip();
+        }
+
+        public static byte[] Zip(this byte[] bytes)
+        {
+            using (var msi = new MemoryStream(bytes))
             using (var mso = new MemoryStream())
             {
                 using (var gs = new GZipStream(mso, CompressionMode.Compress))

@@ -198,8 +198,8 @@ namespace Sage.DTSServer
             {
                 m_ClintExecutePay(strCset, strEncode, strInputFile, strLinkFile, codeRegime, ref strResFinalFileName, ref strResLinkFileName);
 
-                p_oRPF.file = Convert.ToBase64String(File.ReadAllText(strResFinalFileName).Zip());
-                p_oRPF.linkfile = strResLinkFileName == null ? null : Convert.ToBase64String(File.ReadAllText(strResLinkFileName).Zip());
+                p_oRPF.file = Convert.ToBase64String(File.ReadAllBytes(strResFinalFileName).Zip());
+                p_oRPF.linkfile = strResLinkFileName == null ? null : Convert.ToBase64String(File.ReadAllBytes(strResLinkFileName).Zip());
             }
             finally
             {
