@@ -103,9 +103,9 @@ namespace MibeVio.Database
                 return type.InvokeMember(method, BindingFlags.InvokeMethod, null, object_late, args);                
             }
 
-            catch (TargetInvocationException)
+            catch (TargetInvocationException e)
             {
-                return null;    
+                throw e.InnerException;
             }                                               
         }
 

@@ -198,6 +198,11 @@ namespace MibeVio.Database {
                 BLEDatabase.history.ErrorFormat(dbEx, "{0} in CheckModel: {1}", dbEx.GetType().FullName, dbEx.Message);
                 return this.modelOperationCreation;
             }
+            catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException) {
+                // the installed version isn't four dotted numbers: it is shown, nothing is run
+                BLEDatabase.history.WarnFormat("The model version {0} can't be compared to version:{1}", ModelNoOperation.Version, ModelUpdate.Version);
+                return ModelNoOperation;
+            }
 			return modelOperation;
 		}
 	
@@ -275,7 +280,7 @@ namespace MibeVio.Database {
         public Script[] GetScriptsToExecuteForUpdatingDBO(DatabaseProperties databaseProperties) {
 			ScriptTool    dboUpdateScript = ScriptTool.GetScript(ScriptsFolder, this.UpdateDBOScriptName, "dba");
 
-			if (dboUpdateScript == null) return null;
+			if (dboUpdateScript == null) return new Script[0];
 			Script[]      scriptsToExec   = new Script[1];
 			int idx                       = 0;
 			scriptsToExec[idx++]          = dboUpdateScript;
@@ -286,7 +291,7 @@ namespace MibeVio.Database {
         public Script[] GetScriptsToExecuteForUpdatingUser(DatabaseProperties databaseProperties) {
 			ScriptTool    userUpdateScript = ScriptTool.GetScript(ScriptsFolder, this.UpdateUserScriptName, "dba");
 
-			if (userUpdateScript == null) return null;
+			if (userUpdateScript == null) return new Script[0];
 			Script[]      scriptsToExec    = new Script[1];
 			int idx                        = 0;
 			scriptsToExec[idx++]           = userUpdateScript;

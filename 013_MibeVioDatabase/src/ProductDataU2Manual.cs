@@ -20,7 +20,7 @@ namespace MibeVio.Database
 				sw.WriteLine("{");
 				sw.WriteLine("\tvar umapiFunctions   = new ActiveXObject(\"UMAPILib.UMAPIFunctions\");");
 
-				string[]  filePaths = Directory.GetFiles(ProductDataU2.ImportDirectory, "*umapi37.xml");
+				string[]  filePaths = Directory.GetFiles(ProductDataU2.ImportDirectory, "UN2_umapi37.xml");
 				foreach(string filePath in filePaths)
 				{
 					string file	= Path.GetFileName(filePath);
