@@ -167,7 +167,10 @@ namespace Tests
 				BLEItemFMTAPIWork work = project.AddWork("CONV", "", "clint.exe", 128);
 				work.AddTask("conv1.cli");
 
-				// A type that is no number gives the helper no box ticked.
+				// A type that is no number is refused on OK, the project keeps its own.
+				Assert.NotEmpty(Ok("FMTAPIUpdateProject", project, f => Set(f, "textBoxType", "x")));
+				Assert.Equal(3, project.Type.Value);
+				// It gives the helper no box ticked.
 				Ok("FMTAPIUpdateProject", project, f =>
 				{
 					Set(f, "textBoxDescription", "payments");

@@ -364,7 +364,7 @@ namespace Tests
 		public void SetModelVersionWritesTheVersionGiven()
 		{
 			DatabaseTests.CreateCSDatabase("fvt_wizver");
-			string read = null;
+			string read = null, cleared = null;
 			int clicks = 0;
 			// the window is modal: one timer fills it and clicks OK, another answers the message box OK shows
 			ShellTests.Forms answers = new ShellTests.Forms(form => { });
@@ -376,6 +376,7 @@ namespace Tests
 				{
 					read = ((Control)Field(form, "textBoxMandatoryModelVersion")).Text;
 					Set(form, "textBoxMandatoryDBOPassword", "");
+					cleared = ((Control)Field(form, "textBoxMandatoryModelVersion")).Text;
 				}
 				else
 				{
@@ -408,6 +409,8 @@ namespace Tests
 			Assert.Empty(shown);
 			Assert.Equal(2, clicks);
 			Assert.Equal("04.02.00.00", read);
+			// read again with the password typed: none reads none
+			Assert.Equal("", cleared);
 			Assert.Equal(1, answers.Shown.Count + fill.Shown.Count);
 			Assert.Equal("04.01.00.00", Query("fvt_wizver", "SELECT PROPERTIES FROM XL_CONFIGURATION WHERE APPLICATION = 'XRT_Modele'"));
 		}

@@ -511,16 +511,12 @@ namespace fenvatec.ActionWindow
 			int FamilyId = (int) hastableFamilies[comboBoxFamily.SelectedIndex];
 			int FormatId = (int) hashtableFormats[comboBoxFormats.SelectedIndex];
 			long type = 0;
-			// Check value type
-			try
+			// Check value type: an empty box gives 0; text that is not a 32-bit number throws,
+			// the message is shown and the project is left as it is.
+			if (textBoxType.Text.Length > 0)
 			{
-				// Non-numeric or out-of-range text throws, the exception is swallowed, and type
-				// stays 0. For example, "12" gives 12 and "abc" gives 0.
 				type = Convert.ToInt32(textBoxType.Text);
 			}
-			catch
-			{
-			}    
 			// Update project
 			job.Update(textBoxDescription.Text, FamilyId, FormatId, type);
 			// Done

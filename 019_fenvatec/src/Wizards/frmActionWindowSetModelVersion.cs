@@ -172,7 +172,7 @@ namespace fenvatec.Wizards
             string modelVersion = string.Empty;
             try
             {
-                modelVersion = databaseFactory.GetModelVersion(databaseProperties, databaseProperties.DBO);
+                modelVersion = databaseFactory.GetModelVersion(databaseProperties, new DBAccount(textBoxMandatoryDBOName.Text, textBoxMandatoryDBOPassword.Text, databaseProperties.DBO.AuthorizationType));
             }
             catch
             {

@@ -35,18 +35,13 @@ namespace fenvatec.xcsmcControls
 		}
 
 		/// <summary>
-		/// Removes the subscription to the shared groups instance only when Item is a
-		/// BLEItemDataLinksGroup.
+		/// Removes the subscription to the shared groups instance.
 		/// </summary>
 		public override void Delete()
 		{
 			base.Delete();
-			BLEItemDataLinksGroup dataLinksGroup = Item as BLEItemDataLinksGroup;
-			if ((object)dataLinksGroup != null)
-			{
-				BLEItemDataLinksGroups groups = BLEItemDataLinksGroups.GetInstance();
-				groups.DataLinksGroupChanged -= new StateChangedHandler(BLEItemTreeNodeDataLinksGroups_DataLinksGroupChanged);
-			}
+			BLEItemDataLinksGroups groups = BLEItemDataLinksGroups.GetInstance();
+			groups.DataLinksGroupChanged -= new StateChangedHandler(BLEItemTreeNodeDataLinksGroups_DataLinksGroupChanged);
 		}
 	}
 }
